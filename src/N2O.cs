@@ -1,0 +1,199 @@
+using UnityEngine;
+
+/// <summary>
+/// Boost flame phases, one per frame. Show fades alpha up to 0.5, then Stretch grows the body z to
+/// bodyMaxScale.z. When the boost ends, Shrink brings z down to 1, then Hide fades alpha to 0.
+/// </summary>
+public class N2O : MonoBehaviour
+{  
+    public Transform root;
+    public Transform[] head;
+    public Transform[] body;
+    public Vector3 headMinScale = Vector3.one;
+    public Vector3 headMaxScale = Vector3.one;
+    public Vector3 bodyMinScale = Vector3.one;
+    public Vector3 bodyMaxScale = Vector3.one * 2;
+    public float scaleSpeed;
+    public float colorChangeSpeed;
+
+    public bool isShow;
+    public bool isStretch;
+    public bool isShrink;
+    public bool isHide;
+
+    /// <summary>
+    /// One-shot requests that Update consumes and clears. If both are set, start wins that frame.
+    /// </summary>
+    public static bool startAddSpeed = false;
+    public static bool endAddSpeed = false;
+    public static N2O instance;
+
+    public string colorName = "_TintColor";
+
+    private float temp;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public void Hide()
+    {
+        // body[0]'s alpha stands for all parts. head must be at least as long as body, because the
+        // loop indexes head[i] with body's count.
+        temp = body[0].renderer.sharedMaterial.GetColor(colorName).a;
+        if (temp <= 0)
+        {
+            isHide = false;
+        }
+        else
+        {
+            temp -= GameManager.deltaTime * colorChangeSpeed;
+            if (temp <= 0)
+            {
+                temp = 0;
+                isHide = false;
+            }
+        }
+        for (int i = 0; i < body.Length; i++)
+        {
+            // Setting a sharedMaterial changes every renderer that uses that material, not just
+            // this flame.
+            body[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, temp));
+            head[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, temp));
+        }
+    }
+    private void init()
+    {
+        for (int i = 0; i < body.Length; i++)
+        {
+            body[i].localScale = bodyMinScale;
+            head[i].localScale = headMinScale;
+            body[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, 0));
+            head[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, 0));
+        }
+    }  
+    void OnDestroy()
+    {
+        instance = null;
+    }
+    public void reset()
+    {
+        init();
+    }
+    public void Show()
+    {
+        float temp = body[0].renderer.sharedMaterial.GetColor(colorName).a;
+        // An alpha already above 0.5 skips the fade and goes straight to stretching.
+        if (temp > 0.5f)
+        {
+            isShow = false;
+            isStretch = true;
+        }
+        else
+        {
+            temp += GameManager.deltaTime * colorChangeSpeed;
+            if (temp >= 0.5f)
+            {
+                temp = 0.5f;
+                isShow = false;
+                isStretch = true;
+            }
+        }
+        for (int i = 0; i < body.Length; i++)
+        {
+            body[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, temp));
+            head[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, temp));
+        }
+    }
+    public void ShrinkBody()
+    {
+        temp = body[0].localScale.z;
+        if (temp < 1)
+        {
+            isShrink = false;
+            isHide = true;
+        }
+        else
+        {
+            // Example: scaleSpeed 2 at 0.02 s shrinks z by 0.04 a frame, so 2 to 1 takes 25
+            // frames. The floor is 1, not bodyMinScale.z.
+            temp -= GameManager.deltaTime * scaleSpeed;
+            if (temp <= 1)
+            {
+                temp = 1;
+                isShrink = false;
+                isHide = true;
+            }
+        }
+        for (int i = 0; i < body.Length; i++)
+        {
+            body[i].localScale = new Vector3(body[i].localScale.x, body[i].localScale.y, temp);
+        }
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        init();
+    }
+
+    public void StretchBody()
+    {
+        temp = body[0].localScale.z;
+        if (temp > bodyMaxScale.z)
+        {
+            isStretch = false;
+        }
+        else
+        {
+            temp += GameManager.deltaTime * scaleSpeed;
+            if (temp >= bodyMaxScale.z)
+            {
+                temp = bodyMaxScale.z;
+                isStretch = false;
+            }
+        }
+        for (int i = 0; i < body.Length; i++)
+        {
+            body[i].localScale = new Vector3(body[i].localScale.x, body[i].localScale.y, temp);
+        }
+    }
+
+    void Update()
+    {
+         if (startAddSpeed)
+        {
+            startAddSpeed = false;
+            isShow = true;
+            isStretch = false;
+            isShrink = false;
+            isHide = false;
+        }
+        else if (endAddSpeed)
+        {
+            endAddSpeed = false;
+            isShrink = true;
+            isShow = false;
+            isStretch = false;
+            isHide = false;
+        }
+
+        if (isShow)
+        {
+            Show();
+        }
+        else if (isStretch)
+        {
+            StretchBody();
+        }
+        else if (isShrink)
+        {
+            ShrinkBody();
+        }
+        else if (isHide)
+        {
+            Hide();
+        }
+    }
+}

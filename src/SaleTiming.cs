@@ -1,0 +1,43 @@
+using UnityEngine;
+using System;
+
+public class SaleTiming : MonoBehaviour {
+	
+	public static SaleTiming instance;
+	
+	public float timeLeft;
+	public float allTime;
+	
+	private void Awake()
+	{
+		instance = this;
+	}
+	
+	public float GetTimeLeft()
+	{
+		// Ticks / 10000000 gives whole seconds, the same unit StartCountTime stores.
+		float saleTime = DateTime.Now.Ticks / 10000000 - GameData.readStartSaleTime();
+		
+		// allTime is in hours; e.g. 2 hours with 3600 s elapsed leaves 3600 s. Expired offers stay
+		// at 0.
+		timeLeft = allTime*60*60 - saleTime;
+		if(timeLeft < 0)
+		{
+			timeLeft = 0;
+		}
+		
+		return timeLeft;
+	}
+	
+	void OnDestroy()
+	{
+		instance = null;
+	}
+	
+	public void StartCountTime()
+	{
+		GameData.startSaleTime = DateTime.Now.Ticks / 10000000;
+		GameData.setStartSaleTime(GameData.startSaleTime);
+		GameData.saveData();
+	}
+}

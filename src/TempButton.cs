@@ -1,0 +1,388 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Level-select grid of levelCount buttons, six per row. A click loads that level's task data and
+/// then its scene.
+/// </summary>
+public class TempButton : MonoBehaviour
+{
+    public GestureRecognition gesture;
+    public Camera mainCamera;
+    public const int levelCount = 183;
+    public Transform a1;
+    public Transform a2;
+
+    private Button[] bts = new Button[levelCount];
+    private GameObject[] buttonsParent = new GameObject[levelCount];
+    private bool hasGetWantedPos;
+    private readonly float firstPosx = -0.45f;
+    private readonly float firstPosy = 0.35f;
+    private float interval = 0.15f;
+    private bool lockSlide;
+    private readonly GUIText[] levels = new GUIText[levelCount];
+    private readonly float listInterval = 0.9f;
+    private readonly float startSlideMinValue = 5f;
+    private readonly float translateSpeed = 5f;
+
+    private float wantedPos;
+
+    /// <summary>
+    /// Reads line lineNum of taskData as comma fields: 3 cash, 4 xp, 5 speed, 6 airports or path
+    /// id, 7 time base, 8 hit rate, 9 goal, 10 description. int.Parse throws on any non-numeric
+    /// field.
+    /// </summary>
+    private void getBattleTask(int lineNum)
+    {
+        TaskData.battleTask[TaskData.currentBattleTask].levelID = lineNum;
+        int id = TaskData.getMethodID(lineNum);
+        TaskData.battleTask[TaskData.currentBattleTask].taskID = id;
+        TaskData.battleTask[TaskData.currentBattleTask].title = TaskData.taskTitle[id - 1];
+        char[] separator = new[] { '\n' };
+        string data = TaskData.taskData.Split(separator)[lineNum];
+        if (id == 7)
+        {
+            char[] chArray2 = new[] { ',' };
+            // For id 7, field 6 is '-'-joined 1-based airport ids, for example "3-5-9".
+            string airportId = data.Split(chArray2)[6];
+            char[] chArray3 = new[] { '-' };
+            var strArray = airportId.Split(chArray3);
+            int length = strArray.Length;
+            TaskData.battleTask[TaskData.currentBattleTask].airports = new int[length];
+            for (int i = 0; i < length; i++)
+            {
+                TaskData.battleTask[TaskData.currentBattleTask].airports[i] = int.Parse(strArray[i]);
+            }
+
+            float distance = 0f;
+            // Battle distance also counts the stretch from point (0,0,101) to the first airport.
+            // The total is truncated to int.
+            distance += Vector3.Distance(new Vector3(0f, 0f, 101f), AirportAndPlaneData.airportPos[TaskData.battleTask[TaskData.currentBattleTask].airports[0] - 1]);
+            for (int j = 0; j < TaskData.battleTask[TaskData.currentBattleTask].airports.Length - 1; j++)
+            {
+                Vector3 vector = AirportAndPlaneData.airportPos[TaskData.battleTask[TaskData.currentBattleTask].airports[j] - 1];
+                Vector3 vector2 = AirportAndPlaneData.airportPos[TaskData.battleTask[TaskData.currentBattleTask].airports[j + 1] - 1];
+                distance += Vector3.Distance(vector, vector2);
+            }
+            TaskData.battleTask[TaskData.currentBattleTask].distance = (int)distance;
+        }
+        else if (id == 8)
+        {
+            char[] chArray4 = new[] { ',' };
+            string str2 = data.Split(chArray4)[6];
+            TaskData.battleTask[TaskData.currentBattleTask].pathID = int.Parse(str2);
+
+            TextAsset textAsset = Resources.Load("gameData/Path" + str2) as TextAsset;
+            string textData = textAsset.text;
+            Resources.UnloadAsset(textAsset);
+
+            char[] chArray5 = new[] { '\n' };
+            string str3 = textData.Split(chArray5)[0];
+
+            int num2 = int.Parse(str3);
+            char[] chArray6 = new[] { '\n' };
+            str3 = textData.Split(chArray6)[num2 + 1];
+            TaskData.battleTask[TaskData.currentBattleTask].ringCount = int.Parse(str3);
+            
+            char[] chArray7 = new[] { ',' };
+            string str4 = data.Split(chArray7)[5];
+            TaskData.battleTask[TaskData.currentBattleTask].require_speed = float.Parse(str4);
+
+            char[] chArray8 = new[] { ',' };
+            string str5 = data.Split(chArray8)[7];
+
+            // maxTime = field7 / speed * 1.3, and the master time is 90% of that. Field 7 = 1000
+            // with speed 50 gives 26 s and 23.4 s.
+            TaskData.battleTask[TaskData.currentBattleTask].maxTime = float.Parse(str5) / TaskData.battleTask[TaskData.currentBattleTask].require_speed * 1.3f;
+            TaskData.battleTask[TaskData.currentBattleTask].masterTime = TaskData.battleTask[TaskData.currentBattleTask].maxTime * 0.9f;
+
+            char[] chArray9 = new[] { ',' };
+            string str6 = data.Split(chArray9)[8];
+            TaskData.battleTask[TaskData.currentBattleTask].hit_rate = int.Parse(str6);
+        }
+        char[] chArray10 = new[] { ',' };
+        string str7 = data.Split(chArray10)[10];
+        string str8 = string.Empty;
+        if (id == 7)
+        {
+            char[] chArray11 = new[] { '(' };
+            string[] strArray2 = str7.Split(chArray11);
+            // Needs at least one '(' in the text, otherwise strArray2[1] throws. The first
+            // airport's name is inserted at that point.
+            str8 = str8 + strArray2[0] + AirportAndPlaneData.airportName[TaskData.battleTask[TaskData.currentBattleTask].airports[0] - 1] + strArray2[1];
+        }
+        else
+        {
+            str8 = str7;
+        }
+        // Each '+' becomes a line break, and every piece, including the last, ends with "\n".
+        char[] chArray12 = new[] { '+' };
+        string[] strArray3 = str8.Split(chArray12);
+        str8 = string.Empty;
+        for (int k = 0; k < strArray3.Length; k++)
+        {
+            str8 = str8 + strArray3[k] + "\n";
+        }
+        TaskData.battleTask[TaskData.currentBattleTask].description = str8;
+        char[] chArray13 = new[] { ',' };
+        string str9 = data.Split(chArray13)[3];
+        TaskData.battleTask[TaskData.currentBattleTask].reward_cash = int.Parse(str9);
+        // Cash is scaled by a random 0.8..1.2 on every load and truncated, so 100 becomes 80..120.
+        // The master reward is 20% of the scaled value.
+        float num4 = UnityEngine.Random.Range(0.8f, 1.2f);
+        TaskData.battleTask[TaskData.currentBattleTask].reward_cash = (int)((float)TaskData.battleTask[TaskData.currentBattleTask].reward_cash * num4);
+
+        char[] chArray14 = new[] { ',' };
+        string str10 = data.Split(chArray14)[4];
+        TaskData.battleTask[TaskData.currentBattleTask].reward_xp = int.Parse(str10);
+
+        TaskData.battleTask[TaskData.currentBattleTask].masterReward_cash = (int)(0.2f * TaskData.battleTask[TaskData.currentBattleTask].reward_cash);
+        if((id == 7) || (id == 8))
+        {
+            TaskData.battleTask[TaskData.currentBattleTask].goalNum = 0;
+        }
+        else
+        {
+            char[] chArray15 = new[] { ',' };
+            string str11 = data.Split(chArray15)[9];
+            // An empty goal field leaves the previous goalNum unchanged.
+            if ((str11 != null) && (str11.CompareTo(string.Empty) != 0))
+            {
+                TaskData.battleTask[TaskData.currentBattleTask].goalNum = int.Parse(str11);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Passenger distance sums only the legs between airports.
+    /// </summary>
+    private void getPassengerTask(int lineNum)
+    {
+        TaskData.passengerTask[TaskData.currentPassengerTask].levelID = lineNum;
+        int id = TaskData.getMethodID(lineNum);
+        TaskData.passengerTask[TaskData.currentPassengerTask].taskID = id;
+        TaskData.passengerTask[TaskData.currentPassengerTask].title = TaskData.taskTitle[id - 1];
+        char[] separator = new[] { '\n' };
+        string data = TaskData.taskData.Split(separator)[lineNum];
+        char[] chArray2 = new[] { ',' };
+        string airportId = data.Split(chArray2)[6];
+        char[] chArray3 = new[] { '-' };
+        var strArray = airportId.Split(chArray3);
+        int length = strArray.Length;
+        TaskData.passengerTask[TaskData.currentPassengerTask].airports = new int[length];
+        for (int i = 0; i < length; i++)
+        {
+            TaskData.passengerTask[TaskData.currentPassengerTask].airports[i] = int.Parse(strArray[i]);
+        }
+        float distance = 0f;
+        for (int j = 0; j < (length - 1); j++)
+        {
+            Vector3 vector = AirportAndPlaneData.airportPos[TaskData.passengerTask[TaskData.currentPassengerTask].airports[j] - 1];
+            Vector3 vector2 = AirportAndPlaneData.airportPos[TaskData.passengerTask[TaskData.currentPassengerTask].airports[j + 1] - 1];
+            distance += Vector3.Distance(vector, vector2);
+        }
+        TaskData.passengerTask[TaskData.currentPassengerTask].distance = (int)distance;
+
+        char[] chArray4 = new[] { ',' };
+        string str2 = data.Split(chArray4)[10];
+        char[] chArray5 = new[] { '(' };
+        string[] strArray2 = str2.Split(chArray5);
+        string str3 = string.Empty;
+        if (id == 1)
+        {
+            // Each '(' is filled with airports[1], airports[2] and so on in order. For airports
+            // [3,5,9], "A(B(C" becomes A + name5 + B + name9 + C.
+            int num2 = 1;
+            for (int k = 0; k < strArray2.Length; k++)
+            {
+                str3 = str3 + strArray2[k];
+                if (num2 < TaskData.passengerTask[TaskData.currentPassengerTask].airports.Length)
+                {
+                    str3 += AirportAndPlaneData.airportName[TaskData.passengerTask[TaskData.currentPassengerTask].airports[num2] - 1];
+                    num2++;
+                }
+            }
+        }
+        else if (strArray2.Length >= 2)
+        {
+            str3 = strArray2[0] + AirportAndPlaneData.airportName[TaskData.passengerTask[TaskData.currentPassengerTask].airports[0] - 1] + strArray2[1];
+        }
+        else
+        {
+            str3 = strArray2[0];
+        }
+
+        char[] chArray6 = new[] { '+' };
+        strArray2 = str3.Split(chArray6);
+        str3 = string.Empty;
+        for (int m = 0; m < strArray2.Length; m++)
+        {
+            str3 = str3 + strArray2[m] + "\n";
+        }
+        TaskData.passengerTask[TaskData.currentPassengerTask].description = str3;
+        char[] chArray7 = new[] { ',' };
+        string str4 = data.Split(chArray7)[3];
+        TaskData.passengerTask[TaskData.currentPassengerTask].reward_cash = int.Parse(str4);
+        float num4 = UnityEngine.Random.Range(0.8f, 1.2f);
+        TaskData.passengerTask[TaskData.currentPassengerTask].reward_cash = (int)((float)TaskData.passengerTask[TaskData.currentPassengerTask].reward_cash * num4);
+
+        char[] chArray8 = new[] { ',' };
+        string str5 = data.Split(chArray8)[4];
+        TaskData.passengerTask[TaskData.currentPassengerTask].reward_xp = int.Parse(str5);
+
+        // # of consumed liters depends on flying range
+        float consumedliters = 25f * distance / 1000f;
+        // 25 per 1000 distance units, rounded to the nearest 10 by adding 5, truncating the tenth
+        // and scaling back. Distance 3000 gives 75, then 80.
+        TaskData.passengerTask[TaskData.currentPassengerTask].require_oil = (int)((consumedliters + 5f) / 10f) * 10;
+        if((id == 1) || (id == 6))
+        {
+            TaskData.passengerTask[TaskData.currentPassengerTask].goalNum = 0;
+        }
+        else
+        {
+            char[] chArray9 = new[] { ',' };
+            string str6 = data.Split(chArray9)[9];
+            if ((str6 != null) && (str6.CompareTo(string.Empty) != 0))
+            {
+                TaskData.passengerTask[TaskData.currentPassengerTask].goalNum = int.Parse(str6);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Button index is 0-based while task lines are read from 1. Ids up to 6 are passenger tasks;
+    /// the rest are battle tasks.
+    /// </summary>
+    private void getTask(int i)
+    {
+        int lineNum = i + 1;
+        int id = TaskData.getMethodID(lineNum);
+        PlayingMethod.method = (PlayingMethod.Method)id;
+        if (id <= 6)
+        {
+            TaskData.isPassengerTask = true;
+            this.getPassengerTask(lineNum);
+            PlayingMethod.method = (PlayingMethod.Method)TaskData.passengerTask[TaskData.currentPassengerTask].taskID;
+        }
+        else
+        {
+            TaskData.isPassengerTask = false;
+            this.getBattleTask(lineNum);
+            PlayingMethod.method = (PlayingMethod.Method)TaskData.battleTask[TaskData.currentBattleTask].taskID;
+        }
+    }
+
+    public void slideTaskList()
+    {
+        // One swipe moves the list one listInterval step. The lock holds until the gesture ends,
+        // so a long drag counts once.
+        if (this.gesture.isMove && (Mathf.Abs(this.gesture.deltaMove.y) > this.startSlideMinValue) && !this.lockSlide)
+        {
+            this.lockSlide = true;
+            if (this.gesture.deltaMove.y > this.startSlideMinValue)
+            {
+                this.wantedPos += this.listInterval;
+                // wantedPos stays in 0..4.5, giving six stops 0.9 apart.
+                if (this.wantedPos > 4.5f)
+                {
+                    this.wantedPos = 4.5f;
+                }
+            }
+            else
+            {
+                this.wantedPos -= this.listInterval;
+                if (this.wantedPos < 0f)
+                {
+                    this.wantedPos = 0f;
+                }
+            }
+            this.hasGetWantedPos = false;
+        }
+        else if (this.lockSlide && !this.gesture.isEnter)
+        {
+            this.lockSlide = false;
+        }
+    }
+
+    private void Start()
+    {
+        for (int i = 0; i < levelCount; i++)
+        {
+            this.buttonsParent[i] = Instantiate(Resources.Load("button")) as GameObject;
+            this.buttonsParent[i].transform.parent = base.transform;
+            this.bts[i] = this.buttonsParent[i].GetComponentInChildren<Button>();
+            this.bts[i].BtCamera = this.mainCamera;
+            this.levels[i] = this.buttonsParent[i].GetComponentInChildren<GUIText>();
+            this.levels[i].text = (i + 1).ToString();
+
+            // Level n = i + 1 goes to row (n - 1) / 6 and column (n - 1) % 6 + 1. Level 6 sits at
+            // x 0.3, y 0.35; level 7 wraps to x -0.45, y 0.2.
+            int num2 = (i + 1) / 6;
+            int num3 = (i + 1) % 6;
+            if (num3 == 0)
+            {
+                num3 = 6;
+                num2--;
+            }
+            float num4 = this.firstPosy - (this.interval * num2);
+            float num5 = this.firstPosx + ((num3 - 1) * this.interval);
+            this.buttonsParent[i].transform.position = new Vector3(num5, num4, 0f);
+        }
+    }
+
+    private void Update()
+    {
+        this.slideTaskList();
+        this.updateTaskListPos();
+        // At most one click is handled per frame, and the loop returns once a scene load starts.
+        for (int i = 0; i < levelCount; i++)
+        {
+            if (this.bts[i].isClick)
+            {
+                this.bts[i].isClick = false;
+                this.getTask(i);
+                if (TaskData.isPassengerTask)
+                {
+                    Loading.LoadLevel("4.level1");
+                }
+                else
+                {
+                    Loading.LoadLevel("3.level2");
+                }
+                return;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Moves toward wantedPos at translateSpeed units per second and snaps on overshoot. x and z
+    /// are forced to 0.
+    /// </summary>
+    public void updateTaskListPos()
+    {
+        if (!this.hasGetWantedPos)
+        {
+            float y = base.transform.position.y;
+            if (base.transform.position.y > this.wantedPos)
+            {
+                y -= this.translateSpeed * Time.deltaTime;
+                if (y < this.wantedPos)
+                {
+                    y = this.wantedPos;
+                    this.hasGetWantedPos = true;
+                }
+            }
+            else
+            {
+                y += this.translateSpeed * Time.deltaTime;
+                if (y > this.wantedPos)
+                {
+                    y = this.wantedPos;
+                    this.hasGetWantedPos = true;
+                }
+            }
+            base.transform.position = new Vector3(0f, y, 0f);
+        }
+    }
+}

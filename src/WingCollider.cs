@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class WingCollider : MonoBehaviour {
+	
+	void OnTriggerEnter(Collider other){
+		// Any trigger but the body or a goal destroys the plane.
+		if(other.tag.CompareTo("Body")!=0 && other.tag.CompareTo("Goal")!=0 && other.tag.CompareTo("CurrentGoal")!=0){
+				PassengerPlane.instance.OnPlaneDestroy();
+		}
+	}
+}
