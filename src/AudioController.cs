@@ -1,29 +1,29 @@
 using UnityEngine;
 
 public enum AudioType{
-	KeyDownSmall,
-	KeyDownLarge,
-	BgMusic1,
-	BgMusic2,
-	BgMusic3,
-	BgMusic4,
-	BgMusic5,
+	Menu,
+	Button_Press,
+	BattleScene,
+	PassengerPlaneEngine,
+	BattleFlyUp,
+	PassengerFlyUp,
+	Warning,
 	
-	Engine,
-	FlyUp,
-	GetPart,
-	GetOilBottle,
+	LackOfOil,
+	SuccessLand,
+	PassRing,
+	Complete,
 	PlaneDestroy,
-	PlaneCrash,
-	Collect,
+	Fail,
+	Shoot,
 	AddSpeed,
 	MaxSpeed,
-	CrashDanger,
-	flyDanger,
-	GetPartLib,
-	GetTimeLib,
-	Whirlwind
-	
+	Thunder,
+	ScreenShot,
+	PlaneCrash,
+	Whirlwind,
+	Get,
+	GetCoin
 }
 
 public class AudioController : MonoInstance<AudioController> {

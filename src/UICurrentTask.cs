@@ -1,5 +1,4 @@
 using UnityEngine;
-using TNetSdk;
 
 /// <summary>
 /// Mission briefing. It shows the selected passenger or battle task; Play checks energy and plane

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// An instrument of the passenger flight views. Its behaviour comes with the flight controls job.
+/// </summary>
+public class UIHeightSecondVision : MonoBehaviour
+{
+    public void Loader()
+    {
+    }
+
+    public void Reset()
+    {
+    }
+}
