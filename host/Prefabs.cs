@@ -65,6 +65,16 @@ namespace Host
 
             Engine.RegisterPrefab("gameResource/Hanger", () => new GameObject("Hanger"));
             Engine.RegisterPrefab("gameResource/AudioInPlaneShow", () => Audio("AudioInPlaneShow"));
+            // ThreeStarTask.Loader's pickup beside each goal.
+            Engine.RegisterPrefab("gameResource/bonusStar", () =>
+            {
+                GameObject star = new GameObject("bonusStar");
+                star.tag = "BonusStar";
+                SphereCollider trigger = star.AddComponent<SphereCollider>();
+                trigger.isTrigger = true;
+                trigger.radius = 50f;
+                return star;
+            });
         }
 
         /// <summary>An AudioController with one source a sound, named after its AudioType.</summary>

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -12,8 +11,6 @@ public class MenuTests
     /// <summary>A start of the game as a new run of the program: globals read again, no state left.</summary>
     void Launch()
     {
-        typeof(PlaneShowGameManager).GetField("hasGlobalInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        GameState.state = GameState.preState = GameState.State.NULL;
         Engine.Log = log;
         Scenes.Register();
         Scenes.Start("1.PlaneShow");
