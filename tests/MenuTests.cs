@@ -1,29 +1,9 @@
-using System.IO;
-using Host;
 using UnityEngine;
 using Xunit;
 
 /// <summary>The menu scene's jobs J1-J3, played through the host's commands.</summary>
-public class MenuTests
+public class MenuTests : HostTest
 {
-    StringWriter log = new StringWriter();
-
-    /// <summary>A start of the game as a new run of the program: globals read again, no state left.</summary>
-    void Launch()
-    {
-        Engine.Log = log;
-        Scenes.Register();
-        Scenes.Start("1.PlaneShow");
-    }
-
-    string Play(string commands)
-    {
-        StringWriter screen = new StringWriter();
-        Commands.Run(new StringReader(commands), screen);
-        Assert.DoesNotContain("Exception", log.ToString());
-        return screen.ToString();
-    }
-
     [Fact]
     public void J1_StartShowsHomeAndASecondStartReadsTheSavedBalance()
     {
