@@ -148,6 +148,8 @@ public class UIHintOnTask : MonoBehaviour {
                     GameState.state = GameState.State.Shop;
                 }
                 uictrl.BuyCoin();
+                // The start is given up, as no does, so the hint does not open again over the shop.
+                uictrl.stateDetect = false;
             }
 
             // Closes in both cases, including after sending the player to the shop.
