@@ -39,9 +39,9 @@ public class PlaneMaintainTiming : UnityEngine.MonoBehaviour
 
     public float GetBattleTimeLeft(int planeId)
     {
-        // Time left is allTime minus time passed, floored at 0. For example, allTime 3600 with
-        // 4000 s passed gives 0.
-        this.battleMaintainTiming[planeId - 1].timeLeft = this.battleMaintainTiming[planeId - 1].allTime - this.GetBattlePassedTime(planeId);
+        // Time left is the saved need time minus time passed, floored at 0, so it survives a
+        // restart. For example, 3600 with 4000 s passed gives 0.
+        this.battleMaintainTiming[planeId - 1].timeLeft = GameData.battleMaintainNeedTime[planeId - 1] - this.GetBattlePassedTime(planeId);
         if (this.battleMaintainTiming[planeId - 1].timeLeft < 0f)
         {
             this.battleMaintainTiming[planeId - 1].timeLeft = 0f;
@@ -61,7 +61,7 @@ public class PlaneMaintainTiming : UnityEngine.MonoBehaviour
 
     public float GetPassengerTimeLeft(int planeId)
     {
-        this.passengerMaintainTiming[planeId - 1].timeLeft = this.passengerMaintainTiming[planeId - 1].allTime - this.GetPassengerPassedTime(planeId);
+        this.passengerMaintainTiming[planeId - 1].timeLeft = GameData.passengerMaintainNeedTime[planeId - 1] - this.GetPassengerPassedTime(planeId);
         if (this.passengerMaintainTiming[planeId - 1].timeLeft < 0f)
         {
             this.passengerMaintainTiming[planeId - 1].timeLeft = 0f;
