@@ -32,6 +32,15 @@ namespace Host
 
             GameObject home = Scenes.Obj("home", null);
             GameObject a330 = Scenes.Obj("A330", home);
+            a330.AddComponent<Renderer>();
+            a330.AddComponent<HomePlaneColor>();
+            // The home page's sky turns slowly; its fog is coloured once; its sea is spawned.
+            GameObject sky = Scenes.Obj("sky", home);
+            sky.AddComponent<SkyMoveOnHome>().skyRotateSpeed = 1f;
+            GameObject fog = Scenes.Obj("fog", home);
+            fog.AddComponent<Renderer>();
+            fog.AddComponent<FogColorOnHome>();
+            Scenes.Obj("sea", home).AddComponent<SeaControl>();
             homeCamera.plane = a330.transform;
             homeCamera.originPos = new Vector3[] { new Vector3(0f, 5f, -30f), new Vector3(20f, 8f, -20f), new Vector3(-20f, 8f, -20f) };
             homeCamera.rockDistance = 10f;

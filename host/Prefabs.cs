@@ -22,14 +22,15 @@ namespace Host
             Panel<UIMyPlane>("UI/Home/UIMyPlane", "buy", "update", "maintain", "finishMaintain", "FreeGoldBtn",
                 "LeftselectBtn", "RightselectBtn", "back", "task",
                 "itemPlaneBtn0", "itemPlaneBtn1", "itemPlaneBtn2", "itemPlaneBtn3", "itemPlaneBtn4");
-            Panel<UIPlaneLevelUpPopWindow>("UI/Home/LevelUpPopWindow");
-            Panel<UIEnergy>("UI/Home/UIEnergy");
+            Panel<UIPlaneLevelUpPopWindow>("UI/Home/LevelUpPopWindow", "yes", "no");
+            Panel<UIEnergy>("UI/Home/UIEnergy", "buy");
             Panel<UISettingPublic>("UI/Home/UISettingpublic", "close");
             Panel<UISetting>("UI/Home/UISetting", "soundSwitch", "musicSwitch", "gravitySwitch", "joySwitch");
-            Panel<UIDailyReward>("UI/Home/UIDailyReward");
+            // The daily reward is 10 gold.
+            Panel<UIDailyReward>("UI/Home/UIDailyReward", d => d.rewardGold = 10, "get", "close");
             Panel<UIExit>("UI/Home/UIexit");
             Panel<UIHintOnTask>("UI/Home/HintWindow", "yes", "no");
-            Panel<UIHintOffLine>("UI/Home/HintOffLine");
+            Panel<UIHintOffLine>("UI/Home/HintOffLine", "close");
             // Three badge stars.
             Panel<UIPersonalInfo>("UI/Home/UIPersonalInfo", p => p.star = new UISprite[3], "close");
             Panel<UIRate>("UI/Home/UIRate");
@@ -47,7 +48,12 @@ namespace Host
                 GameObject coin = Scenes.Obj("UICoin", shop);
                 coin.AddComponent<UICoin>();
                 for (int i = 0; i < 6; i++) Scenes.Button("buyBt" + i, coin);
-                Scenes.Obj("UIMoney", shop).AddComponent<UIMoney>();
+                // The money packs: gold paid and money got.
+                GameObject moneyTab = Scenes.Obj("UIMoney", shop);
+                for (int i = 0; i < 6; i++) Scenes.Button("buyBt" + i, moneyTab);
+                UIMoney money = moneyTab.AddComponent<UIMoney>();
+                money.goldValue = new int[] { 10, 20, 50, 100, 200, 500 };
+                money.moneyValue = new int[] { 1000, 2100, 5500, 12000, 25000, 65000 };
                 return shop;
             });
 
@@ -63,7 +69,18 @@ namespace Host
                 PlaneShowGameManager.instance.uicontroller.task = m.transform.FindChild("task").gameObject;
             });
 
-            Engine.RegisterPrefab("gameResource/Hanger", () => new GameObject("Hanger"));
+            // The hangar's sky dome.
+            Engine.RegisterPrefab("gameResource/Hanger", () =>
+            {
+                GameObject hanger = new GameObject("Hanger");
+                GameObject sky = Scenes.Obj("sky", hanger);
+                sky.AddComponent<Renderer>();
+                sky.AddComponent<SkyForHanger>();
+                return hanger;
+            });
+            // The home page's sea (SeaControl picks one by the device class), scrolling its texture.
+            Engine.RegisterPrefab("gameResource/normalSeaOnHome", () => HomeSea("normalSeaOnHome"));
+            Engine.RegisterPrefab("gameResource/seaSmallDeviceOnHome", () => HomeSea("seaSmallDeviceOnHome"));
             Engine.RegisterPrefab("gameResource/AudioInPlaneShow", () => Audio("AudioInPlaneShow"));
             // ThreeStarTask.Loader's pickup beside each goal.
             Engine.RegisterPrefab("gameResource/bonusStar", () =>
@@ -75,6 +92,14 @@ namespace Host
                 trigger.radius = 50f;
                 return star;
             });
+        }
+
+        static GameObject HomeSea(string name)
+        {
+            GameObject sea = new GameObject(name);
+            sea.AddComponent<Renderer>();
+            sea.AddComponent<SeaMoveOnHome>().seaMoveSpeed = 0.02f;
+            return sea;
         }
 
         /// <summary>An AudioController with one source a sound, named after its AudioType.</summary>

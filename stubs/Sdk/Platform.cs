@@ -1,5 +1,6 @@
 // Stand-in for the phone SDK's Platform bridge (ads, analytics, notifications, rating, native storage).
 // Each call prints one line and does nothing else; there is no native storage, so reads answer -1 and saves false.
+// canShowDailyBonus answers dailyBonusAnswer: true in a run; only a test's own call changes it.
 using System;
 
 public enum FeatureViewPosType
@@ -14,6 +15,7 @@ public static class Platform
     public static float lanuchWaitTime = 0f;
     public static string[] notification = new string[5] { "", "", "", "", "" };
     private static bool fullScreenSmallShowing = false;
+    public static bool dailyBonusAnswer = true;
 
     public static void Print(string call)
     {
@@ -23,7 +25,7 @@ public static class Platform
     public static void init() { Print("init"); }
     public static void createBilling() { Print("createBilling"); }
     public static void disableFakeLoading() { Print("disableFakeLoading"); }
-    public static bool canShowDailyBonus() { Print("canShowDailyBonus"); return true; }
+    public static bool canShowDailyBonus() { Print("canShowDailyBonus"); return dailyBonusAnswer; }
     public static bool hasGetTodayBonus() { Print("hasGetTodayBonus"); return false; }
     public static void showFeatureView(FeatureViewPosType pos) { Print("showFeatureView " + pos); }
     public static void hideFeatureView() { Print("hideFeatureView"); }
