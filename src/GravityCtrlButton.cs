@@ -147,34 +147,39 @@ public class GravityCtrlButton : MonoBehaviour {
 
 			tempRatio = new Vector2(ratiox, ratioy);
 		}else{
-			// Keys only change flags on press or release edges, and ratiox and ratioy are not
-			// updated on this path.
+			// Keys only change flags on press or release edges; a held key is a full tilt.
 			if(Input.GetKeyDown(KeyCode.A)){
 				isLeft = true;
 				isRight = false;
 				isMiddleOfLeftRight = false;
+				ratiox = 1;
 			}else if(Input.GetKeyDown(KeyCode.D)){
 				isRight = true;
 				isLeft = false;
 				isMiddleOfLeftRight = false;
+				ratiox = 1;
 			}else if(Input.GetKeyUp(KeyCode.A) || Input.GetKeyUp(KeyCode.D)){
 				isLeft = false;
 				isRight = false;
 				isMiddleOfLeftRight = true;
+				ratiox = 0;
 			}
 
 			if(Input.GetKeyDown(KeyCode.W)){
 				isDown = true;
 				isUp = false;
 				isMiddleOfUpDown = false;
+				ratioy = 1;
 			}else if(Input.GetKeyDown(KeyCode.S)){
 				isUp = true;
 				isDown = false;
 				isMiddleOfUpDown = false;
+				ratioy = 1;
 			}else if(Input.GetKeyUp(KeyCode.W) || Input.GetKeyUp(KeyCode.S)){
 				isUp = false;
 				isDown = false;
 				isMiddleOfUpDown = true;
+				ratioy = 0;
 			}
 		}
 	}
