@@ -20,6 +20,8 @@ namespace Host
             // Managers are taken from the scene only; a scene without one leaves the field null.
             Wiring.NoBlank(typeof(PlaneShowGameManager), typeof(UIPlanShowController), typeof(TurtorialManager));
             PlaneShowScene.Register();
+            FlightPrefabs.Register();
+            FlightScenes.Register();
             Engine.RegisterScene("5.Loading", () => Obj("Loading", null).AddComponent<Loading>());
         }
 
