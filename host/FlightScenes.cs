@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace Host
@@ -45,7 +44,8 @@ namespace Host
         /// <summary>
         /// What both flights hold. The hangar's planes (Scenes.AddPlaneSelect) carry their passenger
         /// models; a battle flight sets the models of the battle slots. The play HUD is named
-        /// playName and holds the joystick (under "joy"), the tilt control and the speed dial.
+        /// playName and holds the joystick (under "joy"), the tilt control, the speed dial and the
+        /// screenshot path label (UICtroller.hintScreenshot).
         /// </summary>
         public static Flight Build(string playName)
         {
@@ -106,7 +106,8 @@ namespace Host
             hint.description = FlightPrefabs.Label("description", hint.gameObject);
             hint.descriptionMoveSpeed = 100f;
             hint.minPos = -1000f;
-            f.ui.hintScreenshot = Scenes.Obj("hintScreenshot", f.ui.gameObject);
+            // The screenshot hint is the play HUD's path label: Show wakes it, hideHintScreenshot hides it again.
+            f.ui.hintScreenshot = FlightPrefabs.Label("hintScreenShotPath", f.play).gameObject;
 
             f.manager = Scenes.Obj("GameManager", null).AddComponent<GameManager>();
             f.manager.uiCtrl = f.ui;
@@ -207,7 +208,7 @@ namespace Host
             hud.canFlyHint = Scenes.Obj("canFlyHint", play).AddComponent<UISprite>();
             hud.speedUpTutorial = Scenes.Obj("speedUpTutorial", play).AddComponent<UISprite>();
             hud.logo = Scenes.Obj("logo", play).AddComponent<UISprite>();
-            hud.hintScreenShotPath = FlightPrefabs.Label("hintScreenShotPath", play);
+            hud.hintScreenShotPath = ui.hintScreenshot.GetComponent<UILabel>();
 
             // The help / drop button (its sprite follows the task) drops down in the cockpit view.
             UIarriveGoalBtCtrl arrive = Scenes.Obj("goalPanel", play).AddComponent<UIarriveGoalBtCtrl>();
