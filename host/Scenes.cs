@@ -21,6 +21,8 @@ namespace Host
             Wiring.NoBlank(typeof(PlaneShowGameManager), typeof(UIPlanShowController), typeof(TurtorialManager));
             PlaneShowScene.Register();
             TaskPreviewScene.Register();
+            FlightPrefabs.Register();
+            FlightScenes.Register();
             Engine.RegisterScene("5.Loading", () => Obj("Loading", null).AddComponent<Loading>());
         }
 
