@@ -34,7 +34,12 @@ namespace Host
             // Three badge stars.
             Panel<UIPersonalInfo>("UI/Home/UIPersonalInfo", p => p.star = new UISprite[3], "close");
             Panel<UIRate>("UI/Home/UIRate");
-            Panel<UIShopValue>("UI/Home/UIShopValue");
+            // Its two tabs are GUITexture buttons.
+            Panel<UIShopValue>("UI/Home/UIShopValue", p =>
+            {
+                Scenes.Obj("gold", p.gameObject).AddComponent<GUITexture>();
+                Scenes.Obj("money", p.gameObject).AddComponent<GUITexture>();
+            });
             Wiring.NoBlank(typeof(UIShop));
             Engine.RegisterPrefab("UI/Home/UIShop", () =>
             {

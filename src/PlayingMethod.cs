@@ -21,5 +21,6 @@ public class PlayingMethod
     }
 
     public static Method method = Method.PassengerFlyingLand;
-    public static Method previousMethod = Method.PassengerFlyingLand;
+    // None (0) until a flight sets it, so the first deal of a run leaves out no method.
+    public static Method previousMethod;
 }

@@ -28,4 +28,35 @@ public abstract class HostTest
         Assert.DoesNotContain("Exception", log.ToString());
         return screen.ToString();
     }
+
+    /// <summary>Saved progress with tutorials 2 and 6 passed: the task list is drawn at random and can be swiped.</summary>
+    protected static void PassTutorials()
+    {
+        PlayerPrefs.SetInt("haspassturtorial3", 1);
+        PlayerPrefs.SetInt("haspassturtorial7", 1);
+    }
+
+    /// <summary>
+    /// A player past the first tutorials starts a task of the method: menu, hangar (the battle
+    /// plane's slot for a battle method), task; back and task again until a card of that method is
+    /// dealt, drags to it, then startgame and the fly-in to the level.
+    /// </summary>
+    protected void StartTask(PlayingMethod.Method method)
+    {
+        Fresh.Start();
+        PassTutorials();
+        Launch();
+        bool passenger = (int)method <= 6;
+        Play("click play\nwait 1\nclick hanger\nwait 1\n" + (passenger ? "" : "click itemPlaneBtn3\nwait 1\n") + "click task\nwait 1\n");
+        int card;
+        while ((card = Array.FindIndex(TaskData.passengerTask, t => passenger && t.taskID == (int)method)) < 0
+            && (card = Array.FindIndex(TaskData.battleTask, t => !passenger && t.taskID == (int)method)) < 0)
+        {
+            Play("click back\nwait 1\nclick hanger\nwait 1\nclick task\nwait 1\n");
+        }
+        for (int i = 0; i < card; i++) Play("mouse 900 360 down\nmouse 700 360 move\nmouse 700 360 up\nwait 0.5\n");
+        Play("click startgame\nwait 4\n");
+        Assert.Equal(passenger ? "4.level" : "3.level", Engine.SceneName);
+        Assert.Equal(method, PlayingMethod.method);
+    }
 }

@@ -11,25 +11,6 @@ using Xunit;
 /// </summary>
 public class PassengerFlightTests : HostTest
 {
-    /// <summary>
-    /// Starts a passenger task the way the task scene leaves the game (UITask.StartGameClick): the
-    /// menu's global init has run, the player's six tasks are dealt, the card of the method is the
-    /// current task, and 4.level loads through 5.Loading. Stands in for 2.TaskPreview until it lands.
-    /// </summary>
-    void StartPassengerTask(PlayingMethod.Method method)
-    {
-        Fresh.Start();
-        Launch();
-        TaskData.Init();
-        TaskData.getTask(GameData.player_level);
-        TaskData.isPassengerTask = true;
-        TaskData.SetCurrentPassengerTask(Array.FindIndex(TaskData.passengerTask, t => t.taskID == (int)method));
-        PlayingMethod.method = method;
-        Loading.LoadLevel("4.level");
-        Play("wait 0.2\n");
-        Assert.Equal("4.level", Engine.SceneName);
-    }
-
     static PassengerPlane Plane { get { return PassengerPlane.instance; } }
 
     static string F(float v) { return v.ToString("F1", CultureInfo.InvariantCulture); }
@@ -108,7 +89,8 @@ public class PassengerFlightTests : HostTest
     [Fact]
     public void J19_TakeOffFlyAndStopOnTheTargetRunway()
     {
-        StartPassengerTask(PlayingMethod.Method.PassengerFlyingLand);
+        StartTask(PlayingMethod.Method.PassengerFlyingLand);
+        GameData.setGold(10);
         int[] route = SceneLoader.airportsId;
         Assert.Contains("UI/UIPlayPassenger/distanceLeft: D:", Play("wait 0.1\nshow\n"));
         TakeOff();
@@ -122,7 +104,7 @@ public class PassengerFlightTests : HostTest
     [Fact]
     public void J20_TouchingEveryStarCompletes()
     {
-        StartPassengerTask(PlayingMethod.Method.PassengerCollectMedal);
+        StartTask(PlayingMethod.Method.PassengerCollectMedal);
         Assert.Contains("UI/UIPlayPassenger/distanceLeft: TASK:0/" + GoalController.goalNum, Play("show\n"));
         TakeOff();
         VisitGoals(0f, null);
@@ -132,7 +114,7 @@ public class PassengerFlightTests : HostTest
     [Fact]
     public void J21_HelpAtEachPersonCountsThenCompletes()
     {
-        StartPassengerTask(PlayingMethod.Method.PassengerSavePerson);
+        StartTask(PlayingMethod.Method.PassengerSavePerson);
         GameData.setGold(10);
         TakeOff();
         Assert.DoesNotContain("arriveGoal", Play("show\n"));
@@ -143,7 +125,7 @@ public class PassengerFlightTests : HostTest
     [Fact]
     public void J22_GoalsInOrderMoveTheCurrentGoalOn()
     {
-        StartPassengerTask(PlayingMethod.Method.PassengerFlyToGoal);
+        StartTask(PlayingMethod.Method.PassengerFlyToGoal);
         GameObject[] goals = GoalController.goals;
         TakeOff();
         Fly(() => GoalController.hasGotGoalNum == 1, () => goals[0].transform.position, () => 400f, 300f);
@@ -157,7 +139,7 @@ public class PassengerFlightTests : HostTest
     [Fact]
     public void J23_DropOverEachGoalLetsTheCrateFall()
     {
-        StartPassengerTask(PlayingMethod.Method.PassengerTransportGoods);
+        StartTask(PlayingMethod.Method.PassengerTransportGoods);
         TakeOff();
         Fly(() => GameManager.instance.uiCtrl.uiplayPassenger.arriveGoal.arriveGoal.activeInHierarchy, () => Radar.instance.target.position, () => 500f, 300f);
         Play("click arriveGoal\n");
@@ -174,7 +156,7 @@ public class PassengerFlightTests : HostTest
     [Fact]
     public void J24_ForcedLandingGlidesOntoTheRunwayAndStops()
     {
-        StartPassengerTask(PlayingMethod.Method.PassengerForceLanding);
+        StartTask(PlayingMethod.Method.PassengerForceLanding);
         int airport = SceneLoader.airportsId[0];
         Vector3 start = AirportAndPlaneData.planeInitPosOnAirport[airport - 1];
         Vector3 ahead = Quaternion.Euler(AirportAndPlaneData.planeInitAngleOnAirport[airport - 1]) * Vector3.forward;
@@ -197,7 +179,7 @@ public class PassengerFlightTests : HostTest
     [Fact]
     public void J25_ThrottleStickTiltViewsFuelAndAutoLanding()
     {
-        StartPassengerTask(PlayingMethod.Method.PassengerFlyingLand);
+        StartTask(PlayingMethod.Method.PassengerFlyingLand);
         TakeOff();
         Play("slide UISliderFirst 0.5\nwait 10\n");
         Assert.InRange(Plane.fly_speed, 59.9f, 60.1f);
@@ -252,7 +234,7 @@ public class PassengerFlightTests : HostTest
     [Fact]
     public void ACrashIntoTheSeaEndsInTheFailScreen()
     {
-        StartPassengerTask(PlayingMethod.Method.PassengerForceLanding);
+        StartTask(PlayingMethod.Method.PassengerForceLanding);
         string screen = Play("wait 60\nshow\n");
         Assert.True(GameManager.gameOver);
         Assert.False(Plane.isSuccess);

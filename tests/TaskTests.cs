@@ -7,13 +7,6 @@ public class TaskTests : HostTest
 {
     const string Card = "UI/UITask/scrollview/taskList/task";
 
-    /// <summary>Saved progress with tutorials 2 and 6 passed: the task list is drawn at random and can be swiped.</summary>
-    static void PassTutorials()
-    {
-        PlayerPrefs.SetInt("haspassturtorial3", 1);
-        PlayerPrefs.SetInt("haspassturtorial7", 1);
-    }
-
     static string[] TaskLine(int line)
     {
         return File.ReadAllLines(Path.Combine(Engine.ResourcesRoot, "gameData", "taskData.txt"))[line].Split(',');
