@@ -114,7 +114,7 @@ namespace Host
                 Scenes.Button("no", p.gameObject);
                 Label("hintText", p.gameObject);
             });
-            Panel<UILevelUp>("UI/Play/UILevelUp", null);
+            Panel<UILevelUp>("UI/Play/UILevelUp", p => Scenes.Button("continueBt", p.gameObject));
         }
 
         public static string PassengerModelPath(string name) { return "Model/Passenger/" + name; }

@@ -33,7 +33,13 @@ namespace Host
             Panel<UIHintOffLine>("UI/Home/HintOffLine", "close");
             // Three badge stars.
             Panel<UIPersonalInfo>("UI/Home/UIPersonalInfo", p => p.star = new UISprite[3], "close");
-            Panel<UIRate>("UI/Home/UIRate");
+            // Its yes and no are GUITexture buttons of 200x80 pixels, centred a third of the way
+            // up the screen at 35% and 65% of its width: mouse 448 240 and 832 240.
+            Panel<UIRate>("UI/Home/UIRate", p =>
+            {
+                Scenes.Obj("yes", p.gameObject, new Vector3(0.35f, 1f / 3f, 0f)).AddComponent<GUITexture>().pixelInset = new Rect(-100f, -40f, 200f, 80f);
+                Scenes.Obj("no", p.gameObject, new Vector3(0.65f, 1f / 3f, 0f)).AddComponent<GUITexture>().pixelInset = new Rect(-100f, -40f, 200f, 80f);
+            });
             // Its two tabs are GUITexture buttons.
             Panel<UIShopValue>("UI/Home/UIShopValue", p =>
             {

@@ -485,6 +485,9 @@ public class UIComplete : MonoBehaviour {
 				isComplete = true;
 				GameManager.instance.LevelUp();
 			}
+			// Until the player has rated or been asked once, UIRate asks first; its no then runs the lines below.
+			else if(!GameData.hasRate&&!GameData.hasShowRate[0])
+				GameManager.instance.uiCtrl.rate();
 			else
 			{
 				GameData.saveData();

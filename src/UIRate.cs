@@ -7,8 +7,9 @@ public class UIRate : MonoBehaviour
     public static UIRate _instance;
 
     /// <summary>
-    /// Falls back to the panel held by PlaneShowGameManager's UI controller when Awake has not run
-    /// yet, e.g. while the object is inactive.
+    /// Falls back to the panel held by PlaneShowGameManager's UI controller in the menu, or by the
+    /// flight's UICtroller (whose rate makes it), when Awake has not run yet, e.g. while the object
+    /// is inactive.
     /// </summary>
     public static UIRate instance
     {
@@ -16,7 +17,8 @@ public class UIRate : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = PlaneShowGameManager.instance.uicontroller.uirate;
+                _instance = PlaneShowGameManager.instance != null ? PlaneShowGameManager.instance.uicontroller.uirate
+                    : GameObject.FindObjectOfType<UICtroller>().uirate;
             }
             return _instance;
         }
