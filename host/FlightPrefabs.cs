@@ -75,11 +75,12 @@ namespace Host
                 return arrow.gameObject;
             });
             // Goals: star (medals, high in the air), light pillars (guangzhu) standing 2000 m
-            // high, the people to help, and the battle targets (bazi).
+            // high, the people to help, and the battle targets (bazi), whose board stands 50 m
+            // above their foot (RocketManager.baziHeight).
             Goal("star", new Vector3(100f, 100f, 100f), Vector3.zero);
             Goal("guangzhu", new Vector3(200f, 2000f, 200f), new Vector3(0f, 1000f, 0f));
             Goal("savedPerson", new Vector3(300f, 300f, 300f), Vector3.zero);
-            Goal("bazi", new Vector3(60f, 60f, 60f), Vector3.zero);
+            Goal("bazi", new Vector3(60f, 60f, 60f), new Vector3(0f, 50f, 0f));
 
             Engine.RegisterPrefab("gameResource/FXManager", () => FX("FXManager"));
             Engine.RegisterPrefab("gameResource/FXManagerForSmallDevice", () => FX("FXManagerForSmallDevice"));
@@ -92,6 +93,8 @@ namespace Host
             {
                 GameObject go = p.gameObject;
                 p.add_speed = 10f;
+                // A master's result pays 20% more (TaskData.masterReward_cash).
+                p.add_reward = 0.2f;
                 Scenes.Button("retry", go);
                 Scenes.Button("complete", go);
                 foreach (string label in new[] { "playerLevel", "playerTitle", "time", "hitrate" }) Label(label, go);

@@ -23,6 +23,7 @@ namespace Host
             TaskPreviewScene.Register();
             FlightPrefabs.Register();
             FlightScenes.Register();
+            BattleScene.Register();
             Engine.RegisterScene("5.Loading", () => Obj("Loading", null).AddComponent<Loading>());
         }
 
