@@ -82,13 +82,13 @@ namespace Host
             speedLine.AddComponent<SpeedLine>();
             manager.battleCamera = camera;
 
-            // The deck along the start heading: the TurnMark 100 m ahead of the plane, the FlyMark
-            // from 150 m to the bow at 300 m.
+            // The deck along the start heading: the TurnMark 50 m ahead of the plane, the FlyMark
+            // from 100 m to the bow at 300 m.
             GameObject carrier = Scenes.Obj("carrier", null, start);
             carrier.transform.eulerAngles = startAngle;
             Scenes.Obj("deck", carrier, new Vector3(0f, -3f, 150f)).AddComponent<Renderer>();
-            manager.turnTrigger = Mark("TurnMark", carrier, 100f, 4f);
-            manager.flyTrigger = Mark("FlyMark", carrier, 225f, 150f);
+            manager.turnTrigger = Mark("TurnMark", carrier, 50f, 4f);
+            manager.flyTrigger = Mark("FlyMark", carrier, 200f, 200f);
             manager.flyTrigger.layer = MarkLayer;
 
             manager.battleSceenLoader = Scenes.Obj("BattleSceneLoader", null).AddComponent<BattleSceneLoader>();
