@@ -145,6 +145,24 @@ public class BattleFlightTests : HostTest
         Assert.Contains("UI/UIComplete/ace/aceValue: " + (int)(Task.reward_cash * 0.2f), AssertSuccessScreen());
     }
 
+    /// <summary>A retry (J32) after a ring puts the plane back on the deck and every ring back, the first the target.</summary>
+    [Fact]
+    public void ARetryInTheRingRaceStartsTheDeckRunAndTheRingsAgain()
+    {
+        StartTask(PlayingMethod.Method.BattlePassRing);
+        TakeOff();
+        Fly(() => RingController.hasGoByCount >= 1, () => RingController.target.position, () => float.NaN, 60f);
+        Play("wait 1\nmouse 192 180 up\nclick pause\nclick retry\nwait 0.1\n");
+        Assert.Equal(0, RingController.hasGoByCount);
+        Assert.Equal(new float[Task.ringCount], RingController.rate);
+        Assert.Equal("TargetRing", RingController.target.tag);
+        Assert.False(GameManager.gameOver);
+        Assert.True(Plane.isAutoMove && Plane.isOnRunway && !Plane.isControlled);
+        Assert.InRange(Vector3.Distance(Plane.originPos, Plane.transform.position), 0f, 20f);
+        TakeOff();
+        Fly(() => RingController.hasGoByCount >= 1, () => RingController.target.position, () => float.NaN, 60f);
+    }
+
     [Fact]
     public void J28_TouchingEveryMedalInTimeCompletes()
     {
