@@ -233,15 +233,20 @@ public class GameManager : MonoBehaviour
 	private void Init()
 	{
 		gameOver = false;
+		// A task the level picker (TempButton) set up is kept; a level started with none flies line 0's.
+		bool debugTask = PlaneShowGameManager.isDebuging && TaskData.taskData == null;
 		
 		if (PlaneShowGameManager.isDebuging)
 		{
-			TaskData.isPassengerTask = true;
-			
-			TaskData.Init();
-			TaskData.GetPassengerTask();
-			
-			PlayingMethod.method = PlayingMethod.Method.PassengerCollectMedal; //游戏方式
+			if (debugTask)
+			{
+				TaskData.isPassengerTask = true;
+				
+				TaskData.Init();
+				TaskData.GetPassengerTask();
+				
+				PlayingMethod.method = PlayingMethod.Method.PassengerCollectMedal; //游戏方式
+			}
 			
 			PlaneData.BattlePlaneDataInit();
 			PlaneData.PassengerPlaneDataInit();
@@ -256,7 +261,7 @@ public class GameManager : MonoBehaviour
 			PlayingMethod.method = (PlayingMethod.Method)TaskData.passengerTask[TaskData.currentPassengerTask].taskID;
 			PlayingMethod.previousMethod = PlayingMethod.method;
 			
-			if (PlaneShowGameManager.isDebuging)
+			if (debugTask)
 			{
 				PlayingMethod.method = PlayingMethod.Method.PassengerFlyingLand;
 			}

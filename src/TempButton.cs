@@ -40,6 +40,9 @@ public class TempButton : MonoBehaviour
         TaskData.battleTask[TaskData.currentBattleTask].title = TaskData.taskTitle[id - 1];
         char[] separator = new[] { '\n' };
         string data = TaskData.taskData.Split(separator)[lineNum];
+        char[] chArray7 = new[] { ',' };
+        string str4 = data.Split(chArray7)[5];
+        TaskData.battleTask[TaskData.currentBattleTask].require_speed = float.Parse(str4);
         if (id == 7)
         {
             char[] chArray2 = new[] { ',' };
@@ -65,6 +68,12 @@ public class TempButton : MonoBehaviour
                 distance += Vector3.Distance(vector, vector2);
             }
             TaskData.battleTask[TaskData.currentBattleTask].distance = (int)distance;
+            // The time limit is the route at the required speed, never under 25 s.
+            TaskData.battleTask[TaskData.currentBattleTask].maxTime = distance / TaskData.battleTask[TaskData.currentBattleTask].require_speed;
+            if (TaskData.battleTask[TaskData.currentBattleTask].maxTime < 25f)
+            {
+                TaskData.battleTask[TaskData.currentBattleTask].maxTime = 25f;
+            }
         }
         else if (id == 8)
         {
@@ -83,10 +92,6 @@ public class TempButton : MonoBehaviour
             char[] chArray6 = new[] { '\n' };
             str3 = textData.Split(chArray6)[num2 + 1];
             TaskData.battleTask[TaskData.currentBattleTask].ringCount = int.Parse(str3);
-            
-            char[] chArray7 = new[] { ',' };
-            string str4 = data.Split(chArray7)[5];
-            TaskData.battleTask[TaskData.currentBattleTask].require_speed = float.Parse(str4);
 
             char[] chArray8 = new[] { ',' };
             string str5 = data.Split(chArray8)[7];
@@ -149,6 +154,25 @@ public class TempButton : MonoBehaviour
             if ((str11 != null) && (str11.CompareTo(string.Empty) != 0))
             {
                 TaskData.battleTask[TaskData.currentBattleTask].goalNum = int.Parse(str11);
+            }
+        }
+        // The goal points in a row ahead of the carrier's start (method 10's side by side), as
+        // TaskData deals them; GoalController reads them for methods 9 and 10.
+        Vector3 start = new Vector3(5.38f, 38.07f, -151.53f);
+        Vector3[] points = RandomPointSpawner.pointSpawnInBattle(start, TaskData.battleTask[TaskData.currentBattleTask].goalNum, (id == 10) ? 0f : 1000f, 5000f, 1000f);
+        TaskData.battleTask[TaskData.currentBattleTask].goalsPoint = points;
+        if ((id == 9) || (id == 10))
+        {
+            // The time limit is start, goal 1, goal 2... at the required speed plus a fifth, never under 25 s.
+            float length = 0f;
+            for (int n = 0; n < points.Length; n++)
+            {
+                length += Vector3.Distance((n == 0) ? start : points[n - 1], points[n]);
+            }
+            TaskData.battleTask[TaskData.currentBattleTask].maxTime = length / TaskData.battleTask[TaskData.currentBattleTask].require_speed * 1.2f;
+            if (TaskData.battleTask[TaskData.currentBattleTask].maxTime < 25f)
+            {
+                TaskData.battleTask[TaskData.currentBattleTask].maxTime = 25f;
             }
         }
     }
@@ -307,6 +331,7 @@ public class TempButton : MonoBehaviour
 
     private void Start()
     {
+        TaskData.Init();
         for (int i = 0; i < levelCount; i++)
         {
             this.buttonsParent[i] = Instantiate(Resources.Load("button")) as GameObject;
