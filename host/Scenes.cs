@@ -24,6 +24,7 @@ namespace Host
             FlightPrefabs.Register();
             FlightScenes.Register();
             BattleScene.Register();
+            PickerScene.Register();
             Engine.RegisterScene("5.Loading", () => Obj("Loading", null).AddComponent<Loading>());
         }
 
