@@ -54,7 +54,10 @@ namespace Host
             for (int i = 0; i < select.PlaneID.Length; i++)
                 if (!select.isBattlePlane[i])
                     select.PlaneModel[i] = Resources.Load(FlightPrefabs.PassengerModelPath(AirportAndPlaneData.PassengerplaneName[select.PlaneID[i] - 1])) as GameObject;
-            Scenes.Obj("TurtorialManager", null).AddComponent<TurtorialManager>();
+            GameObject tutorial = Scenes.Obj("TurtorialManager", null);
+            tutorial.AddComponent<TurtorialManager>();
+            // The tutorial's hand (UIPlayPassenger's fly-up hint uses it too), hidden at the start.
+            Scenes.Obj("ojHand", tutorial).AddComponent<Animation>().gameObject.SetActive(false);
             Scenes.Obj("UnLoadSceneOnPlay", null).AddComponent<UnLoadSceneOnPlay>();
 
             GameObject cameraObject = Scenes.Obj("Main Camera", null);

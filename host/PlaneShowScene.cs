@@ -85,7 +85,10 @@ namespace Host
             sceneManager.home = home;
 
             Scenes.Obj("GestureRecognition", null).AddComponent<GestureRecognition>();
-            Scenes.Obj("TurtorialManager", null).AddComponent<TurtorialManager>();
+            GameObject tutorial = Scenes.Obj("TurtorialManager", null);
+            tutorial.AddComponent<TurtorialManager>();
+            // The tutorial's hand, hidden until a step points it at a control.
+            Scenes.Obj("ojHand", tutorial).AddComponent<Animation>().gameObject.SetActive(false);
             // The sale runs 48 hours (its reminder is set for 42 hours after the start).
             Scenes.Obj("SaleTiming", null).AddComponent<SaleTiming>().allTime = 48f;
             Scenes.Obj("PlaneMaintainTiming", null).AddComponent<PlaneMaintainTiming>();

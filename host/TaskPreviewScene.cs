@@ -42,7 +42,9 @@ namespace Host
             flyEnter.maxPosz = -12f;
 
             GestureRecognition gesture = Scenes.Obj("GestureRecognition", null).AddComponent<GestureRecognition>();
-            Scenes.Obj("TurtorialManager", null).AddComponent<TurtorialManager>();
+            GameObject tutorial = Scenes.Obj("TurtorialManager", null);
+            tutorial.AddComponent<TurtorialManager>();
+            Scenes.Obj("ojHand", tutorial).AddComponent<Animation>().gameObject.SetActive(false);
             // One energy comes back every 1200 s, as in the menu.
             Scenes.Obj("EnergyTiming", null).AddComponent<EnergyTiming>().allTime = 1200f;
 

@@ -29,9 +29,13 @@ public abstract class HostTest
         return screen.ToString();
     }
 
-    /// <summary>Saved progress with tutorials 2 and 6 passed: the task list is drawn at random and can be swiped.</summary>
+    /// <summary>
+    /// Saved progress with tutorials 2 and 6 passed: the task list is drawn at random and can be
+    /// swiped; and past the first play, so no tutorial step runs.
+    /// </summary>
     protected static void PassTutorials()
     {
+        PlayerPrefs.SetInt(GameData.IS_FIRST_PLAY, 0);
         PlayerPrefs.SetInt("haspassturtorial3", 1);
         PlayerPrefs.SetInt("haspassturtorial7", 1);
     }
