@@ -761,7 +761,7 @@ public class UIPlayBattle : MonoBehaviour
 
                 if (MonoInstance<TurtorialManager>.instance != null)
                 {
-                    if (PlayingMethod.method == PlayingMethod.Method.BattleFlyingLand)
+                    if (PlayingMethod.method == PlayingMethod.Method.BattlePassRing)
                     {
                         MonoInstance<TurtorialManager>.instance.onHintBattleFlySuccess();
                     }

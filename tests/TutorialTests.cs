@@ -5,8 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The first-play tutorial J15 and the notification opt-in J16, played through the host's commands
-/// from a new player's start. Both tutorial flights start straight in line with the runway of
-/// Palau, their target; a small pilot flies them with the stick as a player would.
+/// from a new player's start: the passenger flight lands at Palau, the battle flight is a ring race;
+/// a small pilot flies them with the stick as a player would.
 /// </summary>
 public class TutorialTests : HostTest
 {
@@ -34,15 +34,13 @@ public class TutorialTests : HostTest
     }
 
     /// <summary>Flies on to Palau (airport 12), lined up 5 km out, down to 15 m, and sinks onto its runway.</summary>
-    void LandAtPalau(AirPlane plane, bool boost)
+    void LandAtPalau(PassengerPlane plane)
     {
         Vector3 start = AirportAndPlaneData.planeInitPosOnAirport[11];
         Vector3 ahead = Quaternion.Euler(AirportAndPlaneData.planeInitAngleOnAirport[11]) * Vector3.forward;
         Vector3 final = start - ahead * 5000f;
         Func<Vector3> centreLine = () => start + ahead * (Vector3.Dot(plane.transform.position - start, ahead) + 1000f);
-        if (boost) Play("hold Space\n");
         Fly(plane, () => Flat(final - plane.transform.position) < 3000f, () => final, start.y + 300f, 600f);
-        Play("release Space\n");
         Fly(plane, () => Flat(final - plane.transform.position) < 300f, () => final, start.y + 100f, 600f);
         Fly(plane, () => Vector3.Dot(plane.transform.position - start, ahead) > -300f, centreLine, start.y + 15f, 120f);
         Fly(plane, () => plane.isOnRunway, centreLine, float.NaN, 60f);
@@ -100,7 +98,7 @@ public class TutorialTests : HostTest
         // Escape does not pause while the radar step waits.
         Play("key Escape\n");
         Assert.False(GameManager.instance.isPause);
-        LandAtPalau(plane, false);
+        LandAtPalau(plane);
         Play("slide UISliderFirst 0\nmouse 192 180 up\nwait 10\n");
         AssertPassed(3);
         Assert.False(Tutorial.isInTurtorial);
@@ -136,17 +134,19 @@ public class TutorialTests : HostTest
         AssertPassed(6);
         Assert.Equal(1, GameData.readHasTutorialBattleFlyCount());
 
-        // Battle flight: the tap in the take-off window, then the radar until the landing.
+        // Battle flight, the ring race: the tap in the take-off window, then the radar until the last ring.
         BattlePlane battle = BattlePlane.instance;
+        Assert.Equal(PlayingMethod.Method.BattlePassRing, PlayingMethod.method);
         for (int i = 0; i < 100 && !Tutorial.isInTurtorial; i++) Play("wait 0.1\n");
         Assert.True(battle.isWillFly);
         AssertHand();
         Play("mouse 640 360 down\nmouse 640 360 up\n");
         for (int i = 0; i < 100 && !battle.isControlled; i++) Play("wait 0.1\n");
         AssertHand();
-        Play("mouse 192 180 down\n");
-        LandAtPalau(battle, true);
-        Play("mouse 192 180 up\nwait 15\n");
+        Play("mouse 192 180 down\nhold Space\n");
+        int rings = TaskData.battleTask[TaskData.currentBattleTask].ringCount;
+        Fly(battle, () => RingController.hasGoByCount >= rings, () => RingController.target.position, float.NaN, 300f);
+        Play("release Space\nmouse 192 180 up\nwait 1\n");
         AssertPassed(7);
         Assert.False(GameData.readIsFirstPlay());
         Assert.Contains("UI/UIComplete/complete [on]", Play("wait 5\nshow\n"));
