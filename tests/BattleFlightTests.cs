@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -8,16 +7,9 @@ using Xunit;
 /// in the take-off window, then the stick held by the mouse, Space for the boost and the HUD's
 /// buttons. A small pilot below moves the stick as a player would, looking at the plane.
 /// </summary>
-public class BattleFlightTests : HostTest
+public class BattleFlightTests : FlightTest
 {
     static BattlePlane Plane { get { return BattlePlane.instance; } }
-
-    static string F(float v) { return v.ToString("F1", CultureInfo.InvariantCulture); }
-
-    static float Flat(Vector3 v) { return new Vector2(v.x, v.z).magnitude; }
-
-    /// <summary>The stick (held by the mouse) at x right, y pulled back, each -1..1 of its travel.</summary>
-    void Stick(float x, float y) { Play("mouse " + F(192f + 64f * x) + " " + F(180f - 64f * y) + " move\n"); }
 
     /// <summary>Waits on the deck for the FlyMark, taps, and takes the stick once the plane is the player's.</summary>
     void TakeOff()
@@ -27,41 +19,6 @@ public class BattleFlightTests : HostTest
         for (int i = 0; i < 100 && !Plane.isControlled; i++) Play("wait 0.1\n");
         Assert.True(Plane.isControlled);
         Play("mouse 192 180 down\n");
-    }
-
-    /// <summary>
-    /// Steers toward point at altitude (NaN: the pitch left alone) in steps of 0.2 s until done
-    /// or time is up: bank in proportion to the heading error, pitch to the height error.
-    /// </summary>
-    void Fly(Func<bool> done, Func<Vector3> point, Func<float> altitude, float seconds)
-    {
-        for (float t = 0f; t < seconds && !done(); t += 0.2f)
-        {
-            Vector3 to = point() - Plane.transform.position;
-            float heading = Mathf.DeltaAngle(Plane.transform.eulerAngles.y, Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg);
-            // A point inside the turn is left behind first, to come back at it straight.
-            if (Flat(to) < 1000f && Mathf.Abs(heading) > 60f) heading = 0f;
-            float height = altitude();
-            float pitch = float.IsNaN(height) ? 0f : Mathf.Clamp((height - Plane.transform.position.y) * 0.02f, -0.75f, 0.75f);
-            Stick(Mathf.Clamp(heading / 20f, -1f, 1f), pitch);
-            Play("wait 0.2\n");
-        }
-        Assert.True(done(), "not reached in " + seconds + " s: " + Plane.transform.position);
-    }
-
-    /// <summary>Lands on the runway of the airport: lined up 5 km out, down to 15 m, then it sinks onto it.</summary>
-    void Land(int airport)
-    {
-        Vector3 start = AirportAndPlaneData.planeInitPosOnAirport[airport - 1];
-        Vector3 ahead = Quaternion.Euler(AirportAndPlaneData.planeInitAngleOnAirport[airport - 1]) * Vector3.forward;
-        Vector3 final = start - ahead * 5000f;
-        Func<Vector3> centreLine = () => start + ahead * (Vector3.Dot(Plane.transform.position - start, ahead) + 1000f);
-        Play("hold Space\n");
-        Fly(() => Flat(final - Plane.transform.position) < 3000f, () => final, () => start.y + 300f, 600f);
-        Play("release Space\n");
-        Fly(() => Flat(final - Plane.transform.position) < 300f, () => final, () => start.y + 100f, 600f);
-        Fly(() => Vector3.Dot(Plane.transform.position - start, ahead) > -300f, centreLine, () => start.y + 15f, 120f);
-        Fly(() => Plane.isOnRunway, centreLine, () => float.NaN, 60f);
     }
 
     static BattleTask Task { get { return TaskData.battleTask[TaskData.currentBattleTask]; } }
@@ -85,7 +42,7 @@ public class BattleFlightTests : HostTest
         for (int goal = 1; goal <= GoalController.goalNum; goal++)
         {
             int got = goal;
-            Fly(() => GoalController.hasGotGoalNum >= got, () => BattleRadar.instance.target.position, () => BattleRadar.instance.target.position.y, 300f);
+            Fly(Plane, () => GoalController.hasGotGoalNum >= got, () => BattleRadar.instance.target.position, () => BattleRadar.instance.target.position.y, 300f);
         }
     }
 
@@ -97,7 +54,7 @@ public class BattleFlightTests : HostTest
         Assert.Equal(new Vector3(5.387f, 38.0755f, -151.5336f), Plane.originPos);
         TakeOff();
         Assert.True(Plane.transform.position.y > 60f);
-        Land(airport);
+        Land(Plane, airport, true);
         Play("mouse 192 180 up\nwait 15\n");
         Assert.True(Plane.getAirport[airport - 1]);
         Assert.Equal(0f, Plane.fly_speed);
@@ -130,7 +87,7 @@ public class BattleFlightTests : HostTest
         {
             int passed = ring + 1;
             float clock = UITimeCount.hasPassedTime, time = Time.time;
-            Fly(() => RingController.hasGoByCount >= passed, () => RingController.target.position, () => float.NaN, 60f);
+            Fly(Plane, () => RingController.hasGoByCount >= passed, () => RingController.target.position, () => float.NaN, 60f);
             Play("wait 0.1\n");
             float rate = RingController.rate[ring];
             string grade = rate >= 0.9f ? "perfect" : rate >= 0.45f ? "great" : rate >= 0.33f ? "good" : rate > 0.01f ? "bad" : "miss";
@@ -151,7 +108,7 @@ public class BattleFlightTests : HostTest
     {
         StartTask(PlayingMethod.Method.BattlePassRing);
         TakeOff();
-        Fly(() => RingController.hasGoByCount >= 1, () => RingController.target.position, () => float.NaN, 60f);
+        Fly(Plane, () => RingController.hasGoByCount >= 1, () => RingController.target.position, () => float.NaN, 60f);
         Play("wait 1\nmouse 192 180 up\nclick pause\nclick retry\nwait 0.1\n");
         Assert.Equal(0, RingController.hasGoByCount);
         Assert.Equal(new float[Task.ringCount], RingController.rate);
@@ -160,7 +117,7 @@ public class BattleFlightTests : HostTest
         Assert.True(Plane.isAutoMove && Plane.isOnRunway && !Plane.isControlled);
         Assert.InRange(Vector3.Distance(Plane.originPos, Plane.transform.position), 0f, 20f);
         TakeOff();
-        Fly(() => RingController.hasGoByCount >= 1, () => RingController.target.position, () => float.NaN, 60f);
+        Fly(Plane, () => RingController.hasGoByCount >= 1, () => RingController.target.position, () => float.NaN, 60f);
     }
 
     [Fact]
@@ -199,7 +156,7 @@ public class BattleFlightTests : HostTest
         for (int hit = 1; hit <= GoalController.goalNum; hit++)
         {
             GameObject target = Array.Find(GoalController.goals, g => g.activeSelf);
-            Fly(() => Hud.reticle.color.Equals(RocketManager.instance.lockColor), () => target.transform.position, () => target.transform.position.y, 300f);
+            Fly(Plane, () => Hud.reticle.color.Equals(RocketManager.instance.lockColor), () => target.transform.position, () => target.transform.position.y, 300f);
             Play("click launchRocketBt\n");
             Assert.Contains("UI/UIPlayBattle/launchRocketBt [off]", Play("show\n"));
             // 800 m/s: at most 2500 m away, hit in about 3 s.

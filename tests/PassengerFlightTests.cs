@@ -1,6 +1,3 @@
-using System;
-using System.Globalization;
-using Host;
 using UnityEngine;
 using Xunit;
 
@@ -9,59 +6,17 @@ using Xunit;
 /// the throttle slider, the mouse on the stick (or the tilt keys) and the HUD's buttons. A small
 /// pilot below moves the stick as a player would, looking at the plane and the radar's target.
 /// </summary>
-public class PassengerFlightTests : HostTest
+public class PassengerFlightTests : FlightTest
 {
     static PassengerPlane Plane { get { return PassengerPlane.instance; } }
-
-    static string F(float v) { return v.ToString("F1", CultureInfo.InvariantCulture); }
-
-    /// <summary>The stick (held by the mouse) at x right, y pulled back, each -1..1 of its travel.</summary>
-    void Stick(float x, float y) { Play("mouse " + F(192f + 64f * x) + " " + F(180f - 64f * y) + " move\n"); }
 
     /// <summary>Full throttle, then the stick pulled back until the plane leaves the runway.</summary>
     void TakeOff()
     {
         Play("slide UISliderFirst 1\nmouse 192 180 down\nwait 12\n");
         Stick(0f, 1f);
-        Fly(() => !Plane.isOnRunway, () => Plane.transform.position + Plane.transform.forward, () => float.NaN, 60f);
+        Fly(Plane, () => !Plane.isOnRunway, () => Plane.transform.position + Plane.transform.forward, () => float.NaN, 60f);
     }
-
-    /// <summary>
-    /// Steers toward point at altitude (NaN: the stick's back-and-forth left alone) in steps of
-    /// 0.2 s until done or time is up: bank in proportion to the heading error, pitch to the
-    /// height error.
-    /// </summary>
-    void Fly(Func<bool> done, Func<Vector3> point, Func<float> altitude, float seconds)
-    {
-        for (float t = 0f; t < seconds && !done(); t += 0.2f)
-        {
-            // The paid refuel, when offered, is taken.
-            if (Time.timeScale == 0f) Play("click yes\n");
-            Vector3 to = point() - Plane.transform.position;
-            float heading = Mathf.DeltaAngle(Plane.transform.eulerAngles.y, Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg);
-            // A point inside the turn is left behind first, to come back at it straight.
-            if (Flat(to) < 800f && Mathf.Abs(heading) > 60f) heading = 0f;
-            float height = altitude();
-            float pitch = float.IsNaN(height) ? 0f : Mathf.Clamp((height - Plane.transform.position.y) * 0.02f, -0.75f, 0.75f);
-            Stick(Mathf.Clamp(heading / 20f, -1f, 1f), pitch);
-            Play("wait 0.2\n");
-        }
-        Assert.True(done(), "not reached in " + seconds + " s: " + Plane.transform.position);
-    }
-
-    /// <summary>Lands on the runway of the airport: lined up 5 km out, down to 15 m, then it sinks onto it.</summary>
-    void Land(int airport)
-    {
-        Vector3 start = AirportAndPlaneData.planeInitPosOnAirport[airport - 1];
-        Vector3 ahead = Quaternion.Euler(AirportAndPlaneData.planeInitAngleOnAirport[airport - 1]) * Vector3.forward;
-        Vector3 final = start - ahead * 5000f;
-        Func<Vector3> centreLine = () => start + ahead * (Vector3.Dot(Plane.transform.position - start, ahead) + 1000f);
-        Fly(() => Flat(final - Plane.transform.position) < 300f, () => final, () => start.y + 100f, 600f);
-        Fly(() => Vector3.Dot(Plane.transform.position - start, ahead) > -300f, centreLine, () => start.y + 15f, 120f);
-        Fly(() => Plane.isOnRunway, centreLine, () => float.NaN, 60f);
-    }
-
-    static float Flat(Vector3 v) { return new Vector2(v.x, v.z).magnitude; }
 
     /// <summary>Flies through the radar's targets until the task counter is full.</summary>
     void VisitGoals(float altitudeAboveGoal, string button)
@@ -69,7 +24,7 @@ public class PassengerFlightTests : HostTest
         for (int goal = 1; goal <= GoalController.goalNum; goal++)
         {
             int got = goal;
-            Fly(() => GoalController.hasGotGoalNum >= got || (button != null && GameManager.instance.uiCtrl.uiplayPassenger.arriveGoal.arriveGoal.activeInHierarchy),
+            Fly(Plane, () => GoalController.hasGotGoalNum >= got || (button != null && GameManager.instance.uiCtrl.uiplayPassenger.arriveGoal.arriveGoal.activeInHierarchy),
                 () => Radar.instance.target.position, () => Radar.instance.target.position.y + altitudeAboveGoal, 600f);
             if (button != null) Play("click " + button + "\n");
             Assert.Equal(got, GoalController.hasGotGoalNum);
@@ -94,7 +49,7 @@ public class PassengerFlightTests : HostTest
         int[] route = SceneLoader.airportsId;
         Assert.Contains("UI/UIPlayPassenger/distanceLeft: D:", Play("wait 0.1\nshow\n"));
         TakeOff();
-        Land(route[1]);
+        Land(Plane, route[1], false);
         Assert.False(GameManager.gameOver);
         Play("slide UISliderFirst 0\nwait 10\n");
         Assert.True(Plane.getAirport[route[1] - 1]);
@@ -128,7 +83,7 @@ public class PassengerFlightTests : HostTest
         StartTask(PlayingMethod.Method.PassengerFlyToGoal);
         GameObject[] goals = GoalController.goals;
         TakeOff();
-        Fly(() => GoalController.hasGotGoalNum == 1, () => goals[0].transform.position, () => 400f, 300f);
+        Fly(Plane, () => GoalController.hasGotGoalNum == 1, () => goals[0].transform.position, () => 400f, 300f);
         Assert.Equal("CurrentGoal", goals[1].tag);
         Assert.Equal(goals[1].transform, Radar.instance.target);
         Assert.Contains("distanceLeft: TASK:1/" + goals.Length, Play("show\n"));
@@ -141,7 +96,7 @@ public class PassengerFlightTests : HostTest
     {
         StartTask(PlayingMethod.Method.PassengerTransportGoods);
         TakeOff();
-        Fly(() => GameManager.instance.uiCtrl.uiplayPassenger.arriveGoal.arriveGoal.activeInHierarchy, () => Radar.instance.target.position, () => 500f, 300f);
+        Fly(Plane, () => GameManager.instance.uiCtrl.uiplayPassenger.arriveGoal.arriveGoal.activeInHierarchy, () => Radar.instance.target.position, () => 500f, 300f);
         Play("click arriveGoal\n");
         GoodsMove crate = GameManager.instance.goods;
         Assert.True(crate.gameObject.activeSelf);
@@ -206,7 +161,7 @@ public class PassengerFlightTests : HostTest
         float oil = Plane.oil, flown = Plane.flyDistance;
         Play("wait 60\n");
         Assert.Equal(0.025f * (Plane.flyDistance - flown), oil - Plane.oil, 0);
-        Fly(() => Plane.oil < 190f, () => Plane.transform.position + Plane.transform.forward, () => Plane.transform.position.y, 300f);
+        Fly(Plane, () => Plane.oil < 190f, () => Plane.transform.position + Plane.transform.forward, () => Plane.transform.position.y, 300f);
         GameObject warning = GameManager.instance.uiCtrl.uiplayPassenger.oilHint;
         int blinks = 0;
         for (int i = 0; i < 60; i++)

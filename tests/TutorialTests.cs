@@ -1,5 +1,3 @@
-using System;
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -8,43 +6,9 @@ using Xunit;
 /// from a new player's start: the passenger flight lands at Palau, the battle flight is a ring race;
 /// a small pilot flies them with the stick as a player would.
 /// </summary>
-public class TutorialTests : HostTest
+public class TutorialTests : FlightTest
 {
     static TurtorialManager Tutorial { get { return TurtorialManager.instance; } }
-
-    static string F(float v) { return v.ToString("F1", CultureInfo.InvariantCulture); }
-
-    /// <summary>The stick (held by the mouse) at x right, y pulled back, each -1..1 of its travel.</summary>
-    void Stick(float x, float y) { Play("mouse " + F(192f + 64f * x) + " " + F(180f - 64f * y) + " move\n"); }
-
-    static float Flat(Vector3 v) { return new Vector2(v.x, v.z).magnitude; }
-
-    /// <summary>Steers the plane toward point at altitude in steps of 0.2 s until done: bank to the heading error, pitch to the height error.</summary>
-    void Fly(AirPlane plane, Func<bool> done, Func<Vector3> point, float altitude, float seconds)
-    {
-        for (float t = 0f; t < seconds && !done(); t += 0.2f)
-        {
-            Vector3 to = point() - plane.transform.position;
-            float heading = Mathf.DeltaAngle(plane.transform.eulerAngles.y, Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg);
-            float pitch = float.IsNaN(altitude) ? 0f : Mathf.Clamp((altitude - plane.transform.position.y) * 0.02f, -0.75f, 0.75f);
-            Stick(Mathf.Clamp(heading / 20f, -1f, 1f), pitch);
-            Play("wait 0.2\n");
-        }
-        Assert.True(done(), "not reached in " + seconds + " s: " + plane.transform.position);
-    }
-
-    /// <summary>Flies on to Palau (airport 12), lined up 5 km out, down to 15 m, and sinks onto its runway.</summary>
-    void LandAtPalau(PassengerPlane plane)
-    {
-        Vector3 start = AirportAndPlaneData.planeInitPosOnAirport[11];
-        Vector3 ahead = Quaternion.Euler(AirportAndPlaneData.planeInitAngleOnAirport[11]) * Vector3.forward;
-        Vector3 final = start - ahead * 5000f;
-        Func<Vector3> centreLine = () => start + ahead * (Vector3.Dot(plane.transform.position - start, ahead) + 1000f);
-        Fly(plane, () => Flat(final - plane.transform.position) < 3000f, () => final, start.y + 300f, 600f);
-        Fly(plane, () => Flat(final - plane.transform.position) < 300f, () => final, start.y + 100f, 600f);
-        Fly(plane, () => Vector3.Dot(plane.transform.position - start, ahead) > -300f, centreLine, start.y + 15f, 120f);
-        Fly(plane, () => plane.isOnRunway, centreLine, float.NaN, 60f);
-    }
 
     /// <summary>The hand is up and the tutorial waits for the player.</summary>
     static void AssertHand()
@@ -90,15 +54,15 @@ public class TutorialTests : HostTest
         Play("wait 11\n");
         AssertHand();
         Stick(0f, 1f);
-        Fly(plane, () => !plane.isOnRunway, () => plane.transform.position + plane.transform.forward, float.NaN, 60f);
+        Fly(plane, () => !plane.isOnRunway, () => plane.transform.position + plane.transform.forward, () => float.NaN, 60f);
         Play("wait 0.1\n");
         Assert.False(Tutorial.isInTurtorial);
-        Fly(plane, () => Tutorial.isInTurtorial, () => plane.transform.position + plane.transform.forward * 1000f, 600f, 120f);
+        Fly(plane, () => Tutorial.isInTurtorial, () => plane.transform.position + plane.transform.forward * 1000f, () => 600f, 120f);
         AssertHand();
         // Escape does not pause while the radar step waits.
         Play("key Escape\n");
         Assert.False(GameManager.instance.isPause);
-        LandAtPalau(plane);
+        Land(plane, 12, false);
         Play("slide UISliderFirst 0\nmouse 192 180 up\nwait 10\n");
         AssertPassed(3);
         Assert.False(Tutorial.isInTurtorial);
@@ -145,7 +109,7 @@ public class TutorialTests : HostTest
         AssertHand();
         Play("mouse 192 180 down\nhold Space\n");
         int rings = TaskData.battleTask[TaskData.currentBattleTask].ringCount;
-        Fly(battle, () => RingController.hasGoByCount >= rings, () => RingController.target.position, float.NaN, 300f);
+        Fly(battle, () => RingController.hasGoByCount >= rings, () => RingController.target.position, () => float.NaN, 300f);
         Play("release Space\nmouse 192 180 up\nwait 1\n");
         AssertPassed(7);
         Assert.False(GameData.readIsFirstPlay());
