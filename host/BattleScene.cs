@@ -125,10 +125,10 @@ namespace Host
             hud.speedCanClickColorOnForth = new Color(1f, 1f, 1f, 1f);
             hud.speed = ui.uispeedfirst.transform;
             hud.forthVision = Scenes.Obj("forthVision", play).transform;
-            hud.speedValue = FlightPrefabs.Label("speedValue", play);
-            hud.timeCount = FlightPrefabs.Label("timeCount", play);
+            hud.speedValue = Scenes.Label("speedValue", play);
+            hud.timeCount = Scenes.Label("timeCount", play);
             UITimeCount timeCount = hud.timeCount.gameObject.AddComponent<UITimeCount>();
-            hud.timeLeft = FlightPrefabs.Label("timeLeft", play);
+            hud.timeLeft = Scenes.Label("timeLeft", play);
             UITimeLeft timeLeft = hud.timeLeft.gameObject.AddComponent<UITimeLeft>();
             hud.timing = Scenes.Obj("timing", play).AddComponent<UISprite>();
             hud.timing02 = Scenes.Obj("timing02", play).AddComponent<UISprite>();

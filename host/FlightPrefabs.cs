@@ -89,35 +89,25 @@ namespace Host
             Engine.RegisterPrefab("gameResource/normalSeaOnPlay", () => Sea("normalSeaOnPlay"));
             Engine.RegisterPrefab("gameResource/smallSeaOnPlay", () => Sea("smallSeaOnPlay"));
 
-            Panel<UIComplete>("UI/Play/UIComplete", p =>
+            Prefabs.Panel<UIComplete>("UI/Play/UIComplete", p =>
             {
                 GameObject go = p.gameObject;
                 p.add_speed = 10f;
                 // A master's result pays 20% more (TaskData.masterReward_cash).
                 p.add_reward = 0.2f;
-                Scenes.Button("retry", go);
-                Scenes.Button("complete", go);
-                foreach (string label in new[] { "playerLevel", "playerTitle", "time", "hitrate" }) Label(label, go);
+                foreach (string label in new[] { "playerLevel", "playerTitle", "time", "hitrate" }) Scenes.Label(label, go);
                 Scenes.Obj("activeLevel", go).AddComponent<UISprite>();
-                Label("aceValue", Scenes.Obj("ace", go));
+                Scenes.Label("aceValue", Scenes.Obj("ace", go));
                 GameObject success = Scenes.Obj("success", go);
-                Label("cash", success);
-                Label("exp", success);
+                Scenes.Label("cash", success);
+                Scenes.Label("exp", success);
                 GameObject stars = Scenes.Obj("SuccessStarObj", success);
                 foreach (string star in new[] { "star1", "star2", "star3" }) Scenes.Obj(star, stars).AddComponent<UISprite>();
-                Label("failReason", Scenes.Obj("fail", go));
-            });
-            Panel<UIPause>("UI/Play/UIPause", p =>
-            {
-                foreach (string b in new[] { "resumeBt", "menuBt", "joySwitchBt", "gravitySwitchBt", "retry" }) Scenes.Button(b, p.gameObject);
-            });
-            Panel<UIHintOnPlay>("UI/Play/HintWindow", p =>
-            {
-                Scenes.Button("yes", p.gameObject);
-                Scenes.Button("no", p.gameObject);
-                Label("hintText", p.gameObject);
-            });
-            Panel<UILevelUp>("UI/Play/UILevelUp", p => Scenes.Button("continueBt", p.gameObject));
+                Scenes.Label("failReason", Scenes.Obj("fail", go));
+            }, "retry", "complete");
+            Prefabs.Panel<UIPause>("UI/Play/UIPause", "resumeBt", "menuBt", "joySwitchBt", "gravitySwitchBt", "retry");
+            Prefabs.Panel<UIHintOnPlay>("UI/Play/HintWindow", p => Scenes.Label("hintText", p.gameObject), "yes", "no");
+            Prefabs.Panel<UILevelUp>("UI/Play/UILevelUp", "continueBt");
         }
 
         public static string PassengerModelPath(string name) { return "Model/Passenger/" + name; }
@@ -232,22 +222,6 @@ namespace Host
             go.AddComponent<Renderer>();
             go.AddComponent<Sea>();
             return go;
-        }
-
-        public static UILabel Label(string name, GameObject parent)
-        {
-            return Scenes.Obj(name, parent).AddComponent<UILabel>();
-        }
-
-        static void Panel<T>(string path, Action<T> setup) where T : Component
-        {
-            Wiring.NoBlank(typeof(T));
-            Engine.RegisterPrefab(path, () =>
-            {
-                T root = new GameObject(path.Substring(path.LastIndexOf('/') + 1)).AddComponent<T>();
-                if (setup != null) setup(root);
-                return root.gameObject;
-            });
         }
     }
 }

@@ -106,11 +106,11 @@ namespace Host
             f.ui.joyCtrl = f.joy;
             // The task's description crosses the top of the screen in 10 s.
             UIHintTask hint = Scenes.Obj("UIHintTask", f.ui.gameObject).AddComponent<UIHintTask>();
-            hint.description = FlightPrefabs.Label("description", hint.gameObject);
+            hint.description = Scenes.Label("description", hint.gameObject);
             hint.descriptionMoveSpeed = 100f;
             hint.minPos = -1000f;
             // The screenshot hint is the play HUD's path label: Show wakes it, hideHintScreenshot hides it again.
-            f.ui.hintScreenshot = FlightPrefabs.Label("hintScreenShotPath", f.play).gameObject;
+            f.ui.hintScreenshot = Scenes.Label("hintScreenShotPath", f.play).gameObject;
 
             f.manager = Scenes.Obj("GameManager", null).AddComponent<GameManager>();
             f.manager.uiCtrl = f.ui;
@@ -181,19 +181,19 @@ namespace Host
             // View 2's tapes and reticle, view 4's speed readout.
             hud.secondVision = Scenes.Obj("secondVision", play);
             UISpeedSecondVision speedTape = Scenes.Obj("speedTape", hud.secondVision).AddComponent<UISpeedSecondVision>();
-            speedTape.speed = FlightPrefabs.Label("speed", speedTape.gameObject);
+            speedTape.speed = Scenes.Label("speed", speedTape.gameObject);
             UIHeightSecondVision heightTape = Scenes.Obj("heightTape", hud.secondVision).AddComponent<UIHeightSecondVision>();
-            heightTape.height = FlightPrefabs.Label("height", heightTape.gameObject);
+            heightTape.height = Scenes.Label("height", heightTape.gameObject);
             UIReticle reticle = Scenes.Obj("reticle", hud.secondVision).AddComponent<UIReticle>();
             hud.forthVision = Scenes.Obj("forthVision", play);
-            hud.speedValueOnForthVision = FlightPrefabs.Label("speedValueOnForthVision", hud.forthVision);
+            hud.speedValueOnForthVision = Scenes.Label("speedValueOnForthVision", hud.forthVision);
 
             // The dials: radar, altitude (with the height readout), fuel.
             hud.radarDial = Scenes.Obj("radarDial", play).transform;
             Radar radar = Scenes.Obj("radar", hud.radarDial.gameObject).AddComponent<Radar>();
             UIAltitudeFirstVision altitude = Scenes.Obj("altitudeDial", play).AddComponent<UIAltitudeFirstVision>();
             altitude.pointer = Scenes.Obj("pointer", altitude.gameObject);
-            hud.height = FlightPrefabs.Label("height", altitude.gameObject);
+            hud.height = Scenes.Label("height", altitude.gameObject);
             altitude.height = hud.height;
             hud.altitudeDial = altitude.transform;
             UIOil oil = Scenes.Obj("oilDial", play).AddComponent<UIOil>();
@@ -206,7 +206,7 @@ namespace Host
             hud.startHintValue = 200f;
             hud.add_oil_cost = 2;
 
-            hud.distanceLeft = FlightPrefabs.Label("distanceLeft", play);
+            hud.distanceLeft = Scenes.Label("distanceLeft", play);
             hud.distanceBackOnFirstVision = Scenes.Obj("distanceBackOnFirstVision", play).AddComponent<UISprite>();
             hud.canFlyHint = Scenes.Obj("canFlyHint", play).AddComponent<UISprite>();
             hud.speedUpTutorial = Scenes.Obj("speedUpTutorial", play).AddComponent<UISprite>();

@@ -125,13 +125,13 @@ namespace Host
             return go;
         }
 
-        static void Panel<T>(string path, params string[] buttons) where T : Component
+        public static void Panel<T>(string path, params string[] buttons) where T : Component
         {
             Panel<T>(path, null, buttons);
         }
 
         /// <summary>A panel: its root component, set up as its inspector would, and its buttons.</summary>
-        static void Panel<T>(string path, Action<T> setup, params string[] buttons) where T : Component
+        public static void Panel<T>(string path, Action<T> setup, params string[] buttons) where T : Component
         {
             Wiring.NoBlank(typeof(T));
             Engine.RegisterPrefab(path, () =>

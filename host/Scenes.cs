@@ -63,6 +63,12 @@ namespace Host
             return go;
         }
 
+        /// <summary>A child carrying an NGUI label.</summary>
+        public static UILabel Label(string name, GameObject parent)
+        {
+            return Obj(name, parent).AddComponent<UILabel>();
+        }
+
         /// <summary>
         /// The hangar slots (UIMyPlane.PlaneSum 5): passenger 1, 9 (owned at the start) and 3 (not
         /// owned, sold for money), battle 2 (owned) and 10 (not owned, sold for gold). PlaneID[0] is

@@ -132,34 +132,29 @@ namespace Host
                 GameObject card = Scenes.Obj("task" + i, taskList, new Vector3(400f * i, 0f, 0f));
                 task.tasks[i] = card;
                 task.playingMethodFlag[i] = Scenes.Obj("playingMethodFlag", card).AddComponent<UISprite>();
-                task.taskTitle[i] = Label("taskTitle", card);
-                task.taskDescription[i] = Label("taskDescription", card);
-                task.taskRewardCash[i] = Label("taskRewardCash", card);
-                task.taskRewardExp[i] = Label("taskRewardExp", card);
-                task.taskRequireTitle[i] = Label("taskRequireTitle", card);
-                task.taskRequire[i] = Label("taskRequire", card);
+                task.taskTitle[i] = Scenes.Label("taskTitle", card);
+                task.taskDescription[i] = Scenes.Label("taskDescription", card);
+                task.taskRewardCash[i] = Scenes.Label("taskRewardCash", card);
+                task.taskRewardExp[i] = Scenes.Label("taskRewardExp", card);
+                task.taskRequireTitle[i] = Scenes.Label("taskRequireTitle", card);
+                task.taskRequire[i] = Scenes.Label("taskRequire", card);
                 task.taskRequireIcon[i] = Scenes.Obj("taskRequireIcon", card).AddComponent<UISprite>();
                 task.star[i] = Scenes.Obj("star", card);
                 task.des[i] = Scenes.Obj("des", card);
                 for (int s = 1; s <= 3; s++)
                 {
                     Scenes.Obj("star" + s, task.star[i]).AddComponent<UISprite>();
-                    Label("des" + s, task.des[i]);
+                    Scenes.Label("des" + s, task.des[i]);
                 }
-                task.reward1[i] = Label("reward1", card);
-                task.reward2[i] = Label("reward2", card);
-                task.reward3[i] = Label("reward3", card);
+                task.reward1[i] = Scenes.Label("reward1", card);
+                task.reward2[i] = Scenes.Label("reward2", card);
+                task.reward3[i] = Scenes.Label("reward3", card);
                 task.dots[i] = Scenes.Obj("dot" + i, dotParent, new Vector3(30f * i, 0f, 0f)).AddComponent<UISprite>();
             }
             // The centred card from the first frame on: the first.
             center.CenterOBJ = task.tasks[0];
             task.startgame = Scenes.Button("startgame", panel);
             task.back = Scenes.Button("back", panel);
-        }
-
-        static UILabel Label(string name, GameObject parent)
-        {
-            return Scenes.Obj(name, parent).AddComponent<UILabel>();
         }
     }
 }

@@ -13,7 +13,7 @@ public class TaskData : MonoBehaviour
 
 	public static int[] battlelineNum = new int[6];
 
-	private static Vector3 battlePlaneInitPos = new Vector3(5.38f, 38.07f, -151.53f);
+	public static Vector3 battlePlaneInitPos = new Vector3(5.38f, 38.07f, -151.53f);
 
 	public static int battleTaskNum = 6;
 

@@ -158,7 +158,7 @@ public class TempButton : MonoBehaviour
         }
         // The goal points in a row ahead of the carrier's start (method 10's side by side), as
         // TaskData deals them; GoalController reads them for methods 9 and 10.
-        Vector3 start = new Vector3(5.38f, 38.07f, -151.53f);
+        Vector3 start = TaskData.battlePlaneInitPos;
         Vector3[] points = RandomPointSpawner.pointSpawnInBattle(start, TaskData.battleTask[TaskData.currentBattleTask].goalNum, (id == 10) ? 0f : 1000f, 5000f, 1000f);
         TaskData.battleTask[TaskData.currentBattleTask].goalsPoint = points;
         if ((id == 9) || (id == 10))
