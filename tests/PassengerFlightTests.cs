@@ -186,6 +186,21 @@ public class PassengerFlightTests : FlightTest
         AssertSuccessScreen();
     }
 
+    /// <summary>A bonus star passed 45 m aside touches the wing and the body: the body collects it, the plane flies on.</summary>
+    [Fact]
+    public void AWingThroughABonusStarLeavesItToTheBody()
+    {
+        StartTask(PlayingMethod.Method.PassengerFlyingLand);
+        TakeOff();
+        Stick(0f, 0f);
+        GameObject star = Object.Instantiate(Resources.Load("gameResource/bonusStar")) as GameObject;
+        star.transform.position = Plane.transform.position + Plane.transform.forward * 200f + Plane.transform.right * 45f + Plane.transform.up * 10f;
+        Play("wait 4\n");
+        Assert.False(GameManager.gameOver);
+        Assert.False(star.activeSelf);
+        Assert.True(Plane.isCollectStar);
+    }
+
     [Fact]
     public void ACrashIntoTheSeaEndsInTheFailScreen()
     {
