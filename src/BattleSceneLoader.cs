@@ -11,6 +11,7 @@ public class BattleSceneLoader:MonoBehaviour {
     public GameObject[] airPorts = new GameObject[13];
 
     //airport id 
+    public static readonly int[] debugAirports = new int[] { 6,8 };// the debug scene's airports
     public static int[] airportsId;//当前任务的的机场id
 
     //环id
@@ -82,7 +83,7 @@ public class BattleSceneLoader:MonoBehaviour {
                     planeId = GameData.currentBattlePlane;
                 } else {
                     //如果是调试场景
-                    airportsId = new int[] { 6,8 };
+                    airportsId = debugAirports;
                     planeId = 1;
                 }
 

@@ -57,14 +57,16 @@ public class TempButton : MonoBehaviour
                 TaskData.battleTask[TaskData.currentBattleTask].airports[i] = int.Parse(strArray[i]);
             }
 
+            // A debugging flight flies BattleSceneLoader's debug route, so distance and limit are that route's.
+            int[] route = PlaneShowGameManager.isDebuging ? BattleSceneLoader.debugAirports : TaskData.battleTask[TaskData.currentBattleTask].airports;
             float distance = 0f;
             // Battle distance also counts the stretch from point (0,0,101) to the first airport.
             // The total is truncated to int.
-            distance += Vector3.Distance(new Vector3(0f, 0f, 101f), AirportAndPlaneData.airportPos[TaskData.battleTask[TaskData.currentBattleTask].airports[0] - 1]);
-            for (int j = 0; j < TaskData.battleTask[TaskData.currentBattleTask].airports.Length - 1; j++)
+            distance += Vector3.Distance(new Vector3(0f, 0f, 101f), AirportAndPlaneData.airportPos[route[0] - 1]);
+            for (int j = 0; j < route.Length - 1; j++)
             {
-                Vector3 vector = AirportAndPlaneData.airportPos[TaskData.battleTask[TaskData.currentBattleTask].airports[j] - 1];
-                Vector3 vector2 = AirportAndPlaneData.airportPos[TaskData.battleTask[TaskData.currentBattleTask].airports[j + 1] - 1];
+                Vector3 vector = AirportAndPlaneData.airportPos[route[j] - 1];
+                Vector3 vector2 = AirportAndPlaneData.airportPos[route[j + 1] - 1];
                 distance += Vector3.Distance(vector, vector2);
             }
             TaskData.battleTask[TaskData.currentBattleTask].distance = (int)distance;

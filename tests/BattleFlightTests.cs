@@ -62,6 +62,22 @@ public class BattleFlightTests : FlightTest
         Assert.True(UITimeCount.hasPassedTime <= Task.maxTime);
     }
 
+    /// <summary>J37: a picked landing line (22, Tahiti) flies the debug route, and its time limit is that route's.</summary>
+    [Fact]
+    public void APickedLandingLineCanBeWonOnTheRouteItFlies()
+    {
+        Fresh.Start();
+        Launch("TempButton");
+        Play("mouse 640 288 down\nmouse 640 288 up\nwait 1\n");
+        Assert.Equal(22, Task.levelID);
+        int airport = BattleSceneLoader.airportsId[0];
+        TakeOff();
+        Land(Plane, airport, true);
+        Play("mouse 192 180 up\nwait 15\n");
+        Assert.True(Plane.getAirport[airport - 1]);
+        AssertSuccessScreen();
+    }
+
     /// <summary>Untapped, the plane leaves the deck nose down and falls into the sea.</summary>
     [Fact]
     public void WithoutATapInTheWindowThePlaneDropsIntoTheSea()
