@@ -455,7 +455,8 @@ public class GameData : MonoBehaviour
 
 	public static string readPlayerTitle()
 	{
-		return playerTitle = PlayerPrefs.GetString(PLAYER_TITLE,string.Empty);
+		// A new player holds level 1's title.
+		return playerTitle = PlayerPrefs.GetString(PLAYER_TITLE,PlayerLevel.GetPlayerTitle(1));
 	}
 
 	public static void setPlayerTitle(string title)

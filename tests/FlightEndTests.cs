@@ -123,7 +123,10 @@ public class FlightEndTests : HostTest
         StartTask(PlayingMethod.Method.PassengerForceLanding);
         GameData.setExperence(900);
         Assert.Contains("UI/UIComplete/fail/failReason: Airplane Crashed!", Play("wait 60\nshow\n"));
-        Assert.Contains("UI/UILevelUp/level: 2", Play("click retry\nshow\n"));
+        string levelUp = Play("click retry\nshow\n");
+        Assert.Contains("UI/UILevelUp/level: 2", levelUp);
+        // Level 2 has no title of its own: the new player keeps level 1's.
+        Assert.Contains("UI/UILevelUp/title: Cadet", levelUp);
         string again = Play("click continueBt\nwait 1\nshow\n");
         Assert.DoesNotContain("UILevelUp", again);
         Assert.Contains("UI/UIPlayPassenger/distanceLeft: WARNING!", again);
