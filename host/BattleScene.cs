@@ -119,8 +119,8 @@ namespace Host
             hud.pause = Scenes.Button("pause", play);
             hud.changeVision = Scenes.Button("changeVision", play);
             hud.speed_up = Scenes.Button("speed_up", play);
-            hud.speed_up_back = Scenes.Obj("speed_up_back", play);
-            hud.speed_up_back.AddComponent<UISprite>();
+            UIEventListener.Get(hud.speed_up).onPress = (go, down) => { if (down) hud.press(); else hud.release(); };
+            hud.speed_up_back = Scenes.Button("speed_up_back", play);
             hud.speedNotClickColorOnForth = new Color(0.5f, 0.5f, 0.5f, 0.5f);
             hud.speedCanClickColorOnForth = new Color(1f, 1f, 1f, 1f);
             hud.speed = ui.uispeedfirst.transform;

@@ -56,7 +56,9 @@ namespace Host
                     break;
                 case "hold":
                 case "release":
-                    Input.SetKey(Key(Arg(w, 1)), w[0] == "hold");
+                    KeyCode key;
+                    if (Enum.TryParse(Arg(w, 1), true, out key)) Input.SetKey(key, w[0] == "hold");
+                    else UICamera.Press(Find(string.Join(" ", w, 1, w.Length - 1)), w[0] == "hold");
                     break;
                 case "mouse":
                     Input.SetMouse(new Vector3(Number(Arg(w, 1)), Number(Arg(w, 2)), 0f), Arg(w, 3) != "up");

@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The battle flight 3.level, jobs J26-J30, each a battle task started from 2.TaskPreview: a tap
-/// in the take-off window, then the stick held by the mouse, Space for the boost and the HUD's
+/// in the take-off window, then the stick held by the mouse, Space or speed_up for the boost and the HUD's
 /// buttons. A small pilot below moves the stick as a player would, looking at the plane.
 /// </summary>
 public class BattleFlightTests : FlightTest
@@ -190,13 +190,16 @@ public class BattleFlightTests : FlightTest
         StartTask(PlayingMethod.Method.BattleFlyingLand);
         TakeOff();
         Assert.Contains("UI/UIPlayBattle/speedValue: " + (Plane.minFlyspeed * 3.6f).ToString("0000"), Play("wait 0.1\nshow\n"));
-        Play("hold Space\nwait 6\n");
+        Play("hold speed_up\nwait 6\n");
         Assert.Equal(Plane.maxFlySpeed, Plane.showSpeed);
         Assert.True(SpeedLine.instance.isShow);
-        Assert.Contains("UI/UIPlayBattle/speedValue: " + (Plane.maxFlySpeed * 3.6f).ToString("0000"), Play("show\n"));
-        Play("release Space\nwait 6\n");
+        string boosted = Play("show\n");
+        Assert.Contains("UI/UIPlayBattle/speedValue: " + (Plane.maxFlySpeed * 3.6f).ToString("0000"), boosted);
+        Assert.Contains("UI/UIPlayBattle/speed_up_back [on]", boosted);
+        Play("release speed_up\nwait 6\n");
         Assert.Equal(Plane.minFlyspeed, Plane.showSpeed);
         Assert.False(SpeedLine.instance.isShow);
+        Assert.DoesNotContain("speed_up_back", Play("show\n"));
 
         // Views: chase, ahead of the plane, beside it, the cockpit.
         BattlePlaneCamera camera = GameManager.instance.battleCamera;

@@ -1,5 +1,5 @@
 // Stand-in for the NGUI user-interface library: widgets keep their state; nothing is drawn.
-// UICamera.Click plays the part of NGUI's touch handling for the host and the tests.
+// UICamera.Click and UICamera.Press play the part of NGUI's touch handling for the host and the tests.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -63,7 +63,10 @@ public class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
 
+    public delegate void BoolDelegate(GameObject go, bool state);
+
     public VoidDelegate onClick;
+    public BoolDelegate onPress;
 
     public static UIEventListener Get(GameObject go)
     {
@@ -77,11 +80,26 @@ public class UICamera
     /// <summary>A click on go reaches its listener unless its button is disabled.</summary>
     public static void Click(GameObject go)
     {
-        UIButton button = go.GetComponent<UIButton>();
-        UIEventListener listener = go.GetComponent<UIEventListener>();
-        if ((button == null || button.isEnabled) && listener != null && listener.onClick != null)
+        UIEventListener listener = Listener(go);
+        if (listener != null && listener.onClick != null)
         {
             listener.onClick(go);
         }
+    }
+
+    /// <summary>A press (pressed true) or release on go reaches its listener, as a click does.</summary>
+    public static void Press(GameObject go, bool pressed)
+    {
+        UIEventListener listener = Listener(go);
+        if (listener != null && listener.onPress != null)
+        {
+            listener.onPress(go, pressed);
+        }
+    }
+
+    static UIEventListener Listener(GameObject go)
+    {
+        UIButton button = go.GetComponent<UIButton>();
+        return button == null || button.isEnabled ? go.GetComponent<UIEventListener>() : null;
     }
 }
