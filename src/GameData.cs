@@ -1150,10 +1150,11 @@ public class GameData : MonoBehaviour
 		setMusic(GameData.isMusic);
 		setGravity(isGravityContrl);
 		setSound(isSound);	
-		// The passenger setter runs after the battle setter, so saveAllData always leaves
-		// LastSelectStyle at 0.
+		// Both plane setters write LastSelectStyle, so the player's last choice is kept around them.
+		int lastSelectStyle = PlayerPrefs.GetInt("LastSelectStyle", 0);
 		setBattlePlaneId(currentBattlePlane);
 		setPassengerPlaneId(currentPassengerPlane);
+		PlayerPrefs.SetInt("LastSelectStyle", lastSelectStyle);
 		setExperence(exp);
 		setEnergy(currentEnergy);
 		setNotification(isNotification);

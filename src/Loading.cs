@@ -44,11 +44,11 @@ public class Loading : MonoBehaviour
         {
             //恢复焦点时比较当前时间与保存的时间，并累加已游戏时间时长
             long currentTime = System.DateTime.Now.Ticks / 10000000L;
-            if (currentTime < GameData.readLeaveTime())
+            if (currentTime > GameData.readLeaveTime())
             {
                 if (GameData.readEnergy() < 10)
                 {
-                    float need_time = GameData.readEnergyNeedTime() - (GameData.readLeaveTime() - GameData.readStartCountTime());
+                    float need_time = GameData.readEnergyNeedTime() - (currentTime - GameData.readStartCountTime());
                     if (need_time <= 0)
                     {
                         GameData.currentEnergy = 10;
@@ -59,7 +59,7 @@ public class Loading : MonoBehaviour
                         GameData.energyNeedTime = (int)need_time;
                         GameData.setEnergyNeedTime(GameData.energyNeedTime);
 
-                        GameData.startCountTime = GameData.readLeaveTime();
+                        GameData.startCountTime = currentTime;
                         GameData.setStartCountTime(GameData.startCountTime);
                     }
                     GameData.saveData();

@@ -25,6 +25,6 @@ where T : MonoInstance<T>
 
     public void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -75,7 +76,7 @@ public class PlaneData : MonoBehaviour {
         string[] everyInfo = planeString.Split(',');
 
         string maintainSpeed = everyInfo[8];
-        return float.Parse(maintainSpeed);
+        return float.Parse(maintainSpeed, CultureInfo.InvariantCulture);
     }
 
     //STEP 2-4
@@ -112,7 +113,7 @@ public class PlaneData : MonoBehaviour {
 
         string maxSpeed = everyInfo[3];
 
-        return float.Parse(maxSpeed);
+        return float.Parse(maxSpeed, CultureInfo.InvariantCulture);
     }
 
     //STEP 2-7
@@ -193,7 +194,7 @@ public class PlaneData : MonoBehaviour {
         string[] everyInfo = planeString.Split(',');
 
         string maintainSpeed = everyInfo[9];
-        return float.Parse(maintainSpeed);
+        return float.Parse(maintainSpeed, CultureInfo.InvariantCulture);
     }
 
     //STEP 5-4
@@ -230,7 +231,7 @@ public class PlaneData : MonoBehaviour {
 
         string maxOil = everyInfo[3];
 
-        return float.Parse(maxOil);
+        return float.Parse(maxOil, CultureInfo.InvariantCulture);
     }
 
     //STEP 5-7
@@ -243,7 +244,7 @@ public class PlaneData : MonoBehaviour {
 
         string maxSpeed = everyInfo[4];
 
-        return float.Parse(maxSpeed);
+        return float.Parse(maxSpeed, CultureInfo.InvariantCulture);
     }
 
     //STEP 5-8

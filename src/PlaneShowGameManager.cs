@@ -121,11 +121,11 @@ public class PlaneShowGameManager : MonoBehaviour
             }
 
             long num = DateTime.Now.Ticks / 10000000L;
-            if (num < GameData.readLeaveTime() && GameData.readEnergy() < 10)
+            if (num > GameData.readLeaveTime() && GameData.readEnergy() < 10)
             {
                 // Remaining refill wait is energyNeedTime minus the seconds from count start to
-                // leave. If that is 0 or less, energy is set to the cap of 10.
-                float num2 = GameData.readEnergyNeedTime() - (GameData.readLeaveTime() - GameData.readStartCountTime());
+                // now. If that is 0 or less, energy is set to the cap of 10.
+                float num2 = GameData.readEnergyNeedTime() - (num - GameData.readStartCountTime());
                 if (num2 <= 0f)
                 {
                     GameData.currentEnergy = 10;
@@ -133,7 +133,7 @@ public class PlaneShowGameManager : MonoBehaviour
                 }
                 else
                 {
-                    float num3 = GameData.readLeaveTime() - GameData.readStartCountTime();
+                    float num3 = num - GameData.readStartCountTime();
                     // One energy per full 1200 s, capped at 10. For example, 3000 s elapsed with 5
                     // energy gives 7, and needTime 6000 becomes 3000.
                     int num4 = (int)num3 / 1200;
@@ -148,9 +148,8 @@ public class PlaneShowGameManager : MonoBehaviour
                     }
                     GameData.energyNeedTime = (int)num2;
                     GameData.setEnergyNeedTime(GameData.energyNeedTime);
-                    // Counting restarts from the leave time, so the same span is not credited
-                    // twice.
-                    GameData.startCountTime = GameData.readLeaveTime();
+                    // Counting restarts from now, so the same span is not credited twice.
+                    GameData.startCountTime = num;
                     GameData.setStartCountTime(GameData.startCountTime);
                 }
                 GameData.saveData();
@@ -293,9 +292,8 @@ public class PlaneShowGameManager : MonoBehaviour
         {
             Invoke("playMenu", 0.5f);
         }
-        // Year, month and day are joined as digits without zero padding, then compared with the
-        // stored value.
-        int num = int.Parse(DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString());
+        // Year, month and day are joined as yyyyMMdd digits, then compared with the stored value.
+        int num = int.Parse(DateTime.Now.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture));
         if (num == GameData.readCurrentDate())
         {
             isToday = true;

@@ -16,7 +16,7 @@ public class SceneManagerOnPlaneShow : MonoBehaviour
 		instance = this;
 	}
 	
-	void OnDeestroy()
+	void OnDestroy()
 	{
 		instance = null;
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -96,7 +97,7 @@ public class TaskData : MonoBehaviour
 				','
 			};
 			string s = text.Split(separator2)[5];
-			TaskData.battleTask[i].require_speed = float.Parse(s);
+			TaskData.battleTask[i].require_speed = float.Parse(s, CultureInfo.InvariantCulture);
 			switch (num)
 			{
 			case 7:
@@ -168,7 +169,7 @@ public class TaskData : MonoBehaviour
 				string s4 = text.Split(separator2)[7];
 				// Example: length 2600 at speed 100 gives 2600 / 100 * 1.3 = 33.8. The master time
 				// is 90% of that, 30.42.
-				TaskData.battleTask[i].maxTime = float.Parse(s4) / TaskData.battleTask[i].require_speed * 1.3f;
+				TaskData.battleTask[i].maxTime = float.Parse(s4, CultureInfo.InvariantCulture) / TaskData.battleTask[i].require_speed * 1.3f;
 				TaskData.battleTask[i].masterTime = TaskData.battleTask[i].maxTime * 0.9f;
 				separator2 = new char[]
 				{

@@ -72,22 +72,22 @@ public class TaskPreview : MonoBehaviour
         {
             if(earthRotateY < 0f)
             {
-                earthRotateY = maxSpeed;
+                earthRotateY = -maxSpeed;
             }
             else
             {
-                earthRotateY = -maxSpeed;
+                earthRotateY = maxSpeed;
             }
         }
         if(Mathf.Abs(earthRotateX) > maxSpeed)
         {
             if(earthRotateX < 0f)
             {
-                earthRotateX = maxSpeed;
+                earthRotateX = -maxSpeed;
             }
             else
             {
-                earthRotateX = -maxSpeed;
+                earthRotateX = maxSpeed;
             }
         }
         // Yaw is kept outside the band (borderAngle, 360 - borderAngle) and snaps to the nearer

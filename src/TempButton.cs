@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -42,7 +43,7 @@ public class TempButton : MonoBehaviour
         string data = TaskData.taskData.Split(separator)[lineNum];
         char[] chArray7 = new[] { ',' };
         string str4 = data.Split(chArray7)[5];
-        TaskData.battleTask[TaskData.currentBattleTask].require_speed = float.Parse(str4);
+        TaskData.battleTask[TaskData.currentBattleTask].require_speed = float.Parse(str4, CultureInfo.InvariantCulture);
         if (id == 7)
         {
             char[] chArray2 = new[] { ',' };
@@ -100,7 +101,7 @@ public class TempButton : MonoBehaviour
 
             // maxTime = field7 / speed * 1.3, and the master time is 90% of that. Field 7 = 1000
             // with speed 50 gives 26 s and 23.4 s.
-            TaskData.battleTask[TaskData.currentBattleTask].maxTime = float.Parse(str5) / TaskData.battleTask[TaskData.currentBattleTask].require_speed * 1.3f;
+            TaskData.battleTask[TaskData.currentBattleTask].maxTime = float.Parse(str5, CultureInfo.InvariantCulture) / TaskData.battleTask[TaskData.currentBattleTask].require_speed * 1.3f;
             TaskData.battleTask[TaskData.currentBattleTask].masterTime = TaskData.battleTask[TaskData.currentBattleTask].maxTime * 0.9f;
 
             char[] chArray9 = new[] { ',' };

@@ -146,9 +146,11 @@ public class UICurrentTask : MonoBehaviour
         }
 
         // planeOK is only evaluated when energy is available. Because energyOk is tested first
-        // below, a leftover planeOK from an earlier frame cannot start a flight.
+        // below, a leftover planeOK from an earlier frame cannot start a flight. One press is
+        // checked once.
         if (stateDetect)
         {
+            stateDetect = false;
             if (GameData.readEnergy() <= 0)
             {
                 energyOk = false;
@@ -163,7 +165,7 @@ public class UICurrentTask : MonoBehaviour
             {
                 if (TaskData.isPassengerTask)
                 {
-                    if (GameData.readIsBattlePlaneMaintaining(GameData.readPassengerPlaneId()) ||
+                    if (GameData.readIsPassengerPlaneMaintaining(GameData.readPassengerPlaneId()) ||
                         GameData.readPassengerPlaneDurability(GameData.readPassengerPlaneId()) <= 0)
                     {
                         planeOK = false;

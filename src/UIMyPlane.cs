@@ -817,8 +817,8 @@ public class UIMyPlane : MonoBehaviour
             else if (btn == finishMaintain)
             {
 				float time = PlaneMaintainTiming.instance.GetPassengerTimeLeft(tempPassengerPlane);
-				// The passenger instant finish costs the full 180 blocks of time left, raised to
-				// at least 1 while any time remains: 100 costs 1, 200 costs 1 and 360 costs 2.
+				// The passenger instant finish costs the full 180 blocks of time left plus one
+				// whenever time remains: 100 costs 1, 200 costs 2 and 360 costs 3.
 				int num=(int)time / 180;
 				// A negative time left would give a negative count, for example -200 gives -1, so
 				// it is clamped to zero.
@@ -826,9 +826,9 @@ public class UIMyPlane : MonoBehaviour
 				{
 					num = 0;
 				}
-				if (num == 0 && time > 0)
+				if (time > 0)
 				{
-					num = 1;
+					num++;
 				}
                 // Durability is filled only when the player has enough gold. Otherwise the coin
                 // shop opens and nothing changes.

@@ -1192,7 +1192,7 @@ public class UIPlanShowController : MonoBehaviour
 	/// <summary>
 	/// Runs from Update on every frame while stateDetect is true. The order is energy first, then
 	/// closing finished repairs, then durability. A level loads only when both energy and plane
-	/// pass.
+	/// pass, and that load ends the detection.
 	/// </summary>
 	private void StateDetect ()
 	{
@@ -1241,9 +1241,9 @@ public class UIPlanShowController : MonoBehaviour
 			}
 			
 			//durability
-			if (GameData.readPassengerPlaneDurability (GameData.readPassengerPlaneId ()) <= 0 || GameData.readIsPassengerPlaneMaintaining (GameData.readPassengerPlaneId ()) || GameData.readIsBattlePlaneMaintaining (GameData.readBattlePlaneId ()) || GameData.readBattlePlaneDurability (GameData.readBattlePlaneId ()) <= 0) {
-				// Both the passenger and the battle plane are tested whichever mode is selected.
-				// Either one being broken or under repair stops the mission and opens the hint.
+			if (UITask.ispassengerTask ? (GameData.readPassengerPlaneDurability (GameData.readPassengerPlaneId ()) <= 0 || GameData.readIsPassengerPlaneMaintaining (GameData.readPassengerPlaneId ())) : (GameData.readIsBattlePlaneMaintaining (GameData.readBattlePlaneId ()) || GameData.readBattlePlaneDurability (GameData.readBattlePlaneId ()) <= 0)) {
+				// Only the plane of the selected mode is tested. It being broken or under repair
+				// stops the mission and opens the hint.
 				planeOK = false;
 				PlaneShowGameManager.instance.HintDurability ();
 			} else {
@@ -1252,6 +1252,7 @@ public class UIPlanShowController : MonoBehaviour
 		} 
 		
 		if (energyOk && planeOK) {
+			stateDetect = false;
 			GameState.state = GameState.State.SelectTask;
 			// preState MyPlane makes Start open the plane show screen when the player comes back
 			// from the mission.

@@ -32,6 +32,7 @@ public class UIShopValue : MonoBehaviour
     /// </summary>
     public void show()
     {
+        gameObject.SetActiveRecursively(true);
         moneyValue.text = GameData.money.ToString();
         goldValue.text = GameData.gold.ToString();
     }

@@ -221,7 +221,7 @@ public class UITask : MonoBehaviour
 
         // Until both tutorials 2 and 6 are done, only the first card is visible, the index is
         // forced to 0 and the dots are hidden.
-        if (!GameData.readHasPassTurtorial(6) && !GameData.readHasPassTurtorial(2))
+        if (!GameData.readHasPassTurtorial(6) || !GameData.readHasPassTurtorial(2))
         {
             for (int i = 0; i < TASK_NUM; i++)
             {

@@ -88,6 +88,9 @@ public class BattleFlightTests : FlightTest
         Assert.False(Plane.isFlySuccess);
         Assert.False(Plane.gameObject.activeSelf);
         Assert.Contains("UI/UIComplete/fail/failReason: Airplane Crashed!\\nTask:0/" + GoalController.goalNum, screen);
+        // The retry saves all the progress, and keeps the battle mode the player chose.
+        Play("click retry\n");
+        Assert.Equal(1, PlayerPrefs.GetInt("LastSelectStyle", 0));
     }
 
     [Fact]

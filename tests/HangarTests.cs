@@ -76,23 +76,24 @@ public class HangarTests : HostTest
     public void J7_ARepairCountsDownSurvivesARestartAndFinishesForGold()
     {
         string folder = Fresh.Start();
-        PlayerPrefs.SetInt("passengerPlane1Durability", 7); // 3 points short, 30 s a point
+        PlayerPrefs.SetInt("passengerPlane1Durability", 2); // 8 points short, 30 s a point
         PlayerPrefs.SetInt(GameData.GOLD, 5);
         Launch();
         Play(Hangar);
-        Assert.Matches("maintainTiming: 01:(30|29)", Play("click maintain\nwait 1\nshow\n"));
-        // 40 s later one point is back and two are left.
+        Assert.Matches("maintainTiming: 0(4:00|3:59)", Play("click maintain\nwait 1\nshow\n"));
+        // 40 s later one point is back and seven are left.
         GameData.setPassengerPlaneStartMaintainTime(1, GameData.passengerPlaneStartMaintainTime[0] - 40);
-        Assert.Matches("maintainTiming: 0(1:00|0:59)", Play("wait 1\nshow\n"));
-        Assert.Equal(8, GameData.readPassengerPlaneDurability(1));
+        Assert.Matches("maintainTiming: 03:(30|29)", Play("wait 1\nshow\n"));
+        Assert.Equal(3, GameData.readPassengerPlaneDurability(1));
 
         Fresh.Restart(folder);
         Launch();
         string again = Play(Hangar + "show\n");
-        Assert.Matches("maintainTiming: 0(1:00|0:5\\d)", again);
-        Assert.Contains("UI/UIMyPlane/finishCost: 1", again);
+        Assert.Matches("maintainTiming: 03:(30|2\\d)", again);
+        // One gold a whole 180 s left, and one for the rest: the cost shown is the cost charged.
+        Assert.Contains("UI/UIMyPlane/finishCost: 2", again);
 
-        Assert.Contains("UI/UIPlanShowPublic/goldValue: 4", Play("click finishMaintain\nwait 1\nshow\n"));
+        Assert.Contains("UI/UIPlanShowPublic/goldValue: 3", Play("click finishMaintain\nwait 1\nshow\n"));
         Assert.Equal(10, GameData.readPassengerPlaneDurability(1));
         Assert.False(GameData.readIsPassengerPlaneMaintaining(1));
     }

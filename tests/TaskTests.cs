@@ -128,5 +128,11 @@ public class TaskTests : HostTest
         Assert.Contains("== 2.TaskPreview", tasks);
         Assert.Contains("UI/UIPlanShowPublic_Task/goldValue: 3", tasks);
         Assert.Equal(PlaneData.GetPassengerMaxDurability(1, 1), GameData.readPassengerPlaneDurability(1));
+
+        // Only the plane of the mode flown counts: a broken battle plane lets a passenger task start.
+        Fresh.Start();
+        PlayerPrefs.SetInt("battlePlane1Durability", 0);
+        Launch();
+        Assert.Contains("== 2.TaskPreview", Play("click play\nwait 1\nclick task\nwait 1\nshow\n"));
     }
 }
