@@ -642,7 +642,7 @@ public class AirPlane : MonoBehaviour {
 				// The wheels are shown on the runway and while descending to land, and hidden in
 				// any other flight.
 				if (isOnRunway) {
-						if (!planeWheel.gameObject.activeSelf) {
+						if (planeWheel != null && !planeWheel.gameObject.activeSelf) {
 								planeWheel.gameObject.SetActive (true);
 						}
 				} else {

@@ -82,7 +82,7 @@ public class BattleJoyStick : MonoBehaviour {
 
 		// MoveTowardsAngle turns at a fixed rotated_speed in degrees per second and handles the
 		// 0/360 wrap.
-		currentAnglex = Mathf.MoveTowardsAngle(currentAnglex, wantedAnglex, rotated_speed * Time.deltaTime);
+		currentAnglex = Mathf.MoveTowardsAngle(currentAnglex, wantedAnglex, rotated_speed * GameManager.deltaTime);
 		currentAnglez = Mathf.MoveTowardsAngle(currentAnglez, wantedAnglez, rotated_speed * GameManager.deltaTime);
 
 

@@ -61,5 +61,7 @@ public class FogFollow : MonoBehaviour
     public void Reset()
     {
         this.transform.position = originPos;
+        posx = originPos.x;
+        posz = originPos.z;
     }
 }

@@ -348,11 +348,11 @@ public class GameManager : MonoBehaviour
 		
 	 	
 	 	long currentTime = System.DateTime.Now.Ticks/10000000;
-     	if(currentTime < GameData.readLeaveTime() && GameData.readEnergy() < 10)
+     	if(currentTime > GameData.readLeaveTime() && GameData.readEnergy() < 10)
      	{
-	 		// Seconds still needed for the next energy, minus the time counted before leaving.
+	 		// Seconds still needed for the next energy, minus the time counted up to now.
 	 		// Zero or less means the wait is over, and energy is set straight to the cap of 10.
-	 		float passedTime = GameData.readEnergyNeedTime() - (GameData.readLeaveTime() - GameData.readStartCountTime()); 
+	 		float passedTime = GameData.readEnergyNeedTime() - (currentTime - GameData.readStartCountTime()); 
 			
 			if(passedTime <= 0)
 			{
@@ -361,7 +361,7 @@ public class GameManager : MonoBehaviour
 			}
 			else
 			{
-				float passedTimeSenceLeave = GameData.readLeaveTime() - GameData.readStartCountTime(); 
+				float passedTimeSenceLeave = currentTime - GameData.readStartCountTime(); 
 				// One energy per full 1200 s, capped at 10. For example, 2500 s gives 2 extra.
 				int extraEnergy = (int)(passedTimeSenceLeave/1200.0f);
 				if(extraEnergy > 0)
@@ -374,10 +374,10 @@ public class GameManager : MonoBehaviour
 					GameData.setEnergy(GameData.currentEnergy);																
 				}
 				
-				// The remainder becomes the new wait, and the count restarts from the leave time.
+				// The remainder becomes the new wait, and the count restarts from now.
 				GameData.energyNeedTime = (int)passedTime;
 				GameData.setEnergyNeedTime(GameData.energyNeedTime);
-				GameData.startCountTime = GameData.readLeaveTime();
+				GameData.startCountTime = currentTime;
 				GameData.setStartCountTime(GameData.startCountTime);
 			}			
 			

@@ -48,7 +48,7 @@ public class GestureRecognition : MonoBehaviour
 						isMove = true;
 						isEnter = true;
 					}
-					else if(touch0.phase == TouchPhase.Moved)
+					else if(touch0.phase == TouchPhase.Moved || touch0.phase == TouchPhase.Stationary)
 					{
 						deltaMove = touch0.position - touch0Pos; //两次触摸位置的改变值
 						touch0Pos = touch0.position;

@@ -113,6 +113,7 @@ public class GoalController : MonoBehaviour {
     	
     	//配置目标列表
     	if(goalNum >0) goals = new GameObject[goalNum];
+    	idOfMinDistance = 0;
     	
     	//获得中心飞机的位置
     	Vector3 planePosition;

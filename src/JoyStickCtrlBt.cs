@@ -237,7 +237,7 @@ public class JoyStickCtrlBt : MonoBehaviour {
 			}else{
 				isEnter = false;
 			}
-		}else if(touch.phase == TouchPhase.Moved){
+		}else if(touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary){
 			deltaMove = touch.position - touchPos;
 		}else if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled){
 			isEnter = false;

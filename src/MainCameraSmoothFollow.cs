@@ -358,10 +358,14 @@ public class MainCameraSmoothFollow : MonoBehaviour
                 }
             }
             // The viewport shake runs only in forced-landing mode, while off the runway and before
-            // game over.
+            // game over; otherwise the viewport is whole again.
             if (PlayingMethod.method == PlayingMethod.Method.PassengerForceLanding && !PassengerPlane.instance.isOnRunway && !GameManager.gameOver)
             {
                 shakeWhenForceLanding();
+            }
+            else
+            {
+                camera.rect = new Rect(0, 0, 1, 1);
             }
         }
     }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -28,7 +29,7 @@ public class RingController : MonoBehaviour {
         for (int i = 0; i < count; i++)
         {
             string[] xyz = info[i + 1].Split('(')[1].Split(')')[0].Split(',');
-            points[i] = new Vector3(float.Parse(xyz[0]), float.Parse(xyz[1]), float.Parse(xyz[2]));
+            points[i] = new Vector3(float.Parse(xyz[0], CultureInfo.InvariantCulture), float.Parse(xyz[1], CultureInfo.InvariantCulture), float.Parse(xyz[2], CultureInfo.InvariantCulture));
         }
         rings = new GameObject[count];
         for (int i = 0; i < count; i++)

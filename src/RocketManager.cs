@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Pools ten rockets and keeps one current slot, currentRocket, which wraps to 0 after 9. A goal is
-/// locked once it stays inside the reticle for maxAimTime seconds and within shootDistance.
+/// Pools rocketNum rockets and keeps one current slot, currentRocket, which wraps to 0 after the
+/// last. A goal is locked once it stays inside the reticle for maxAimTime seconds and within
+/// shootDistance.
 /// </summary>
 public class RocketManager : MonoBehaviour {
 
@@ -64,8 +65,7 @@ public class RocketManager : MonoBehaviour {
 			if(isInUIVisible(GoalController.goals[i].transform, reticle))
 			{
 				cantLockNum = 0;
-				// Every call adds deltaTime, and Update can call this twice in one frame, so
-				// aimTime may grow faster than real time.
+				// Every call adds deltaTime; Update calls this once a frame.
 				aimTime += Time.deltaTime;
 				if(Vector3.Distance(GoalController.goals[i].transform.position, BattlePlane.instance.transform.position) <= shootDistance)
 				{
@@ -138,7 +138,7 @@ public class RocketManager : MonoBehaviour {
 		}
 	}
 	
-	void Ondestroy()
+	void OnDestroy()
 	{
 		instance = null;
 	}
@@ -171,8 +171,7 @@ public class RocketManager : MonoBehaviour {
 			FXManager.instance.play(FXManager.ParticleType.ExplodeOnRocket, rockets[currentRocket].transform.position);
 		rockets[currentRocket].gameObject.SetActiveRecursively(false);
 		currentRocket++;
-		// The wrap uses 10, the array length, not rocketNum.
-		if(currentRocket >= 10)
+		if(currentRocket >= rocketNum)
 		{
 			currentRocket = 0;
 		}
@@ -195,12 +194,13 @@ public class RocketManager : MonoBehaviour {
 	{
 		// The reticle colour is written only when the lock state changes, tracked by
 		// isNormalColor.
-		if(isLockGoal() == true && isNormalColor == true)
+		bool isLock = isLockGoal();
+		if(isLock == true && isNormalColor == true)
 		{
 			isNormalColor = false;
 			reticle.color = lockColor;
 		}
-		else if(isLockGoal() == false && isNormalColor == false)
+		else if(isLock == false && isNormalColor == false)
 		{
 			isNormalColor = true;
 			reticle.color = normalColor;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -132,7 +133,7 @@ public class SceneLoader : MonoBehaviour {
 					totalNum = int.Parse(info[0]);
 				}
 				
-				int numCurrent = Random.Range(1,totalNum);
+				int numCurrent = Random.Range(1,totalNum + 1);
 
 				string text = info[numCurrent];
 			
@@ -142,7 +143,7 @@ public class SceneLoader : MonoBehaviour {
 				
 				// Only x and z are read; the height always comes from
 				// planeOriginHeightOnForceLanding.
-				planeLoadPos = new Vector3(float.Parse(text.Split(',')[0]), planeOriginHeightOnForceLanding, float.Parse(text.Split(',')[2]));
+				planeLoadPos = new Vector3(float.Parse(text.Split(',')[0], CultureInfo.InvariantCulture), planeOriginHeightOnForceLanding, float.Parse(text.Split(',')[2], CultureInfo.InvariantCulture));
 				
 			}
 		}

@@ -622,6 +622,7 @@ public class UICtroller : MonoBehaviour
 		if(UIRate.instance !=null)
 		{
 			UIRate.instance.transform.parent = this.transform;
+			UIRate.instance.transform.localScale = Vector3.one;
 			UIRate.instance.Show();
 			
 			GameData.hasShowRate[0] = true;

@@ -733,7 +733,7 @@ public class UIPlayBattle : MonoBehaviour
             }
 
             // Escape pauses the game, except during the tutorial or after game over.
-            if (Input.GetKeyDown(KeyCode.Escape) && !MonoInstance<TurtorialManager>.instance.isInTurtorial && !GameManager.gameOver)
+            if (Input.GetKeyDown(KeyCode.Escape) && (MonoInstance<TurtorialManager>.instance == null || !MonoInstance<TurtorialManager>.instance.isInTurtorial) && !GameManager.gameOver)
             {
                 GameManager.instance.Pause();
             }

@@ -516,8 +516,8 @@ public class UIPlayPassenger : MonoBehaviour {
 				if(speedUpTutorial.gameObject.active==true)
 				{
 					// The speed-up hint shows only when the plane is stopped (below 0.001) in
-					// views 1–2. Any speed, or view 3 or 4, hides it.
-					if(PassengerPlane.instance.fly_speed!=0||GameManager.instance.mainCamera.switchVision>2)
+					// views 1–2. A speed of 0.001 or more, or view 3 or 4, hides it.
+					if(PassengerPlane.instance.fly_speed>=0.001f||GameManager.instance.mainCamera.switchVision>2)
 					{
 						speedUpTutorial.gameObject.active=false;
 					}

@@ -77,9 +77,9 @@ public class UIRate : MonoBehaviour
         }
         else if (no.isClick || Input.GetKeyDown(KeyCode.Escape))
         {
+            no.isClick = false;
             if (MonoInstance<TurtorialManager>.instance.isInTurtorial == false)
             {
-                no.isClick = false;
                 onButtonClick();
             }
         }

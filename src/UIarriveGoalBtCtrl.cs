@@ -76,7 +76,7 @@ public class UIarriveGoalBtCtrl : MonoBehaviour {
 		bottom.gameObject.SetActiveRecursively(true);
 	}
 	
-	void start(){
+	void Start(){
 		transform.position = hidePos;
 	}
 	
