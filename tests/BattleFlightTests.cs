@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The battle flight 3.level, jobs J26-J30, each a battle task started from 2.TaskPreview: a tap
+/// The battle flight 3.level, each test a battle task started from 2.TaskPreview: a tap
 /// in the take-off window, then the stick held by the mouse, Space or speed_up for the boost and the HUD's
 /// buttons. A small pilot below moves the stick as a player would, looking at the plane.
 /// </summary>
@@ -47,7 +47,7 @@ public class BattleFlightTests : FlightTest
     }
 
     [Fact]
-    public void J26_TapToFlyOffTheDeckThenLandAtTheTargetAirport()
+    public void TapToFlyOffTheDeckThenLandAtTheTargetAirport()
     {
         StartTask(PlayingMethod.Method.BattleFlyingLand);
         int airport = BattleSceneLoader.airportsId[0];
@@ -62,7 +62,7 @@ public class BattleFlightTests : FlightTest
         Assert.True(UITimeCount.hasPassedTime <= Task.maxTime);
     }
 
-    /// <summary>J37: a picked landing line (22, Tahiti) flies the debug route, and its time limit is that route's.</summary>
+    /// <summary>A picked landing line (22, Tahiti) flies the debug route, and its time limit is that route's.</summary>
     [Fact]
     public void APickedLandingLineCanBeWonOnTheRouteItFlies()
     {
@@ -94,7 +94,7 @@ public class BattleFlightTests : FlightTest
     }
 
     [Fact]
-    public void J27_EveryRingPassIsGradedAndTimedAndTheLastEndsTheRace()
+    public void EveryRingPassIsGradedAndTimedAndTheLastEndsTheRace()
     {
         StartTask(PlayingMethod.Method.BattlePassRing);
         Assert.Equal(Task.ringCount, RingController.rate.Length);
@@ -121,7 +121,7 @@ public class BattleFlightTests : FlightTest
         Assert.Contains("UI/UIComplete/ace/aceValue: " + (int)(Task.reward_cash * 0.2f), AssertSuccessScreen());
     }
 
-    /// <summary>A retry (J32) after a ring puts the plane back on the deck and every ring back, the first the target.</summary>
+    /// <summary>A retry after a ring puts the plane back on the deck and every ring back, the first the target.</summary>
     [Fact]
     public void ARetryInTheRingRaceStartsTheDeckRunAndTheRingsAgain()
     {
@@ -140,7 +140,7 @@ public class BattleFlightTests : FlightTest
     }
 
     [Fact]
-    public void J28_TouchingEveryMedalInTimeCompletes()
+    public void TouchingEveryMedalInTimeCompletes()
     {
         StartTask(PlayingMethod.Method.BattleCollectMedal);
         TakeOff();
@@ -152,7 +152,7 @@ public class BattleFlightTests : FlightTest
     }
 
     [Fact]
-    public void J28_TheTimeRunningOutFails()
+    public void TheTimeRunningOutFails()
     {
         StartTask(PlayingMethod.Method.BattleCollectMedal);
         TakeOff();
@@ -166,7 +166,7 @@ public class BattleFlightTests : FlightTest
 
     /// <summary>In the cockpit view a target held in the reticle locks (it turns red); a rocket then flies to it.</summary>
     [Fact]
-    public void J29_LockOnAndRocketEveryTarget()
+    public void LockOnAndRocketEveryTarget()
     {
         StartTask(PlayingMethod.Method.BattleFighting);
         TakeOff();
@@ -188,7 +188,7 @@ public class BattleFlightTests : FlightTest
     }
 
     [Fact]
-    public void J30_BoostViewsRadarAndTargetArrowFollowThePlane()
+    public void BoostViewsRadarAndTargetArrowFollowThePlane()
     {
         StartTask(PlayingMethod.Method.BattleFlyingLand);
         TakeOff();

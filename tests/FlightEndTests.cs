@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The end of a passenger flight, jobs J31-J35: fail with its reason, pause and its choices, the
+/// The end of a passenger flight: fail with its reason, pause and its choices, the
 /// result with the player's level-up, the rate prompt and the in-flight shop. Each starts a task of
 /// level 1 from 2.TaskPreview and takes off on the throttle and the stick.
 /// </summary>
@@ -29,7 +29,7 @@ public class FlightEndTests : HostTest
     }
 
     [Fact]
-    public void J31_OutOfFuelTheFallEndsInTheFuelFailScreen()
+    public void OutOfFuelTheFallEndsInTheFuelFailScreen()
     {
         TakeOff();
         // The paid refuel offered below 100 is declined.
@@ -47,7 +47,7 @@ public class FlightEndTests : HostTest
     }
 
     [Fact]
-    public void J32_PauseSwitchesControlResumesRetriesAndGoesToTheMenu()
+    public void PauseSwitchesControlResumesRetriesAndGoesToTheMenu()
     {
         TakeOff();
         string paused = Play("click pauseBt\nshow\n");
@@ -74,7 +74,7 @@ public class FlightEndTests : HostTest
     }
 
     [Fact]
-    public void J33_ResultSavesTheRewardsAndStarsAndTheLevelUpGoesOnToTheMenu()
+    public void ResultSavesTheRewardsAndStarsAndTheLevelUpGoesOnToTheMenu()
     {
         TakeOff();
         // A player of level 2, 50 exp short of level 3.
@@ -134,7 +134,7 @@ public class FlightEndTests : HostTest
     }
 
     [Fact]
-    public void J34_FirstCompleteAsksForARatingAndYesRates()
+    public void FirstCompleteAsksForARatingAndYesRates()
     {
         TakeOff();
         AutoLand();
@@ -150,7 +150,7 @@ public class FlightEndTests : HostTest
     }
 
     [Fact]
-    public void J35_ShortOfGoldTheHintOpensTheShopWhoseBackReturnsToTheHint()
+    public void ShortOfGoldTheHintOpensTheShopWhoseBackReturnsToTheHint()
     {
         TakeOff();
         Assert.Contains("UI/HintWindow/hintText: Unlock auto landing", Play("click autoLanding\nshow\n"));

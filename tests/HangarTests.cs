@@ -2,13 +2,13 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The hangar and menu panel jobs J4-J14, played through the host's commands.</summary>
+/// <summary>The hangar and the menu's panels, played through the host's commands.</summary>
 public class HangarTests : HostTest
 {
     const string Hangar = "click play\nwait 1\nclick hanger\nwait 1\n";
 
     [Fact]
-    public void J4_ASlotPicksTheActivePlaneOfItsKindAndItIsSaved()
+    public void ASlotPicksTheActivePlaneOfItsKindAndItIsSaved()
     {
         string folder = Fresh.Start();
         Launch();
@@ -27,7 +27,7 @@ public class HangarTests : HostTest
     }
 
     [Fact]
-    public void J5_BuyingAPlaneTakesItsPriceAndAShortfallOpensTheShop()
+    public void BuyingAPlaneTakesItsPriceAndAShortfallOpensTheShop()
     {
         Fresh.Start();
         PlayerPrefs.SetInt(GameData.MONEY, 20000);
@@ -46,7 +46,7 @@ public class HangarTests : HostTest
     }
 
     [Fact]
-    public void J6_TheLevelUpWindowChargesItsPriceAndRaisesTheLevel()
+    public void TheLevelUpWindowChargesItsPriceAndRaisesTheLevel()
     {
         Fresh.Start();
         PlayerPrefs.SetInt(GameData.MONEY, 1000);
@@ -73,7 +73,7 @@ public class HangarTests : HostTest
     }
 
     [Fact]
-    public void J7_ARepairCountsDownSurvivesARestartAndFinishesForGold()
+    public void ARepairCountsDownSurvivesARestartAndFinishesForGold()
     {
         string folder = Fresh.Start();
         PlayerPrefs.SetInt("passengerPlane1Durability", 2); // 8 points short, 30 s a point
@@ -99,7 +99,7 @@ public class HangarTests : HostTest
     }
 
     [Fact]
-    public void J8_TheShopExchangesGoldForMoneyAndOffersNoCoinPack()
+    public void TheShopExchangesGoldForMoneyAndOffersNoCoinPack()
     {
         Fresh.Start();
         PlayerPrefs.SetInt(GameData.GOLD, 30);
@@ -118,7 +118,7 @@ public class HangarTests : HostTest
     }
 
     [Fact]
-    public void J9_SettingSwitchesAreSaved()
+    public void SettingSwitchesAreSaved()
     {
         string folder = Fresh.Start();
         Launch();
@@ -131,7 +131,7 @@ public class HangarTests : HostTest
     }
 
     [Fact]
-    public void J10_PersonalInfoShowsLevelTitleAndFlights()
+    public void PersonalInfoShowsLevelTitleAndFlights()
     {
         Fresh.Start();
         PlayerPrefs.SetInt(GameData.PLAYER_LEVEL, 5);
@@ -144,7 +144,7 @@ public class HangarTests : HostTest
     }
 
     [Fact]
-    public void J11_TheDailyRewardIsGrantedOnceADayAndOfflineShowsTheHint()
+    public void TheDailyRewardIsGrantedOnceADayAndOfflineShowsTheHint()
     {
         string folder = Fresh.Start();
         PlayerPrefs.SetInt(GameData.IS_FIRST_PLAY, 0);
@@ -174,7 +174,7 @@ public class HangarTests : HostTest
     }
 
     [Fact]
-    public void J12_TheEnergyPanelShowsTheWaitAndRefillsForGold()
+    public void TheEnergyPanelShowsTheWaitAndRefillsForGold()
     {
         Fresh.Start();
         PlayerPrefs.SetInt(GameData.GOLD, 10);
@@ -198,7 +198,7 @@ public class HangarTests : HostTest
     }
 
     [Fact]
-    public void J13_EscapeOnTheHomePageReachesTheSdkExit()
+    public void EscapeOnTheHomePageReachesTheSdkExit()
     {
         Fresh.Start();
         Launch();
@@ -207,7 +207,7 @@ public class HangarTests : HostTest
     }
 
     [Fact]
-    public void J14_FreeGoldAsksForARewardedAdAndGivesNoGold()
+    public void FreeGoldAsksForARewardedAdAndGivesNoGold()
     {
         Fresh.Start();
         Launch();

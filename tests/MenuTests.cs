@@ -1,11 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The menu scene's jobs J1-J3, played through the host's commands.</summary>
+/// <summary>The menu scene, played through the host's commands.</summary>
 public class MenuTests : HostTest
 {
     [Fact]
-    public void J1_StartShowsHomeAndASecondStartReadsTheSavedBalance()
+    public void StartShowsHomeAndASecondStartReadsTheSavedBalance()
     {
         string folder = Fresh.Start();
         Launch();
@@ -27,7 +27,7 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void J2_PlayHangarAndBackMoveBetweenTheScreens()
+    public void PlayHangarAndBackMoveBetweenTheScreens()
     {
         Fresh.Start();
         Launch();
@@ -51,7 +51,7 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void J3_RightAndLeftChangeThePlaneOnShow()
+    public void RightAndLeftChangeThePlaneOnShow()
     {
         Fresh.Start();
         Launch();

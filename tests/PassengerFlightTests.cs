@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The passenger flight 4.level, jobs J19-J25 and the crash, each a task of level 1 flown with
+/// The passenger flight 4.level and the crash, each test a task of level 1 flown with
 /// the throttle slider, the mouse on the stick (or the tilt keys) and the HUD's buttons. A small
 /// pilot below moves the stick as a player would, looking at the plane and the radar's target.
 /// </summary>
@@ -42,7 +42,7 @@ public class PassengerFlightTests : FlightTest
     }
 
     [Fact]
-    public void J19_TakeOffFlyAndStopOnTheTargetRunway()
+    public void TakeOffFlyAndStopOnTheTargetRunway()
     {
         StartTask(PlayingMethod.Method.PassengerFlyingLand);
         GameData.setGold(10);
@@ -57,7 +57,7 @@ public class PassengerFlightTests : FlightTest
     }
 
     [Fact]
-    public void J20_TouchingEveryStarCompletes()
+    public void TouchingEveryStarCompletes()
     {
         StartTask(PlayingMethod.Method.PassengerCollectMedal);
         Assert.Contains("UI/UIPlayPassenger/distanceLeft: TASK:0/" + GoalController.goalNum, Play("show\n"));
@@ -67,7 +67,7 @@ public class PassengerFlightTests : FlightTest
     }
 
     [Fact]
-    public void J21_HelpAtEachPersonCountsThenCompletes()
+    public void HelpAtEachPersonCountsThenCompletes()
     {
         StartTask(PlayingMethod.Method.PassengerSavePerson);
         GameData.setGold(10);
@@ -78,7 +78,7 @@ public class PassengerFlightTests : FlightTest
     }
 
     [Fact]
-    public void J22_GoalsInOrderMoveTheCurrentGoalOn()
+    public void GoalsInOrderMoveTheCurrentGoalOn()
     {
         StartTask(PlayingMethod.Method.PassengerFlyToGoal);
         GameObject[] goals = GoalController.goals;
@@ -92,7 +92,7 @@ public class PassengerFlightTests : FlightTest
     }
 
     [Fact]
-    public void J23_DropOverEachGoalLetsTheCrateFall()
+    public void DropOverEachGoalLetsTheCrateFall()
     {
         StartTask(PlayingMethod.Method.PassengerTransportGoods);
         TakeOff();
@@ -109,7 +109,7 @@ public class PassengerFlightTests : FlightTest
 
     /// <summary>Glides down to a runway: the stick held back slows the sink, the throttle keeps 50 m/s.</summary>
     [Fact]
-    public void J24_ForcedLandingGlidesOntoTheRunwayAndStops()
+    public void ForcedLandingGlidesOntoTheRunwayAndStops()
     {
         StartTask(PlayingMethod.Method.PassengerForceLanding);
         int airport = SceneLoader.airportsId[0];
@@ -132,7 +132,7 @@ public class PassengerFlightTests : FlightTest
     }
 
     [Fact]
-    public void J25_ThrottleStickTiltViewsFuelAndAutoLanding()
+    public void ThrottleStickTiltViewsFuelAndAutoLanding()
     {
         StartTask(PlayingMethod.Method.PassengerFlyingLand);
         TakeOff();

@@ -3,13 +3,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J37, the debug level picker (scene TempButton): a click on a line of the task table's grid
+/// The debug level picker (scene TempButton): a click on a line of the task table's grid
 /// opens that line's task in its flight, 4.level1 or 3.level2, without the menu.
 /// </summary>
 public class PickerTests : HostTest
 {
     [Fact]
-    public void J37_APickedLineFliesItsTaskPassengerOrBattle()
+    public void APickedLineFliesItsTaskPassengerOrBattle()
     {
         // Line 2, first row, second column: a rescue of 3 people near airport 1, flown 1 to 8.
         Fresh.Start();

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The task scene's jobs J17-J18 and the checks before it, played through the host's commands.</summary>
+/// <summary>The task scene and the checks before it, played through the host's commands.</summary>
 public class TaskTests : HostTest
 {
     const string Card = "UI/UITask/scrollview/taskList/task";
@@ -19,7 +19,7 @@ public class TaskTests : HostTest
     }
 
     [Fact]
-    public void J17_HangarTaskShowsSixCardsOfTheLevelAndBackReturns()
+    public void HangarTaskShowsSixCardsOfTheLevelAndBackReturns()
     {
         Fresh.Start();
         PassTutorials();
@@ -69,7 +69,7 @@ public class TaskTests : HostTest
     }
 
     [Fact]
-    public void J18_StartgameChargesTheFlightAndFliesIntoTheLevelOfTheCard()
+    public void StartgameChargesTheFlightAndFliesIntoTheLevelOfTheCard()
     {
         string folder = Fresh.Start();
         PassTutorials();

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The first-play tutorial J15 and the notification opt-in J16, played through the host's commands
+/// The first-play tutorial and the notification opt-in, played through the host's commands
 /// from a new player's start: the passenger flight lands at Palau, the battle flight is a ring race;
 /// a small pilot flies them with the stick as a player would.
 /// </summary>
@@ -24,7 +24,7 @@ public class TutorialTests : FlightTest
     }
 
     [Fact]
-    public void J15_ANewPlayerIsLedThroughTheStepsInOrderAndAfterwardsTasksAreRandom()
+    public void ANewPlayerIsLedThroughTheStepsInOrderAndAfterwardsTasksAreRandom()
     {
         string folder = Fresh.Start();
         Launch();
@@ -134,7 +134,7 @@ public class TutorialTests : FlightTest
     /// on to the battle plane.
     /// </summary>
     [Fact]
-    public void J16_YesToTheNotificationQuestionSetsTheRemindersAndNoSetsNone()
+    public void YesToTheNotificationQuestionSetsTheRemindersAndNoSetsNone()
     {
         foreach (string answer in new[] { "yes", "no" })
         {
