@@ -16,11 +16,11 @@ namespace Host
             string line;
             while ((line = input.ReadLine()) != null)
             {
-                string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                if (w.Length == 0 || w[0].StartsWith("#")) continue;
+                string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0 || words[0].StartsWith("#")) continue;
                 try
                 {
-                    if (!Do(w, output)) output.WriteLine("? " + line.Trim());
+                    if (!Do(words, output)) output.WriteLine("? " + line.Trim());
                 }
                 catch (UsageException e)
                 {
@@ -34,37 +34,37 @@ namespace Host
             }
         }
 
-        static bool Do(string[] w, TextWriter output)
+        static bool Do(string[] words, TextWriter output)
         {
-            switch (w[0])
+            switch (words[0])
             {
                 case "wait":
-                    Engine.Run(Number(Arg(w, 1)));
+                    Engine.Run(Number(Arg(words, 1)));
                     return true;
                 case "click":
-                    UICamera.Click(Find(string.Join(" ", w, 1, w.Length - 1)));
+                    UICamera.Click(Find(string.Join(" ", words, 1, words.Length - 1)));
                     break;
                 case "slide":
-                    UISlider slider = Find(string.Join(" ", w, 1, Math.Max(0, w.Length - 2))).GetComponent<UISlider>();
+                    UISlider slider = Find(string.Join(" ", words, 1, Math.Max(0, words.Length - 2))).GetComponent<UISlider>();
                     if (slider == null) throw new UsageException("not a slider");
-                    slider.value = Number(w[w.Length - 1]);
+                    slider.value = Number(words[words.Length - 1]);
                     break;
                 case "key":
-                    Input.SetKey(Key(Arg(w, 1)), true);
+                    Input.SetKey(Key(Arg(words, 1)), true);
                     Engine.Step();
-                    Input.SetKey(Key(w[1]), false);
+                    Input.SetKey(Key(words[1]), false);
                     break;
                 case "hold":
                 case "release":
                     KeyCode key;
-                    if (Enum.TryParse(Arg(w, 1), true, out key)) Input.SetKey(key, w[0] == "hold");
-                    else UICamera.Press(Find(string.Join(" ", w, 1, w.Length - 1)), w[0] == "hold");
+                    if (Enum.TryParse(Arg(words, 1), true, out key)) Input.SetKey(key, words[0] == "hold");
+                    else UICamera.Press(Find(string.Join(" ", words, 1, words.Length - 1)), words[0] == "hold");
                     break;
                 case "mouse":
-                    Input.SetMouse(new Vector3(Number(Arg(w, 1)), Number(Arg(w, 2)), 0f), Arg(w, 3) != "up");
+                    Input.SetMouse(new Vector3(Number(Arg(words, 1)), Number(Arg(words, 2)), 0f), Arg(words, 3) != "up");
                     break;
                 case "focus":
-                    Engine.Focus(Arg(w, 1) == "on");
+                    Engine.Focus(Arg(words, 1) == "on");
                     return true;
                 case "show":
                     Show(output);
@@ -81,10 +81,10 @@ namespace Host
             public UsageException(string message) : base(message) { }
         }
 
-        static string Arg(string[] w, int i)
+        static string Arg(string[] words, int i)
         {
-            if (i >= w.Length) throw new UsageException("missing argument");
-            return w[i];
+            if (i >= words.Length) throw new UsageException("missing argument");
+            return words[i];
         }
 
         static float Number(string s)
