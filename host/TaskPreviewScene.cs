@@ -105,9 +105,9 @@ namespace Host
 
             GameObject ui = Scenes.Obj("UI", null);
             GameObject bar = Scenes.Obj("UIPlanShowPublic_Task", ui);
-            UIPlanShowPublic_Task utrl = bar.AddComponent<UIPlanShowPublic_Task>();
-            utrl.moneyValue = Scenes.Obj("moneyValue", bar).AddComponent<UILabel>();
-            utrl.goldValue = Scenes.Obj("goldValue", bar).AddComponent<UILabel>();
+            UIPlanShowPublic_Task balance = bar.AddComponent<UIPlanShowPublic_Task>();
+            balance.moneyValue = Scenes.Obj("moneyValue", bar).AddComponent<UILabel>();
+            balance.goldValue = Scenes.Obj("goldValue", bar).AddComponent<UILabel>();
 
             GameObject panel = Scenes.Obj("UITask", ui);
             GameObject scrollview = Scenes.Obj("scrollview", panel);
@@ -119,7 +119,7 @@ namespace Host
             task.uicenterchild = center;
             task.taskList = taskList.transform;
             task.gesture = gesture;
-            task.utrl = utrl;
+            task.utrl = balance;
             task.Dotparent = dotParent;
             task.dots = new UISprite[Cards];
             // A drag of more than 20 pixels a frame that starts over the cards moves one card.
