@@ -30,11 +30,11 @@ public class TaskTests : HostTest
         Assert.Contains("== 2.TaskPreview", cards);
         for (int i = 0; i < 6; i++)
         {
-            string[] line = TaskLine(TaskData.passengerlineNum[i]);
-            Assert.Equal("1-3", line[2]);
-            Assert.InRange(int.Parse(line[1]), 1, 6);
-            Assert.Contains(Card + i + "/taskTitle: " + TaskData.taskTitle[int.Parse(line[1]) - 1], cards);
-            Assert.Contains(Card + i + "/des/des2: " + line[13], cards);
+            string[] columns = TaskLine(TaskData.passengerlineNum[i]);
+            Assert.Equal("1-3", columns[2]);
+            Assert.InRange(int.Parse(columns[1]), 1, 6);
+            Assert.Contains(Card + i + "/taskTitle: " + TaskData.taskTitle[int.Parse(columns[1]) - 1], cards);
+            Assert.Contains(Card + i + "/des/des2: " + columns[13], cards);
             Assert.Contains(Card + i + "/reward1: +", cards);
             Assert.True(UITask.instance.star[i].transform.FindChild("star1").gameObject.activeSelf);
             Assert.False(UITask.instance.star[i].transform.FindChild("star2").gameObject.activeSelf);
