@@ -83,54 +83,37 @@ public class TaskData : MonoBehaviour
 		for (int i = 0; i < TaskData.battleTaskNum; i++)
 		{
 			TaskData.battleTask[i].levelID = TaskData.battlelineNum[i];
-			int num = TaskData.getMethodID(TaskData.battlelineNum[i]);
+			int methodId = TaskData.getMethodID(TaskData.battlelineNum[i]);
 			TaskData.battleTask[i].missiondes = TaskData.getMissionDes(TaskData.battlelineNum[i], 3);
-			TaskData.battleTask[i].taskID = num;
-			TaskData.battleTask[i].title = TaskData.taskTitle[num - 1];
-			char[] separator = new char[]
-			{
-				'\n'
-			};
-			string text = TaskData.taskData.Split(separator)[TaskData.battlelineNum[i]];
-			char[] separator2 = new char[]
-			{
-				','
-			};
-			string s = text.Split(separator2)[5];
-			TaskData.battleTask[i].require_speed = float.Parse(s, CultureInfo.InvariantCulture);
-			switch (num)
+			TaskData.battleTask[i].taskID = methodId;
+			TaskData.battleTask[i].title = TaskData.taskTitle[methodId - 1];
+			string line = TaskData.taskData.Split('\n')[TaskData.battlelineNum[i]];
+			TaskData.battleTask[i].require_speed = float.Parse(line.Split(',')[5], CultureInfo.InvariantCulture);
+			switch (methodId)
 			{
 			case 7:
 			{
-				separator2 = new char[]
+				string airportColumn = line.Split(',')[6];
+				string[] airportIds = airportColumn.Split('-');
+				int airportCount = airportIds.Length;
+				TaskData.battleTask[i].airports = new int[airportCount];
+				for (int j = 0; j < airportCount; j++)
 				{
-					','
-				};
-				string s2 = text.Split(separator2)[6];
-				char[] separator3 = new char[]
-				{
-					'-'
-				};
-				string[] array = s2.Split(separator3);
-				int num2 = array.Length;
-				TaskData.battleTask[i].airports = new int[num2];
-				for (int j = 0; j < num2; j++)
-				{
-					TaskData.battleTask[i].airports[j] = int.Parse(array[j]);
+					TaskData.battleTask[i].airports[j] = int.Parse(airportIds[j]);
 				}
-				float num3 = 0f;
+				float distance = 0f;
 				// The method 7 route also counts the leg from (0, 0, 101) to the first airport.
-				num3 += Vector3.Distance(new Vector3(0f, 0f, 101f), AirportAndPlaneData.airportPos[TaskData.battleTask[i].airports[0] - 1]);
+				distance += Vector3.Distance(new Vector3(0f, 0f, 101f), AirportAndPlaneData.airportPos[TaskData.battleTask[i].airports[0] - 1]);
 				for (int k = 0; k < TaskData.battleTask[i].airports.Length - 1; k++)
 				{
 					Vector3 a = AirportAndPlaneData.airportPos[TaskData.battleTask[i].airports[k] - 1];
 					Vector3 b = AirportAndPlaneData.airportPos[TaskData.battleTask[i].airports[k + 1] - 1];
-					num3 += Vector3.Distance(a, b);
+					distance += Vector3.Distance(a, b);
 				}
-				TaskData.battleTask[i].distance = (int)num3;
+				TaskData.battleTask[i].distance = (int)distance;
 				// Time limit = distance / required speed, never under 25. Example: 3000 / 100 =
 				// 30, but 2000 / 100 gives 25. A zero speed gives an infinite limit.
-				TaskData.battleTask[i].maxTime = num3 / TaskData.battleTask[i].require_speed;
+				TaskData.battleTask[i].maxTime = distance / TaskData.battleTask[i].require_speed;
 				if (TaskData.battleTask[i].maxTime < 25f)
 				{
 					TaskData.battleTask[i].maxTime = 25f;
@@ -139,98 +122,54 @@ public class TaskData : MonoBehaviour
 			}
 			case 8:
 			{
-				separator2 = new char[]
-				{
-					','
-				};
-				string s3 = text.Split(separator2)[6];
-				TaskData.battleTask[i].pathID = int.Parse(s3);
-				string name = "Path" + s3;
+				string pathId = line.Split(',')[6];
+				TaskData.battleTask[i].pathID = int.Parse(pathId);
+				string name = "Path" + pathId;
 				TextAsset textAsset = Resources.Load("gameData/" + name) as TextAsset;
-				string text2 = textAsset.text;
+				string pathText = textAsset.text;
 				Resources.UnloadAsset(textAsset);
-				char[] separator4 = new char[]
-				{
-					'\n'
-				};
 				// The path file's first line is a count N. Line N + 1 holds the ring count.
-				string pathLine = text2.Split(separator4)[0];
-				int num4 = int.Parse(pathLine);
-				char[] separator5 = new char[]
-				{
-					'\n'
-				};
-				pathLine = text2.Split(separator5)[num4 + 1];
+				string pathLine = pathText.Split('\n')[0];
+				int pointCount = int.Parse(pathLine);
+				pathLine = pathText.Split('\n')[pointCount + 1];
 				TaskData.battleTask[i].ringCount = int.Parse(pathLine);
-				separator2 = new char[]
-				{
-					','
-				};
-				string s4 = text.Split(separator2)[7];
 				// Example: length 2600 at speed 100 gives 2600 / 100 * 1.3 = 33.8. The master time
 				// is 90% of that, 30.42.
-				TaskData.battleTask[i].maxTime = float.Parse(s4, CultureInfo.InvariantCulture) / TaskData.battleTask[i].require_speed * 1.3f;
+				TaskData.battleTask[i].maxTime = float.Parse(line.Split(',')[7], CultureInfo.InvariantCulture) / TaskData.battleTask[i].require_speed * 1.3f;
 				TaskData.battleTask[i].masterTime = TaskData.battleTask[i].maxTime * 0.9f;
-				separator2 = new char[]
-				{
-					','
-				};
-				string s5 = text.Split(separator2)[8];
-				TaskData.battleTask[i].hit_rate = int.Parse(s5);
+				TaskData.battleTask[i].hit_rate = int.Parse(line.Split(',')[8]);
 				break;
 			}
 			}
-			separator2 = new char[]
+			string descriptionColumn = line.Split(',')[10];
+			string description = string.Empty;
+			if (methodId == 7)
 			{
-				','
-			};
-			string text3 = text.Split(separator2)[10];
-			string text4 = string.Empty;
-			if (num == 7)
-			{
-				char[] separator6 = new char[]
-				{
-					'('
-				};
-				string[] array2 = text3.Split(separator6);
+				string[] pieces = descriptionColumn.Split('(');
 				// The first airport's name goes where the first '(' was. The text must contain a
 				// '('. Anything after a second '(' is dropped.
-				text4 = text4 + array2[0] + AirportAndPlaneData.airportName[TaskData.battleTask[i].airports[0] - 1] + array2[1];
+				description = description + pieces[0] + AirportAndPlaneData.airportName[TaskData.battleTask[i].airports[0] - 1] + pieces[1];
 			}
 			else
 			{
-				text4 = text3;
+				description = descriptionColumn;
 			}
-			char[] separator7 = new char[]
-			{
-				'+'
-			};
 			// Each '+' becomes a line break, and every piece, including the last, ends with "\n".
-			string[] array3 = text4.Split(separator7);
-			text4 = string.Empty;
-			for (int l = 0; l < array3.Length; l++)
+			string[] descriptionLines = description.Split('+');
+			description = string.Empty;
+			for (int l = 0; l < descriptionLines.Length; l++)
 			{
-				text4 = text4 + array3[l] + "\n";
+				description = description + descriptionLines[l] + "\n";
 			}
-			TaskData.battleTask[i].description = text4;
-			separator2 = new char[]
-			{
-				','
-			};
-			string s6 = text.Split(separator2)[3];
-			TaskData.battleTask[i].reward_cash = int.Parse(s6);
+			TaskData.battleTask[i].description = description;
+			TaskData.battleTask[i].reward_cash = int.Parse(line.Split(',')[3]);
 			// Range(float, float) here gives a factor in 0.8..1.2, then the result is truncated.
 			// 1000 becomes 800..1200. The master bonus is 20% of the scaled value.
-			float num5 = UnityEngine.Random.Range(0.8f, 1.2f);
-			TaskData.battleTask[i].reward_cash = (int)((float)TaskData.battleTask[i].reward_cash * num5);
-			separator2 = new char[]
-			{
-				','
-			};
-			string s7 = text.Split(separator2)[4];
-			TaskData.battleTask[i].reward_xp = int.Parse(s7);
+			float cashFactor = UnityEngine.Random.Range(0.8f, 1.2f);
+			TaskData.battleTask[i].reward_cash = (int)((float)TaskData.battleTask[i].reward_cash * cashFactor);
+			TaskData.battleTask[i].reward_xp = int.Parse(line.Split(',')[4]);
 			TaskData.battleTask[i].masterReward_cash = (int)(0.2f * (float)TaskData.battleTask[i].reward_cash);
-			switch (num)
+			switch (methodId)
 			{
 			case 7:
 			case 8:
@@ -238,15 +177,11 @@ public class TaskData : MonoBehaviour
 				break;
 			default:
 			{
-				separator2 = new char[]
-				{
-					','
-				};
-				string text5 = text.Split(separator2)[9];
+				string goalColumn = line.Split(',')[9];
 				// An empty goal column leaves goalNum as it already was.
-				if (text5 != null && text5.CompareTo(string.Empty) != 0)
+				if (goalColumn != null && goalColumn.CompareTo(string.Empty) != 0)
 				{
-					TaskData.battleTask[i].goalNum = int.Parse(text5);
+					TaskData.battleTask[i].goalNum = int.Parse(goalColumn);
 				}
 				break;
 			}
@@ -255,7 +190,7 @@ public class TaskData : MonoBehaviour
 			float zSpacing = 1000f;
 			float xSpacing = 5000f;
 			float ySpacing = 1000f;
-			switch (num)
+			switch (methodId)
 			{
 			case 9:
 				zSpacing = 1000f;
@@ -264,24 +199,24 @@ public class TaskData : MonoBehaviour
 				zSpacing = 0f;
 				break;
 			}
-			Vector3[] array4 = RandomPointSpawner.pointSpawnInBattle(TaskData.battlePlaneInitPos, TaskData.battleTask[i].goalNum, zSpacing, xSpacing, ySpacing);
+			Vector3[] goalPoints = RandomPointSpawner.pointSpawnInBattle(TaskData.battlePlaneInitPos, TaskData.battleTask[i].goalNum, zSpacing, xSpacing, ySpacing);
 			TaskData.battleTask[i].goalsPoint = new Vector3[TaskData.battleTask[i].goalNum];
-			TaskData.battleTask[i].goalsPoint = array4;
-			switch (num)
+			TaskData.battleTask[i].goalsPoint = goalPoints;
+			switch (methodId)
 			{
 			case 9:
 			case 10:
 			{
 				// Sums start → goal 1 → goal 2 and so on, in order. This needs at least one goal
 				// point. The limit is that distance / speed * 1.2, never under 25.
-				float num6 = 0f;
-				num6 = Vector3.Distance(TaskData.battlePlaneInitPos, TaskData.battleTask[i].goalsPoint[0]);
+				float distance = 0f;
+				distance = Vector3.Distance(TaskData.battlePlaneInitPos, TaskData.battleTask[i].goalsPoint[0]);
 				for (int m = 1; m < TaskData.battleTask[i].goalNum; m++)
 				{
-					num6 += Vector3.Distance(TaskData.battleTask[i].goalsPoint[m - 1], TaskData.battleTask[i].goalsPoint[m]);
+					distance += Vector3.Distance(TaskData.battleTask[i].goalsPoint[m - 1], TaskData.battleTask[i].goalsPoint[m]);
 				}
-				TaskData.battleTask[i].distance = (int)num6;
-				TaskData.battleTask[i].maxTime = num6 / TaskData.battleTask[i].require_speed * 1.2f;
+				TaskData.battleTask[i].distance = (int)distance;
+				TaskData.battleTask[i].maxTime = distance / TaskData.battleTask[i].require_speed * 1.2f;
 				if (TaskData.battleTask[i].maxTime < 25f)
 				{
 					TaskData.battleTask[i].maxTime = 25f;
@@ -296,29 +231,13 @@ public class TaskData : MonoBehaviour
 	{
 		for (int i = 0; i < TaskData.levelFieldsEndLine.Length; i++)
 		{
-			char[] separator = new char[]
-			{
-				'\n'
-			};
-			string text = TaskData.taskData.Split(separator)[TaskData.levelFieldsEndLine[i]];
-			char[] separator2 = new char[]
-			{
-				','
-			};
-			string text2 = text.Split(separator2)[2];
-			char[] separator3 = new char[]
-			{
-				'-'
-			};
-			string s = text2.Split(separator3)[0];
-			char[] separator4 = new char[]
-			{
-				'-'
-			};
-			string s2 = text2.Split(separator4)[1];
-			int num = int.Parse(s);
-			int num2 = int.Parse(s2);
-			if (playerLevel >= num && playerLevel <= num2)
+			string line = TaskData.taskData.Split('\n')[TaskData.levelFieldsEndLine[i]];
+			string levelRange = line.Split(',')[2];
+			string minText = levelRange.Split('-')[0];
+			string maxText = levelRange.Split('-')[1];
+			int minLevel = int.Parse(minText);
+			int maxLevel = int.Parse(maxText);
+			if (playerLevel >= minLevel && playerLevel <= maxLevel)
 			{
 				if (i == 0)
 				{
@@ -336,78 +255,42 @@ public class TaskData : MonoBehaviour
 
 	public static PlayingMethod.Method getCurrentMethod(int lineNum)
 	{
-		char[] separator = new char[]
-		{
-			'\n'
-		};
-		string text = TaskData.taskData.Split(separator)[lineNum];
-		char[] separator2 = new char[]
-		{
-			','
-		};
-		string s = text.Split(separator2)[1];
-		return (PlayingMethod.Method)int.Parse(s);
+		string line = TaskData.taskData.Split('\n')[lineNum];
+		return (PlayingMethod.Method)int.Parse(line.Split(',')[1]);
 	}
 
 	public static int getMethodID(int lineNum)
 	{
-		char[] separator = new char[]
-		{
-			'\n'
-		};
-		string text = TaskData.taskData.Split(separator)[lineNum];
-		char[] separator2 = new char[]
-		{
-			','
-		};
-		string s = text.Split(separator2)[1];
-		return int.Parse(s);
+		string line = TaskData.taskData.Split('\n')[lineNum];
+		return int.Parse(line.Split(',')[1]);
 	}
 
 	/// <summary>
-	/// Returns columns 12 .. 12 + num - 1 as raw text.
+	/// Returns columns 12 .. 12 + count - 1 as raw text.
 	/// </summary>
-	public static string[] getMissionDes(int lineNum, int num)
+	public static string[] getMissionDes(int lineNum, int count)
 	{
-		char[] separator = new char[]
+		string line = TaskData.taskData.Split('\n')[lineNum];
+		string[] missionTexts = new string[count];
+		for (int i = 0; i < count; i++)
 		{
-			'\n'
-		};
-		string text = TaskData.taskData.Split(separator)[lineNum];
-		char[] separator2 = new char[]
-		{
-			','
-		};
-		string[] array = new string[num];
-		for (int i = 0; i < num; i++)
-		{
-			string text2 = text.Split(separator2)[12 + i];
-			array[i] = text2;
+			missionTexts[i] = line.Split(',')[12 + i];
 		}
-		return array;
+		return missionTexts;
 	}
 
 	/// <summary>
-	/// Returns columns 15 .. 15 + num - 1. Each must parse as an int.
+	/// Returns columns 15 .. 15 + count - 1. Each must parse as an int.
 	/// </summary>
-	public static int[] getMissionReward(int lineNum, int num)
+	public static int[] getMissionReward(int lineNum, int count)
 	{
-		char[] separator = new char[]
+		string line = TaskData.taskData.Split('\n')[lineNum];
+		int[] rewards = new int[count];
+		for (int i = 0; i < count; i++)
 		{
-			'\n'
-		};
-		string text = TaskData.taskData.Split(separator)[lineNum];
-		char[] separator2 = new char[]
-		{
-			','
-		};
-		int[] array = new int[num];
-		for (int i = 0; i < num; i++)
-		{
-			string s = text.Split(separator2)[15 + i];
-			array[i] = int.Parse(s);
+			rewards[i] = int.Parse(line.Split(',')[15 + i]);
 		}
-		return array;
+		return rewards;
 	}
 
 	/// <summary>
@@ -419,103 +302,69 @@ public class TaskData : MonoBehaviour
 		for (int i = 0; i < TaskData.passengerTaskNum; i++)
 		{
 			TaskData.passengerTask[i].levelID = TaskData.passengerlineNum[i];
-			int num = TaskData.getMethodID(TaskData.passengerlineNum[i]);
+			int methodId = TaskData.getMethodID(TaskData.passengerlineNum[i]);
 			TaskData.passengerTask[i].missiondes = TaskData.getMissionDes(TaskData.passengerlineNum[i], 3);
-			TaskData.passengerTask[i].taskID = num;
-			TaskData.passengerTask[i].title = TaskData.taskTitle[num - 1];
-			char[] separator = new char[]
+			TaskData.passengerTask[i].taskID = methodId;
+			TaskData.passengerTask[i].title = TaskData.taskTitle[methodId - 1];
+			string line = TaskData.taskData.Split('\n')[TaskData.passengerlineNum[i]];
+			string airportColumn = line.Split(',')[6];
+			string[] airportIds = airportColumn.Split('-');
+			int airportCount = airportIds.Length;
+			TaskData.passengerTask[i].airports = new int[airportCount];
+			for (int j = 0; j < airportCount; j++)
 			{
-				'\n'
-			};
-			string text = TaskData.taskData.Split(separator)[TaskData.passengerlineNum[i]];
-			char[] separator2 = new char[]
-			{
-				','
-			};
-			string s = text.Split(separator2)[6];
-			char[] separator3 = new char[]
-			{
-				'-'
-			};
-			string[] array = s.Split(separator3);
-			int num2 = array.Length;
-			TaskData.passengerTask[i].airports = new int[num2];
-			for (int j = 0; j < num2; j++)
-			{
-				TaskData.passengerTask[i].airports[j] = int.Parse(array[j]);
+				TaskData.passengerTask[i].airports[j] = int.Parse(airportIds[j]);
 			}
-			float num3 = 0f;
-			for (int k = 0; k < num2 - 1; k++)
+			float distance = 0f;
+			for (int k = 0; k < airportCount - 1; k++)
 			{
 				Vector3 a = AirportAndPlaneData.airportPos[TaskData.passengerTask[i].airports[k] - 1];
 				Vector3 b = AirportAndPlaneData.airportPos[TaskData.passengerTask[i].airports[k + 1] - 1];
-				num3 += Vector3.Distance(a, b);
+				distance += Vector3.Distance(a, b);
 			}
-			TaskData.passengerTask[i].distance = (int)num3;
-			separator2 = new char[]
-			{
-				','
-			};
-			string text2 = text.Split(separator2)[10];
-			char[] separator4 = new char[]
-			{
-				'('
-			};
-			string[] array2 = text2.Split(separator4);
-			string text3 = string.Empty;
+			TaskData.passengerTask[i].distance = (int)distance;
+			string descriptionColumn = line.Split(',')[10];
+			string[] pieces = descriptionColumn.Split('(');
+			string description = string.Empty;
 			// Method 1 fills each '(' gap with the next airport, starting from the second. Gaps
 			// past the end of the route get nothing.
-			if (num == 1)
+			if (methodId == 1)
 			{
-				int num4 = 1;
-				for (int l = 0; l < array2.Length; l++)
+				int nextAirport = 1;
+				for (int l = 0; l < pieces.Length; l++)
 				{
-					text3 += array2[l];
-					if (num4 < TaskData.passengerTask[i].airports.Length)
+					description += pieces[l];
+					if (nextAirport < TaskData.passengerTask[i].airports.Length)
 					{
-						text3 += AirportAndPlaneData.airportName[TaskData.passengerTask[i].airports[num4] - 1];
-						num4++;
+						description += AirportAndPlaneData.airportName[TaskData.passengerTask[i].airports[nextAirport] - 1];
+						nextAirport++;
 					}
 				}
 			}
-			else if (array2.Length >= 2)
+			else if (pieces.Length >= 2)
 			{
-				text3 = array2[0] + AirportAndPlaneData.airportName[TaskData.passengerTask[i].airports[0] - 1] + array2[1];
+				description = pieces[0] + AirportAndPlaneData.airportName[TaskData.passengerTask[i].airports[0] - 1] + pieces[1];
 			}
 			else
 			{
-				text3 = array2[0];
+				description = pieces[0];
 			}
-			char[] separator5 = new char[]
+			pieces = description.Split('+');
+			description = string.Empty;
+			for (int m = 0; m < pieces.Length; m++)
 			{
-				'+'
-			};
-			array2 = text3.Split(separator5);
-			text3 = string.Empty;
-			for (int m = 0; m < array2.Length; m++)
-			{
-				text3 = text3 + array2[m] + "\n";
+				description = description + pieces[m] + "\n";
 			}
-			TaskData.passengerTask[i].description = text3;
-			separator2 = new char[]
-			{
-				','
-			};
-			string s2 = text.Split(separator2)[3];
-			TaskData.passengerTask[i].reward_cash = int.Parse(s2);
-			float num5 = UnityEngine.Random.Range(0.8f, 1.2f);
-			TaskData.passengerTask[i].reward_cash = (int)((float)TaskData.passengerTask[i].reward_cash * num5);
-			separator2 = new char[]
-			{
-				','
-			};
-			string s3 = text.Split(separator2)[4];
-			TaskData.passengerTask[i].reward_xp = int.Parse(s3);
+			TaskData.passengerTask[i].description = description;
+			TaskData.passengerTask[i].reward_cash = int.Parse(line.Split(',')[3]);
+			float cashFactor = UnityEngine.Random.Range(0.8f, 1.2f);
+			TaskData.passengerTask[i].reward_cash = (int)((float)TaskData.passengerTask[i].reward_cash * cashFactor);
+			TaskData.passengerTask[i].reward_xp = int.Parse(line.Split(',')[4]);
 			// Fuel = 25 * distance / 1000, rounded to the nearest 10. Example: 3000 gives 75, then
 			// 80. 2000 gives 50, which stays 50.
-			float num6 = TaskData.oil_speed * num3 / 1000f;
-			TaskData.passengerTask[i].require_oil = (int)((num6 + 5f) / 10f) * 10;
-			switch (num)
+			float oil = TaskData.oil_speed * distance / 1000f;
+			TaskData.passengerTask[i].require_oil = (int)((oil + 5f) / 10f) * 10;
+			switch (methodId)
 			{
 			case 1:
 			case 6:
@@ -523,14 +372,10 @@ public class TaskData : MonoBehaviour
 				break;
 			default:
 			{
-				separator2 = new char[]
+				string goalColumn = line.Split(',')[9];
+				if (goalColumn != null && goalColumn.CompareTo(string.Empty) != 0)
 				{
-					','
-				};
-				string text4 = text.Split(separator2)[9];
-				if (text4 != null && text4.CompareTo(string.Empty) != 0)
-				{
-					TaskData.passengerTask[i].goalNum = int.Parse(text4);
+					TaskData.passengerTask[i].goalNum = int.Parse(goalColumn);
 				}
 				break;
 			}
@@ -582,91 +427,91 @@ public class TaskData : MonoBehaviour
 			return;
 		}
 		int i = 0;
-		int num = TaskData.passengerTaskNum;
+		int taskCount = TaskData.passengerTaskNum;
 		if (!isPassengerLineNum)
 		{
-			num = TaskData.battleTaskNum;
+			taskCount = TaskData.battleTaskNum;
 		}
-		while (i < num - 1)
+		while (i < taskCount - 1)
 		{
-			int num2 = UnityEngine.Random.Range(randomStart, randomEnd);
-			int num3 = 0;
-			if (PlayingMethod.previousMethod != TaskData.getCurrentMethod(num2) && (!isPassengerLineNum || TaskData.getMethodID(num2) <= 6) && (isPassengerLineNum || TaskData.getMethodID(num2) >= 7))
+			int lineNum = UnityEngine.Random.Range(randomStart, randomEnd);
+			int j = 0;
+			if (PlayingMethod.previousMethod != TaskData.getCurrentMethod(lineNum) && (!isPassengerLineNum || TaskData.getMethodID(lineNum) <= 6) && (isPassengerLineNum || TaskData.getMethodID(lineNum) >= 7))
 			{
-				num3 = 0;
-				while (num3 < i)
+				j = 0;
+				while (j < i)
 				{
 					if (isPassengerLineNum)
 					{
-						if (num2 == TaskData.passengerlineNum[num3])
+						if (lineNum == TaskData.passengerlineNum[j])
 						{
 							break;
 						}
 					}
-					else if (num2 == TaskData.battlelineNum[num3])
+					else if (lineNum == TaskData.battlelineNum[j])
 					{
 						break;
 					}
-					num3++;
+					j++;
 				}
-				if (num3 == i)
+				if (j == i)
 				{
 					if (isPassengerLineNum)
 					{
-						TaskData.passengerlineNum[i] = num2;
+						TaskData.passengerlineNum[i] = lineNum;
 					}
 					else
 					{
-						TaskData.battlelineNum[i] = num2;
+						TaskData.battlelineNum[i] = lineNum;
 					}
 					i++;
 				}
 			}
 		}
-		int num4;
-		int num5;
+		int lastStart;
+		int lastEnd;
 		if (TaskData.currentLevelStart == 1)
 		{
-			num4 = TaskData.currentLevelStart;
-			num5 = TaskData.currentLevelEnd + 1;
+			lastStart = TaskData.currentLevelStart;
+			lastEnd = TaskData.currentLevelEnd + 1;
 		}
 		else
 		{
-			num4 = 1;
-			num5 = TaskData.currentLevelStart;
+			lastStart = 1;
+			lastEnd = TaskData.currentLevelStart;
 		}
-		i = num - 1;
-		while (i < num)
+		i = taskCount - 1;
+		while (i < taskCount)
 		{
-			int num6 = UnityEngine.Random.Range(num4, num5);
-			if (PlayingMethod.previousMethod != TaskData.getCurrentMethod(num6) && (!isPassengerLineNum || TaskData.getMethodID(num6) <= 6) && (isPassengerLineNum || TaskData.getMethodID(num6) >= 7))
+			int lineNum = UnityEngine.Random.Range(lastStart, lastEnd);
+			if (PlayingMethod.previousMethod != TaskData.getCurrentMethod(lineNum) && (!isPassengerLineNum || TaskData.getMethodID(lineNum) <= 6) && (isPassengerLineNum || TaskData.getMethodID(lineNum) >= 7))
 			{
-				int num7 = 0;
-				num7 = 0;
-				while (num7 < i)
+				int j = 0;
+				j = 0;
+				while (j < i)
 				{
 					if (isPassengerLineNum)
 					{
-						if (num6 == TaskData.passengerlineNum[num7])
+						if (lineNum == TaskData.passengerlineNum[j])
 						{
 							break;
 						}
 					}
-					else if (num6 == TaskData.battlelineNum[num7])
+					else if (lineNum == TaskData.battlelineNum[j])
 					{
 						break;
 					}
-					num7++;
+					j++;
 				}
-				if (num7 == i)
+				if (j == i)
 				{
 					if (isPassengerLineNum)
 					{
-						TaskData.passengerlineNum[i] = num6;
+						TaskData.passengerlineNum[i] = lineNum;
 					}
 					else
 					{
-						TaskData.battlelineNum[i] = num6;
+						TaskData.battlelineNum[i] = lineNum;
 					}
 					i++;
 				}
