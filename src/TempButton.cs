@@ -39,23 +39,18 @@ public class TempButton : MonoBehaviour
         int id = TaskData.getMethodID(lineNum);
         TaskData.battleTask[TaskData.currentBattleTask].taskID = id;
         TaskData.battleTask[TaskData.currentBattleTask].title = TaskData.taskTitle[id - 1];
-        char[] separator = new[] { '\n' };
-        string data = TaskData.taskData.Split(separator)[lineNum];
-        char[] chArray7 = new[] { ',' };
-        string str4 = data.Split(chArray7)[5];
-        TaskData.battleTask[TaskData.currentBattleTask].require_speed = float.Parse(str4, CultureInfo.InvariantCulture);
+        string data = TaskData.taskData.Split('\n')[lineNum];
+        TaskData.battleTask[TaskData.currentBattleTask].require_speed = float.Parse(data.Split(',')[5], CultureInfo.InvariantCulture);
         if (id == 7)
         {
-            char[] chArray2 = new[] { ',' };
             // For id 7, field 6 is '-'-joined 1-based airport ids, for example "3-5-9".
-            string airportId = data.Split(chArray2)[6];
-            char[] chArray3 = new[] { '-' };
-            var strArray = airportId.Split(chArray3);
-            int length = strArray.Length;
+            string airportColumn = data.Split(',')[6];
+            var airportIds = airportColumn.Split('-');
+            int length = airportIds.Length;
             TaskData.battleTask[TaskData.currentBattleTask].airports = new int[length];
             for (int i = 0; i < length; i++)
             {
-                TaskData.battleTask[TaskData.currentBattleTask].airports[i] = int.Parse(strArray[i]);
+                TaskData.battleTask[TaskData.currentBattleTask].airports[i] = int.Parse(airportIds[i]);
             }
 
             // A debugging flight flies BattleSceneLoader's debug route, so distance and limit are that route's.
@@ -66,9 +61,9 @@ public class TempButton : MonoBehaviour
             distance += Vector3.Distance(new Vector3(0f, 0f, 101f), AirportAndPlaneData.airportPos[route[0] - 1]);
             for (int j = 0; j < route.Length - 1; j++)
             {
-                Vector3 vector = AirportAndPlaneData.airportPos[route[j] - 1];
-                Vector3 vector2 = AirportAndPlaneData.airportPos[route[j + 1] - 1];
-                distance += Vector3.Distance(vector, vector2);
+                Vector3 legStart = AirportAndPlaneData.airportPos[route[j] - 1];
+                Vector3 legEnd = AirportAndPlaneData.airportPos[route[j + 1] - 1];
+                distance += Vector3.Distance(legStart, legEnd);
             }
             TaskData.battleTask[TaskData.currentBattleTask].distance = (int)distance;
             // The time limit is the route at the required speed, never under 25 s.
@@ -80,69 +75,54 @@ public class TempButton : MonoBehaviour
         }
         else if (id == 8)
         {
-            char[] chArray4 = new[] { ',' };
-            string str2 = data.Split(chArray4)[6];
-            TaskData.battleTask[TaskData.currentBattleTask].pathID = int.Parse(str2);
+            string pathId = data.Split(',')[6];
+            TaskData.battleTask[TaskData.currentBattleTask].pathID = int.Parse(pathId);
 
-            TextAsset textAsset = Resources.Load("gameData/Path" + str2) as TextAsset;
+            TextAsset textAsset = Resources.Load("gameData/Path" + pathId) as TextAsset;
             string textData = textAsset.text;
             Resources.UnloadAsset(textAsset);
 
-            char[] chArray5 = new[] { '\n' };
-            string str3 = textData.Split(chArray5)[0];
+            string pathLine = textData.Split('\n')[0];
 
-            int num2 = int.Parse(str3);
-            char[] chArray6 = new[] { '\n' };
-            str3 = textData.Split(chArray6)[num2 + 1];
-            TaskData.battleTask[TaskData.currentBattleTask].ringCount = int.Parse(str3);
-
-            char[] chArray8 = new[] { ',' };
-            string str5 = data.Split(chArray8)[7];
+            int pointCount = int.Parse(pathLine);
+            pathLine = textData.Split('\n')[pointCount + 1];
+            TaskData.battleTask[TaskData.currentBattleTask].ringCount = int.Parse(pathLine);
 
             // maxTime = field7 / speed * 1.3, and the master time is 90% of that. Field 7 = 1000
             // with speed 50 gives 26 s and 23.4 s.
-            TaskData.battleTask[TaskData.currentBattleTask].maxTime = float.Parse(str5, CultureInfo.InvariantCulture) / TaskData.battleTask[TaskData.currentBattleTask].require_speed * 1.3f;
+            TaskData.battleTask[TaskData.currentBattleTask].maxTime = float.Parse(data.Split(',')[7], CultureInfo.InvariantCulture) / TaskData.battleTask[TaskData.currentBattleTask].require_speed * 1.3f;
             TaskData.battleTask[TaskData.currentBattleTask].masterTime = TaskData.battleTask[TaskData.currentBattleTask].maxTime * 0.9f;
 
-            char[] chArray9 = new[] { ',' };
-            string str6 = data.Split(chArray9)[8];
-            TaskData.battleTask[TaskData.currentBattleTask].hit_rate = int.Parse(str6);
+            TaskData.battleTask[TaskData.currentBattleTask].hit_rate = int.Parse(data.Split(',')[8]);
         }
-        char[] chArray10 = new[] { ',' };
-        string str7 = data.Split(chArray10)[10];
-        string str8 = string.Empty;
+        string descriptionColumn = data.Split(',')[10];
+        string description = string.Empty;
         if (id == 7)
         {
-            char[] chArray11 = new[] { '(' };
-            string[] strArray2 = str7.Split(chArray11);
-            // Needs at least one '(' in the text, otherwise strArray2[1] throws. The first
+            string[] pieces = descriptionColumn.Split('(');
+            // Needs at least one '(' in the text, otherwise pieces[1] throws. The first
             // airport's name is inserted at that point.
-            str8 = str8 + strArray2[0] + AirportAndPlaneData.airportName[TaskData.battleTask[TaskData.currentBattleTask].airports[0] - 1] + strArray2[1];
+            description = description + pieces[0] + AirportAndPlaneData.airportName[TaskData.battleTask[TaskData.currentBattleTask].airports[0] - 1] + pieces[1];
         }
         else
         {
-            str8 = str7;
+            description = descriptionColumn;
         }
         // Each '+' becomes a line break, and every piece, including the last, ends with "\n".
-        char[] chArray12 = new[] { '+' };
-        string[] strArray3 = str8.Split(chArray12);
-        str8 = string.Empty;
-        for (int k = 0; k < strArray3.Length; k++)
+        string[] descriptionLines = description.Split('+');
+        description = string.Empty;
+        for (int k = 0; k < descriptionLines.Length; k++)
         {
-            str8 = str8 + strArray3[k] + "\n";
+            description = description + descriptionLines[k] + "\n";
         }
-        TaskData.battleTask[TaskData.currentBattleTask].description = str8;
-        char[] chArray13 = new[] { ',' };
-        string str9 = data.Split(chArray13)[3];
-        TaskData.battleTask[TaskData.currentBattleTask].reward_cash = int.Parse(str9);
+        TaskData.battleTask[TaskData.currentBattleTask].description = description;
+        TaskData.battleTask[TaskData.currentBattleTask].reward_cash = int.Parse(data.Split(',')[3]);
         // Cash is scaled by a random 0.8..1.2 on every load and truncated, so 100 becomes 80..120.
         // The master reward is 20% of the scaled value.
-        float num4 = UnityEngine.Random.Range(0.8f, 1.2f);
-        TaskData.battleTask[TaskData.currentBattleTask].reward_cash = (int)((float)TaskData.battleTask[TaskData.currentBattleTask].reward_cash * num4);
+        float cashFactor = UnityEngine.Random.Range(0.8f, 1.2f);
+        TaskData.battleTask[TaskData.currentBattleTask].reward_cash = (int)((float)TaskData.battleTask[TaskData.currentBattleTask].reward_cash * cashFactor);
 
-        char[] chArray14 = new[] { ',' };
-        string str10 = data.Split(chArray14)[4];
-        TaskData.battleTask[TaskData.currentBattleTask].reward_xp = int.Parse(str10);
+        TaskData.battleTask[TaskData.currentBattleTask].reward_xp = int.Parse(data.Split(',')[4]);
 
         TaskData.battleTask[TaskData.currentBattleTask].masterReward_cash = (int)(0.2f * TaskData.battleTask[TaskData.currentBattleTask].reward_cash);
         if((id == 7) || (id == 8))
@@ -151,12 +131,11 @@ public class TempButton : MonoBehaviour
         }
         else
         {
-            char[] chArray15 = new[] { ',' };
-            string str11 = data.Split(chArray15)[9];
+            string goalColumn = data.Split(',')[9];
             // An empty goal field leaves the previous goalNum unchanged.
-            if ((str11 != null) && (str11.CompareTo(string.Empty) != 0))
+            if ((goalColumn != null) && (goalColumn.CompareTo(string.Empty) != 0))
             {
-                TaskData.battleTask[TaskData.currentBattleTask].goalNum = int.Parse(str11);
+                TaskData.battleTask[TaskData.currentBattleTask].goalNum = int.Parse(goalColumn);
             }
         }
         // The goal points in a row ahead of the carrier's start (method 10's side by side), as
@@ -189,76 +168,66 @@ public class TempButton : MonoBehaviour
         int id = TaskData.getMethodID(lineNum);
         TaskData.passengerTask[TaskData.currentPassengerTask].taskID = id;
         TaskData.passengerTask[TaskData.currentPassengerTask].title = TaskData.taskTitle[id - 1];
-        char[] separator = new[] { '\n' };
-        string data = TaskData.taskData.Split(separator)[lineNum];
-        char[] chArray2 = new[] { ',' };
-        string airportId = data.Split(chArray2)[6];
-        char[] chArray3 = new[] { '-' };
-        var strArray = airportId.Split(chArray3);
-        int length = strArray.Length;
+        string data = TaskData.taskData.Split('\n')[lineNum];
+        string airportColumn = data.Split(',')[6];
+        var airportIds = airportColumn.Split('-');
+        int length = airportIds.Length;
         TaskData.passengerTask[TaskData.currentPassengerTask].airports = new int[length];
         for (int i = 0; i < length; i++)
         {
-            TaskData.passengerTask[TaskData.currentPassengerTask].airports[i] = int.Parse(strArray[i]);
+            TaskData.passengerTask[TaskData.currentPassengerTask].airports[i] = int.Parse(airportIds[i]);
         }
         float distance = 0f;
         for (int j = 0; j < (length - 1); j++)
         {
-            Vector3 vector = AirportAndPlaneData.airportPos[TaskData.passengerTask[TaskData.currentPassengerTask].airports[j] - 1];
-            Vector3 vector2 = AirportAndPlaneData.airportPos[TaskData.passengerTask[TaskData.currentPassengerTask].airports[j + 1] - 1];
-            distance += Vector3.Distance(vector, vector2);
+            Vector3 legStart = AirportAndPlaneData.airportPos[TaskData.passengerTask[TaskData.currentPassengerTask].airports[j] - 1];
+            Vector3 legEnd = AirportAndPlaneData.airportPos[TaskData.passengerTask[TaskData.currentPassengerTask].airports[j + 1] - 1];
+            distance += Vector3.Distance(legStart, legEnd);
         }
         TaskData.passengerTask[TaskData.currentPassengerTask].distance = (int)distance;
 
-        char[] chArray4 = new[] { ',' };
-        string str2 = data.Split(chArray4)[10];
-        char[] chArray5 = new[] { '(' };
-        string[] strArray2 = str2.Split(chArray5);
-        string str3 = string.Empty;
+        string descriptionColumn = data.Split(',')[10];
+        string[] pieces = descriptionColumn.Split('(');
+        string description = string.Empty;
         if (id == 1)
         {
             // Each '(' is filled with airports[1], airports[2] and so on in order. For airports
             // [3,5,9], "A(B(C" becomes A + name5 + B + name9 + C.
-            int num2 = 1;
-            for (int k = 0; k < strArray2.Length; k++)
+            int nextAirport = 1;
+            for (int k = 0; k < pieces.Length; k++)
             {
-                str3 = str3 + strArray2[k];
-                if (num2 < TaskData.passengerTask[TaskData.currentPassengerTask].airports.Length)
+                description = description + pieces[k];
+                if (nextAirport < TaskData.passengerTask[TaskData.currentPassengerTask].airports.Length)
                 {
-                    str3 += AirportAndPlaneData.airportName[TaskData.passengerTask[TaskData.currentPassengerTask].airports[num2] - 1];
-                    num2++;
+                    description += AirportAndPlaneData.airportName[TaskData.passengerTask[TaskData.currentPassengerTask].airports[nextAirport] - 1];
+                    nextAirport++;
                 }
             }
         }
-        else if (strArray2.Length >= 2)
+        else if (pieces.Length >= 2)
         {
-            str3 = strArray2[0] + AirportAndPlaneData.airportName[TaskData.passengerTask[TaskData.currentPassengerTask].airports[0] - 1] + strArray2[1];
+            description = pieces[0] + AirportAndPlaneData.airportName[TaskData.passengerTask[TaskData.currentPassengerTask].airports[0] - 1] + pieces[1];
         }
         else
         {
-            str3 = strArray2[0];
+            description = pieces[0];
         }
 
-        char[] chArray6 = new[] { '+' };
-        strArray2 = str3.Split(chArray6);
-        str3 = string.Empty;
-        for (int m = 0; m < strArray2.Length; m++)
+        pieces = description.Split('+');
+        description = string.Empty;
+        for (int m = 0; m < pieces.Length; m++)
         {
-            str3 = str3 + strArray2[m] + "\n";
+            description = description + pieces[m] + "\n";
         }
-        TaskData.passengerTask[TaskData.currentPassengerTask].description = str3;
-        char[] chArray7 = new[] { ',' };
-        string str4 = data.Split(chArray7)[3];
-        TaskData.passengerTask[TaskData.currentPassengerTask].reward_cash = int.Parse(str4);
-        float num4 = UnityEngine.Random.Range(0.8f, 1.2f);
-        TaskData.passengerTask[TaskData.currentPassengerTask].reward_cash = (int)((float)TaskData.passengerTask[TaskData.currentPassengerTask].reward_cash * num4);
+        TaskData.passengerTask[TaskData.currentPassengerTask].description = description;
+        TaskData.passengerTask[TaskData.currentPassengerTask].reward_cash = int.Parse(data.Split(',')[3]);
+        float cashFactor = UnityEngine.Random.Range(0.8f, 1.2f);
+        TaskData.passengerTask[TaskData.currentPassengerTask].reward_cash = (int)((float)TaskData.passengerTask[TaskData.currentPassengerTask].reward_cash * cashFactor);
 
-        char[] chArray8 = new[] { ',' };
-        string str5 = data.Split(chArray8)[4];
-        TaskData.passengerTask[TaskData.currentPassengerTask].reward_xp = int.Parse(str5);
+        TaskData.passengerTask[TaskData.currentPassengerTask].reward_xp = int.Parse(data.Split(',')[4]);
 
         // # of consumed liters depends on flying range
-        float consumedliters = 25f * distance / 1000f;
+        float consumedliters = TaskData.oil_speed * distance / 1000f;
         // 25 per 1000 distance units, rounded to the nearest 10 by adding 5, truncating the tenth
         // and scaling back. Distance 3000 gives 75, then 80.
         TaskData.passengerTask[TaskData.currentPassengerTask].require_oil = (int)((consumedliters + 5f) / 10f) * 10;
@@ -268,11 +237,10 @@ public class TempButton : MonoBehaviour
         }
         else
         {
-            char[] chArray9 = new[] { ',' };
-            string str6 = data.Split(chArray9)[9];
-            if ((str6 != null) && (str6.CompareTo(string.Empty) != 0))
+            string goalColumn = data.Split(',')[9];
+            if ((goalColumn != null) && (goalColumn.CompareTo(string.Empty) != 0))
             {
-                TaskData.passengerTask[TaskData.currentPassengerTask].goalNum = int.Parse(str6);
+                TaskData.passengerTask[TaskData.currentPassengerTask].goalNum = int.Parse(goalColumn);
             }
         }
     }
@@ -346,16 +314,16 @@ public class TempButton : MonoBehaviour
 
             // Level n = i + 1 goes to row (n - 1) / 6 and column (n - 1) % 6 + 1. Level 6 sits at
             // x 0.3, y 0.35; level 7 wraps to x -0.45, y 0.2.
-            int num2 = (i + 1) / 6;
-            int num3 = (i + 1) % 6;
-            if (num3 == 0)
+            int row = (i + 1) / 6;
+            int column = (i + 1) % 6;
+            if (column == 0)
             {
-                num3 = 6;
-                num2--;
+                column = 6;
+                row--;
             }
-            float num4 = this.firstPosy - (this.interval * num2);
-            float num5 = this.firstPosx + ((num3 - 1) * this.interval);
-            this.buttonsParent[i].transform.position = new Vector3(num5, num4, 0f);
+            float y = this.firstPosy - (this.interval * row);
+            float x = this.firstPosx + ((column - 1) * this.interval);
+            this.buttonsParent[i].transform.position = new Vector3(x, y, 0f);
         }
     }
 
