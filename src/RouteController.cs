@@ -46,15 +46,15 @@ public class RouteController : MonoBehaviour
 	}
 	
 	//Creak one route in the specified position
-	public void setRoute(int cursor, Transform obj)
+	public void setRoute(int cursor, Transform target)
 	{
 		// Only cursors 0..99 are placed; larger values do nothing, and a negative one throws.
 		if(cursor < 100)
 		{
 			route[cursor].gameObject.SetActiveRecursively(true);
 			
-			route[cursor].transform.position = obj.transform.position;
-			route[cursor].transform.eulerAngles = obj.transform.eulerAngles;
+			route[cursor].transform.position = target.transform.position;
+			route[cursor].transform.eulerAngles = target.transform.eulerAngles;
 		}
 	}
 }
