@@ -398,7 +398,7 @@ public class TaskData : MonoBehaviour
 
 	/// <summary>
 	/// Until tutorials 2 and 6 are both passed, both lists are fixed whatever the flag. Otherwise
-	/// the first num - 1 slots come from the current band. A draw is rejected if it repeats the
+	/// the first taskCount - 1 slots come from the current band. A draw is rejected if it repeats the
 	/// previous method, belongs to the other family (passenger 1..6, battle 7 and up), or is
 	/// already chosen. The loop only ends once enough distinct lines qualify.
 	/// </summary>
