@@ -67,13 +67,13 @@ public class UIPersonalInfo : MonoBehaviour {
 
         level.text = GameData.player_level.ToString();
         flightNumber.text = GameData.readFlyNumber().ToString() + " times";
-        float time0 = GameData.readFlyTime();
+        float flyTime = GameData.readFlyTime();
         // This splits the stored flight seconds into hours, minutes and seconds. The cast
         // truncates before dividing, so 3725.9 becomes 1h 2min 5sec.
-        int time1 = (int)time0 / 3600;
-        int time2 = (int)time0 % 3600 / 60;
-        int time3 = (int)time0 % 60;
-        flightTime.text = time1.ToString()+"h " + time2.ToString()+"min "+ time3.ToString()+"sec";
+        int hours = (int)flyTime / 3600;
+        int minutes = (int)flyTime % 3600 / 60;
+        int seconds = (int)flyTime % 60;
+        flightTime.text = hours.ToString()+"h " + minutes.ToString()+"min "+ seconds.ToString()+"sec";
         successNum.text = GameData.readSucessNumber().ToString();
 
         ownPassengerPlaneNum.text = GameData.readOwnPassengerPlaneNumber().ToString()
@@ -83,35 +83,34 @@ public class UIPersonalInfo : MonoBehaviour {
         levelProcess.fillAmount = PlayerLevel.GetLevelUpRate(GameData.player_level);
 
         // level up
-        string temp1 = PlayerLevel.GetPlayerTitle(GameData.player_level);
+        string newTitle = PlayerLevel.GetPlayerTitle(GameData.player_level);
         // An empty title from PlayerLevel leaves the stored title in place. A non-empty one
         // replaces it.
-        if (temp1.CompareTo(string.Empty) != 0) {
-            GameData.playerTitle = temp1;
-            GameData.setPlayerTitle(temp1);
+        if (newTitle.CompareTo(string.Empty) != 0) {
+            GameData.playerTitle = newTitle;
+            GameData.setPlayerTitle(newTitle);
         }
 
         //  aaa bbb ccc ->  aaa\nbbb\nccc
-        char[] separator = {' '};
         // Each space-separated word of the title goes on its own line, so "aaa bbb ccc" shows as
         // three lines.
-        string[] a = GameData.playerTitle.Split(separator);
-        string b = string.Empty;
-        if (a.Length > 0) {
-            for (int i = 0; i < a.Length; i++) {
-                b += a[i];
-                if (i < a.Length-1) {
-                    b += "\n";
+        string[] words = GameData.playerTitle.Split(' ');
+        string titleText = string.Empty;
+        if (words.Length > 0) {
+            for (int i = 0; i < words.Length; i++) {
+                titleText += words[i];
+                if (i < words.Length-1) {
+                    titleText += "\n";
                 }
             }
         }
-        title.text = b;
+        title.text = titleText;
 
-        int temp2 = PlayerLevel.GetPlayerIcon(GameData.player_level);
+        int newIcon = PlayerLevel.GetPlayerIcon(GameData.player_level);
         // An icon value of 0 keeps the stored icon. A new icon is saved straight away.
-        if (temp2 != 0) {
-            GameData.playerIcon = temp2;
-            GameData.setPlayerIcon(temp2);
+        if (newIcon != 0) {
+            GameData.playerIcon = newIcon;
+            GameData.setPlayerIcon(newIcon);
             GameData.saveData();
         }
 
