@@ -131,13 +131,12 @@ public class UITask : MonoBehaviour
 
     /// <summary>
     /// Fills the three star slots and three objective texts. Child names run from "star1"/"des1" to
-    /// "star3"/"des3". des1 needs at least three entries.
+    /// "star3"/"des3". missionDes needs at least three entries.
     /// </summary>
     public void setTaskStar(int index, bool ispassengerTask)
     {
         int level = ispassengerTask ? TaskData.passengerTask[index].levelID : TaskData.battleTask[index].levelID;
-        String[] des1 = ispassengerTask ? TaskData.passengerTask[index].missiondes : TaskData.battleTask[index].missiondes;
-        int[] r = ispassengerTask ? TaskData.passengerTask[index].missionReward : TaskData.battleTask[index].missionReward;
+        String[] missionDes = ispassengerTask ? TaskData.passengerTask[index].missiondes : TaskData.battleTask[index].missiondes;
         int initialReward = ispassengerTask ? TaskData.passengerTask[index].reward_cash : TaskData.battleTask[index].reward_cash;
         for (int i = 0; i < 3; i++)
         {
@@ -149,7 +148,7 @@ public class UITask : MonoBehaviour
             {
                 star[index].transform.FindChild("star" + (i + 1)).gameObject.SetActive(false);
             }
-            des[index].transform.FindChild("des" + (i + 1)).GetComponent<UILabel>().text = des1[i];
+            des[index].transform.FindChild("des" + (i + 1)).GetComponent<UILabel>().text = missionDes[i];
         }
 
         reward1[index].text = "+" + initialReward;
@@ -212,8 +211,8 @@ public class UITask : MonoBehaviour
                 // Formats the time as mm:ss:hh. Example: 95.25 s becomes "01:35:25".
                 int min = (int)time / 60;
                 int second = (int)time % 60;
-                int msecond = ((int)(time * 100)) % 100;
-                taskRequire[i].text = min.ToString("00") + ":" + second.ToString("00") + ":" + msecond.ToString("00");
+                int hundredths = ((int)(time * 100)) % 100;
+                taskRequire[i].text = min.ToString("00") + ":" + second.ToString("00") + ":" + hundredths.ToString("00");
 
                 taskRequireIcon[i].gameObject.SetActiveRecursively(false);
             }
@@ -325,8 +324,7 @@ public class UITask : MonoBehaviour
             GameData.energyNeedTime += 20*60;
             // Time already counted toward the running refill is subtracted, so the countdown is
             // not charged twice.
-            float text = EnergyTiming.instance.GetPassedTime();
-            GameData.energyNeedTime -= (int)text;
+            GameData.energyNeedTime -= (int)EnergyTiming.instance.GetPassedTime();
             GameData.setEnergyNeedTime(GameData.energyNeedTime);
             EnergyTiming.instance.StartCountTime();
 
