@@ -40,11 +40,11 @@ public class UITask : MonoBehaviour
     public Vector2 deltaMove;
     public UICenterOnChild uicenterchild;
     public GameObject[] tasks = new GameObject[TASK_NUM];
-    public GameObject[] star = new GameObject[6];
-    public GameObject[] des = new GameObject[6];
-    public UILabel[] reward1 = new UILabel[6];
-    public UILabel[] reward2 = new UILabel[6];
-    public UILabel[] reward3 = new UILabel[6];
+    public GameObject[] star = new GameObject[TASK_NUM];
+    public GameObject[] des = new GameObject[TASK_NUM];
+    public UILabel[] reward1 = new UILabel[TASK_NUM];
+    public UILabel[] reward2 = new UILabel[TASK_NUM];
+    public UILabel[] reward3 = new UILabel[TASK_NUM];
 
     public GameObject Dotparent;
     public UISprite[] dots;
