@@ -45,9 +45,9 @@ public class UIEnergy : MonoBehaviour {
         fullyGold = 10;
         if (restEnergy > 0) {
             float time = EnergyTiming.instance.GetTimeLeft();
-            int seconds = (int)time / 60;
-            fullyGold = seconds / 10;
-            if ((seconds - 10) % 10 != 0 || (time % 60) > 0) {
+            int minutes = (int)time / 60;
+            fullyGold = minutes / 10;
+            if ((minutes - 10) % 10 != 0 || (time % 60) > 0) {
                 fullyGold++;
             }
             // The points still missing come back one every allTime seconds, the next one first:
