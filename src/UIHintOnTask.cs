@@ -63,18 +63,18 @@ public class UIHintOnTask : MonoBehaviour {
         {
             int maxDurability = PlaneData.GetPassengerMaxDurability(GameData.readPassengerPlaneId(), GameData.readPassengerPlaneLevelId(GameData.readPassengerPlaneId()));
             int currentDurability = GameData.readPassengerPlaneDurability(GameData.readPassengerPlaneId());
-            int sub = maxDurability - currentDurability;
+            int missingDurability = maxDurability - currentDurability;
             // Durability above the maximum costs nothing rather than a negative amount.
-            if (sub < 0)
+            if (missingDurability < 0)
             {
-                sub = 0;
+                missingDurability = 0;
             }
-            float time = sub * PlaneData.GetPassengerMaintainSpeed(GameData.readPassengerPlaneId(), GameData.readPassengerPlaneLevelId(GameData.readPassengerPlaneId()));
+            float time = missingDurability * PlaneData.GetPassengerMaintainSpeed(GameData.readPassengerPlaneId(), GameData.readPassengerPlaneLevelId(GameData.readPassengerPlaneId()));
             // Repair time is converted to minutes, charged at one coin per three minutes, plus one
             // whenever any time is left. Missing 60 points at speed 3 gives 180 s, which is 3 min,
             // so 1 + 1 = 2 coins. Nothing missing costs 0.
-            int seconds = (int)time / 60;
-            int cost = seconds / 3;
+            int minutes = (int)time / 60;
+            int cost = minutes / 3;
             if (time > 0)
             {
                 cost++;
@@ -87,14 +87,14 @@ public class UIHintOnTask : MonoBehaviour {
         {
             int maxDurability = PlaneData.GetBattleMaxDurability(GameData.readBattlePlaneId(), GameData.readBattlePlaneLevelId(GameData.readBattlePlaneId()));
             int currentDurability = GameData.readBattlePlaneDurability(GameData.readBattlePlaneId());
-            int sub = maxDurability - currentDurability;
-            if (sub < 0)
+            int missingDurability = maxDurability - currentDurability;
+            if (missingDurability < 0)
             {
-                sub = 0;
+                missingDurability = 0;
             }
-            float time = sub * PlaneData.GetBattleMaintainSpeed(GameData.readBattlePlaneId(), GameData.readBattlePlaneLevelId(GameData.readBattlePlaneId()));
-            int seconds = (int)time / 60;
-            int cost = seconds / 3;
+            float time = missingDurability * PlaneData.GetBattleMaintainSpeed(GameData.readBattlePlaneId(), GameData.readBattlePlaneLevelId(GameData.readBattlePlaneId()));
+            int minutes = (int)time / 60;
+            int cost = minutes / 3;
             if (time > 0)
             {
                 cost++;
