@@ -113,11 +113,10 @@ public class UIHomePage : MonoBehaviour {
 
             // 3725 s left shows 01:02:05. More than 99 hours shows three hour digits.
             int h = (int)time / 3600;
-            float timeM = time - h * 3600;
-            int m = (int)timeM / 60;
-            int s = (int)timeM % 60;
-            string timeStr = h.ToString("00") + ":" + m.ToString("00") + ":" + s.ToString("00");
-            saleTiming.text = timeStr;
+            float secondsInHour = time - h * 3600;
+            int m = (int)secondsInHour / 60;
+            int s = (int)secondsInHour % 60;
+            saleTiming.text = h.ToString("00") + ":" + m.ToString("00") + ":" + s.ToString("00");
         }
 
         // Escape first closes the small full-screen view. Only when that is not showing, no rate,
