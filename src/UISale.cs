@@ -133,9 +133,9 @@ public class UISale : MonoBehaviour
             }
             // Splits seconds into h:m:s, e.g. 3725 → 01:02:05.
             int hour = (int)timeLeft / 3600;
-            float timelefttemp = timeLeft - hour * 3600f;
-            int minute = (int)timelefttemp / 60;
-            int second = (int)timelefttemp % 60;
+            float secondsInHour = timeLeft - hour * 3600f;
+            int minute = (int)secondsInHour / 60;
+            int second = (int)secondsInHour % 60;
             saleTiming.text = hour.ToString("00") + ":"
                               + minute.ToString("00") + ":"
                               + second.ToString("00");
