@@ -10,15 +10,12 @@ public class PlaneData : MonoBehaviour {
 
     public  static TextAsset battlePlaneData;
 
-    //STEP 1
     public static string BattlePlaneOriginData;
 
     public static TextAsset passengerPlaneData;
 
-    //STEP 4
     public static string PassengerPlaneOriginData;
 
-    //STEP 1
     public static void BattlePlaneDataInit()
     {
         //Read data from the file
@@ -34,7 +31,6 @@ public class PlaneData : MonoBehaviour {
         GC.Collect();
     }
 
-    //STEP 2-1
     public static int GetBattleGoldPrice(int planeID) //buy with gold
     {
         //the first line index.
@@ -54,7 +50,6 @@ public class PlaneData : MonoBehaviour {
         }
     }
 
-    //STEP 2-2
     public static int GetBattleLevelUpPrice(int planeID, int currentLevel) //how much money do I need to level up
     {
         //the first line index.
@@ -67,7 +62,6 @@ public class PlaneData : MonoBehaviour {
         return int.Parse(levelUpPrice);
     }
 
-    //STEP 2-3
     public static float GetBattleMaintainSpeed(int planeID, int levelID)
     {
         //the first line index.
@@ -79,7 +73,6 @@ public class PlaneData : MonoBehaviour {
         return float.Parse(maintainSpeed, CultureInfo.InvariantCulture);
     }
 
-    //STEP 2-4
     public static int GetBattleMaxDurability(int planeID, int levelID)
     {
         //the first line index.
@@ -91,7 +84,6 @@ public class PlaneData : MonoBehaviour {
         return int.Parse(maxDurabitily);
     }
 
-    //STEP 2-5
     public static int GetBattleMaxLevelUptimes(int planeID)
     {
         //the first line index.
@@ -103,7 +95,6 @@ public class PlaneData : MonoBehaviour {
         return int.Parse(maxLevelUptimes);
     }
 
-    //STEP 2-6
     public static float GetBattleMaxSpeed(int planeID, int levelID)
     {
         //the first line index.
@@ -116,7 +107,6 @@ public class PlaneData : MonoBehaviour {
         return float.Parse(maxSpeed, CultureInfo.InvariantCulture);
     }
 
-    //STEP 2-7
     public static int GetBattleMoneyPrice(int planeID) //buy with money
     {
         //the first line index.
@@ -135,7 +125,6 @@ public class PlaneData : MonoBehaviour {
         }
     }
 
-    //STEP 2-8
     public static string GetBattleName(int planeID)
     {
         //the first line index.
@@ -146,7 +135,6 @@ public class PlaneData : MonoBehaviour {
         return everyInfo[1];
     }
 
-    //STEP 5-1
     public static int GetPassengerGoldPrice(int planeID) //buy with gold
     {
         //the first line index.
@@ -167,7 +155,6 @@ public class PlaneData : MonoBehaviour {
         }
     }
 
-    //STEP 5-2
     public static int GetPassengerLevelUpPrice(int planeID, int currentlevelID) //how much do I need to level up
     {
         // Levels above 9 return 0 without reading the table. The battle version has no such limit.
@@ -185,7 +172,6 @@ public class PlaneData : MonoBehaviour {
             return 0;
     }
 
-    //STEP 5-3
     public static float GetPassengerMaintainSpeed(int planeID, int levelID)
     {
         //the first line index.
@@ -197,7 +183,6 @@ public class PlaneData : MonoBehaviour {
         return float.Parse(maintainSpeed, CultureInfo.InvariantCulture);
     }
 
-    //STEP 5-4
     public static int GetPassengerMaxDurability(int planeID, int levelID)
     {
         //the first line index.
@@ -209,7 +194,6 @@ public class PlaneData : MonoBehaviour {
         return int.Parse(maxDurabitily);
     }
 
-    //STEP 5-5
     public static int GetPassengerMaxLevelUpTimes(int planeID)
     {
         //the first line index.
@@ -221,7 +205,6 @@ public class PlaneData : MonoBehaviour {
         return int.Parse(maxLevelUptimes);
     }
 
-    //STEP 5-6
     public static float GetPassengerMaxOil(int planeID, int levelID)
     {
         //the first line index.
@@ -234,7 +217,6 @@ public class PlaneData : MonoBehaviour {
         return float.Parse(maxOil, CultureInfo.InvariantCulture);
     }
 
-    //STEP 5-7
     public static float GetPassengerMaxSpeed(int planeID, int levelID)
     {
         //the first line index.
@@ -247,7 +229,6 @@ public class PlaneData : MonoBehaviour {
         return float.Parse(maxSpeed, CultureInfo.InvariantCulture);
     }
 
-    //STEP 5-8
     public static int GetPassengerMoneyPrice(int planeID) //buy with money
     {
         //the first line index.
@@ -266,7 +247,6 @@ public class PlaneData : MonoBehaviour {
         }
     }
 
-    //STEP 5-9
     public static string GetPassengerName(int planeID)
     {
         //the first line index.
@@ -277,7 +257,6 @@ public class PlaneData : MonoBehaviour {
         return everyInfo[1];
     }
 
-    //STEP 4
     public static void PassengerPlaneDataInit()
     {
         //Read data from the file
