@@ -91,7 +91,7 @@ public class AirPlane : MonoBehaviour {
 		protected float posx;
 		protected float posy;
 		protected float posz;
-		protected float tempRatio;
+		protected float leftRightRatio;
 
 		protected void bounderJudge() {
 				if (
@@ -394,8 +394,7 @@ public class AirPlane : MonoBehaviour {
 								} else {
 										// When the ground ray misses, the shadow is placed on the
 										// sea plane, 0.5 above seaHeight.
-										float shadowSeaHeight = seaHeight + 0.5f;
-										shadow.transform.position = new Vector3 (myTransform.position.x, shadowSeaHeight, myTransform.position.z);
+										shadow.transform.position = new Vector3 (myTransform.position.x, seaHeight + 0.5f, myTransform.position.z);
 
 								}
 								shadow.transform.eulerAngles = new Vector3 (0, myTransform.eulerAngles.y, 0);
@@ -473,8 +472,7 @@ public class AirPlane : MonoBehaviour {
 				next_angley = myTransform.eulerAngles.y;
 				next_anglez = myTransform.eulerAngles.z;
 				// 飞机往下减小
-				float wantedAngle = 0;
-				next_anglex = Mathf.LerpAngle (myTransform.eulerAngles.x, wantedAngle, up_speed * GameManager.deltaTime);
+				next_anglex = Mathf.LerpAngle (myTransform.eulerAngles.x, 0, up_speed * GameManager.deltaTime);
 				myTransform.eulerAngles = new Vector3 (next_anglex, next_angley, next_anglez);
 		}
 

@@ -410,13 +410,13 @@ public class PassengerPlane : AirPlane {
         {
             if (GameData.isGravityContrl)
             {
-                tempRatio = GravityCtrlButton.ratiox;
+                leftRightRatio = GravityCtrlButton.ratiox;
             }
             else
             {
-                tempRatio = JoyStickCtrlBt.ratiox;
+                leftRightRatio = JoyStickCtrlBt.ratiox;
             }
-            wantedAnglez = GameManager.instance.curveCtrlX.Evaluate(tempRatio) * maxAnglez;
+            wantedAnglez = GameManager.instance.curveCtrlX.Evaluate(leftRightRatio) * maxAnglez;
             next_anglex = this.transform.eulerAngles.x;
             if (!isOnRunway)
             {
@@ -432,13 +432,13 @@ public class PassengerPlane : AirPlane {
         {
             if (GameData.isGravityContrl)
             {
-                tempRatio = GravityCtrlButton.ratiox;
+                leftRightRatio = GravityCtrlButton.ratiox;
             }
             else
             {
-                tempRatio = JoyStickCtrlBt.ratiox;
+                leftRightRatio = JoyStickCtrlBt.ratiox;
             }
-            wantedAnglez = GameManager.instance.curveCtrlX.Evaluate(tempRatio) * maxAnglez;
+            wantedAnglez = GameManager.instance.curveCtrlX.Evaluate(leftRightRatio) * maxAnglez;
 
             next_anglex = this.transform.eulerAngles.x;
             if (!isOnRunway)
