@@ -46,7 +46,7 @@ public class PassengerPlane : AirPlane {
 
     private Vector3 oldPos = Vector3.zero;
 
-    private UnityEngine.Texture shadowPicture;
+    private Texture shadowPicture;
 
     private float timeInterval;
 
@@ -540,7 +540,7 @@ public class PassengerPlane : AirPlane {
                         MonoInstance<AudioController>.instance.isPlayEngine = false;
                     }
 
-                    if (!isOnRunway && !MonoInstance<AudioController>.instance.audioSources[5].isPlaying && !MonoInstance<AudioController>.instance.isPlayEngine
+                    if (!isOnRunway && !MonoInstance<AudioController>.instance.audioSources[(int)AudioType.PassengerFlyUp].isPlaying && !MonoInstance<AudioController>.instance.isPlayEngine
                         && !isFloatEquel(Time.timeScale, 0f))
                     {
                         MonoInstance<AudioController>.instance.play(AudioType.PassengerPlaneEngine);
