@@ -334,7 +334,7 @@ public class GameManager : MonoBehaviour
 	 {
 		// Ticks count 100 ns, so dividing by 10,000,000 gives whole seconds. The same unit is used
 		// by Retry and the energy timer.
-		GameData.leaveTime = System.DateTime.Now.Ticks/10000000;
+		GameData.leaveTime = System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond;
      	GameData.setLeaveTime(GameData.leaveTime);
      	GameData.saveData();
 	 }
@@ -347,14 +347,14 @@ public class GameManager : MonoBehaviour
 		}
 		
 	 	
-	 	long currentTime = System.DateTime.Now.Ticks/10000000;
+	 	long currentTime = System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond;
      	if(currentTime > GameData.readLeaveTime() && GameData.readEnergy() < 10)
      	{
 	 		// Seconds still needed for the next energy, minus the time counted up to now.
 	 		// Zero or less means the wait is over, and energy is set straight to the cap of 10.
-	 		float passedTime = GameData.readEnergyNeedTime() - (currentTime - GameData.readStartCountTime()); 
+	 		float remainingTime = GameData.readEnergyNeedTime() - (currentTime - GameData.readStartCountTime()); 
 			
-			if(passedTime <= 0)
+			if(remainingTime <= 0)
 			{
 				GameData.currentEnergy = 10;								
 				GameData.setEnergy(GameData.currentEnergy);
@@ -375,7 +375,7 @@ public class GameManager : MonoBehaviour
 				}
 				
 				// The remainder becomes the new wait, and the count restarts from now.
-				GameData.energyNeedTime = (int)passedTime;
+				GameData.energyNeedTime = (int)remainingTime;
 				GameData.setEnergyNeedTime(GameData.energyNeedTime);
 				GameData.startCountTime = currentTime;
 				GameData.setStartCountTime(GameData.startCountTime);
@@ -566,7 +566,7 @@ public class GameManager : MonoBehaviour
 		    // Dropping from full to 9 starts the regeneration clock now.
 		    if(GameData.currentEnergy == 9)
 		    {
-		    	GameData.startCountTime = System.DateTime.Now.Ticks/10000000;
+		    	GameData.startCountTime = System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond;
 		    	GameData.setStartCountTime(GameData.startCountTime);
 		    	GameData.saveData();
 		    }
@@ -606,22 +606,22 @@ public class GameManager : MonoBehaviour
 		}
 
 		// Date fields are not zero-padded, so the name length varies.
-		string path1 = "Airplane" + System.DateTime.Now.Year + System.DateTime.Now.Month + 
+		string fileName = "Airplane" + System.DateTime.Now.Year + System.DateTime.Now.Month + 
 						System.DateTime.Now.Day + System.DateTime.Now.Hour + 
 						System.DateTime.Now.Minute + System.DateTime.Now.Second ;
 		
-		string path2 = string.Empty;	
+		string path = string.Empty;	
 				
 		// Android gets a bare file name; other platforms get an absolute folder path.
 		if(Application.platform == RuntimePlatform.Android)
 		{
-			path2 = path1 + ".png";
+			path = fileName + ".png";
 		}
 		else
 		{ 
-			path2 = "E:\\AirplaneScreenShot\\" + path1 + ".png";			
+			path = "E:\\AirplaneScreenShot\\" + fileName + ".png";			
 		}
-		Application.CaptureScreenshot(path2);
+		Application.CaptureScreenshot(path);
 		
 		// Play restores timeScale 1 and the UI hidden for the capture. The path hint shows for
 		// about one second.
