@@ -60,12 +60,12 @@ public class BattlePlaneCamera : MonoBehaviour {
         cursor = 0;
         switchVision = 1;
         float rotation = target.eulerAngles.y;
-        float tempHeight = target.position.y + height;
-        Quaternion rot = Quaternion.Euler(0, rotation, 0);
+        float wantedHeight = target.position.y + height;
+        Quaternion yawRotation = Quaternion.Euler(0, rotation, 0);
         myTransform.position = target.position;
-        myTransform.position -= rot * Vector3.forward * distance;
+        myTransform.position -= yawRotation * Vector3.forward * distance;
         posx = myTransform.position.x;
-        posy = tempHeight;
+        posy = wantedHeight;
         posz = myTransform.position.z;
         myTransform.position = new Vector3(posx, posy, posz);
         myTransform.LookAt(target);
@@ -87,7 +87,7 @@ public class BattlePlaneCamera : MonoBehaviour {
                  && !(BattlePlane.instance.isSuccess && !GameManager.instance.isOriginComplete && PlayingMethod.method == PlayingMethod.Method.BattleFighting && hasSet)
                  ) {
                 float rotation = target.eulerAngles.y;
-                float tempHeight = target.position.y + height;
+                float wantedHeight = target.position.y + height;
 
 
                 if (BattlePlane.instance.isAdd_speed || BattlePlane.instance.fly_speed < minflySpeedOnlerp) {
@@ -121,20 +121,20 @@ public class BattlePlaneCamera : MonoBehaviour {
                 }
                 // Boosting pushes the camera 5 units further out, plus 3 units up at the end of a
                 // pass. Auto move keeps the base distance.
-                float tempDistance = distance;
+                float wantedDistance = distance;
                 if (!BattlePlane.instance.isAutoMove) {
                     if (BattlePlane.instance.isAdd_speed) {
-                        tempDistance = distance + 5;
+                        wantedDistance = distance + 5;
                         if (BattlePlane.instance.isEndPass) {
-                            tempHeight += 3;
+                            wantedHeight += 3;
                         }
                     } else {
-                        tempDistance = distance;
-                        tempHeight = target.position.y + height;
+                        wantedDistance = distance;
+                        wantedHeight = target.position.y + height;
                     }
                 }
 
-                currentDistance = Mathf.Lerp(currentDistance, tempDistance, GameManager.deltaTime);
+                currentDistance = Mathf.Lerp(currentDistance, wantedDistance, GameManager.deltaTime);
 
                 // switchVision is advanced elsewhere; anything past 4 wraps back to view 1.
                 if(switchVision > 4) {//loop
@@ -152,15 +152,15 @@ public class BattlePlaneCamera : MonoBehaviour {
                     float currentHeight = transform.position.y;
 
                     currentRotation = Mathf.LerpAngle(currentRotation, rotation, rotationDamping * GameManager.deltaTime);
-                    currentHeight = Mathf.Lerp(currentHeight, tempHeight, heightDamping * GameManager.deltaTime);
+                    currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * GameManager.deltaTime);
 
-                    Quaternion q = Quaternion.Euler(0, currentRotation, 0);
+                    Quaternion yawRotation = Quaternion.Euler(0, currentRotation, 0);
 
                     // While shaking, following is suspended, so the shake oscillates around where
                     // it started. The shake only advances while view 1 is active.
                     if(!shaking) {
                         myTransform.position = target.position;
-                        myTransform.position -= q * Vector3.forward * distance;
+                        myTransform.position -= yawRotation * Vector3.forward * distance;
                         posx = myTransform.position.x;
                         posy = currentHeight;
                         posz = myTransform.position.z;
@@ -171,19 +171,19 @@ public class BattlePlaneCamera : MonoBehaviour {
                         ShakeWhenPlaneDestroy();
                     }
                 }else if(switchVision == 2) {//-Way
-                    // Views 2 and 4 sit ahead of the plane, at plus forward times tempDistance.
+                    // Views 2 and 4 sit ahead of the plane, at plus forward times wantedDistance.
                     // Height is offset by sin(pitch) times distance, plus 8. At pitch 0 that is
                     // plane height + 8.
                     if(target.eulerAngles.x > 300) {
-                        tempHeight = target.position.y + Mathf.Sin(target.eulerAngles.x * 0.0174f) * distance + 8;
+                        wantedHeight = target.position.y + Mathf.Sin(target.eulerAngles.x * 0.0174f) * distance + 8;
                     }else {
-                        tempHeight = target.position.y - Mathf.Sin(target.eulerAngles.x * 0.0174f) * distance + 8;
+                        wantedHeight = target.position.y - Mathf.Sin(target.eulerAngles.x * 0.0174f) * distance + 8;
                     }
-                    Quaternion tempQ = Quaternion.Euler(0, rotation, 0);
+                    Quaternion yawRotation = Quaternion.Euler(0, rotation, 0);
                     myTransform.position = target.position;
-                    myTransform.position += tempQ * Vector3.forward * tempDistance;
+                    myTransform.position += yawRotation * Vector3.forward * wantedDistance;
                     posx = myTransform.position.x;
-                    posy = tempHeight;
+                    posy = wantedHeight;
                     posz = myTransform.position.z;
                     myTransform.position = new Vector3(posx, posy, posz);
                     float rotateZ = myTransform.eulerAngles.z;
@@ -200,28 +200,28 @@ public class BattlePlaneCamera : MonoBehaviour {
                     // Diagonal offset in the plane's yaw frame. With thirdVisionDistance 10, the
                     // camera is 10 to the left and 10 ahead, about 14.1 away horizontally.
                     Vector3 offsetVec = new Vector3(-1f,0,1);
-                    tempHeight = target.position.y+height;
-                    Quaternion tempQ = Quaternion.Euler(0, rotation, 0);
+                    wantedHeight = target.position.y+height;
+                    Quaternion yawRotation = Quaternion.Euler(0, rotation, 0);
                     myTransform.position = target.position;
-                    myTransform.position += tempQ *  offsetVec * thirdVisionDistance;
+                    myTransform.position += yawRotation *  offsetVec * thirdVisionDistance;
                     posx = myTransform.position.x;
-                    posy = tempHeight;
+                    posy = wantedHeight;
                     posz = myTransform.position.z;
                     myTransform.position = new Vector3(posx, posy, posz);
                     myTransform.LookAt(target);
                 }else if(switchVision == 4) {//Forth Way
                     if(target.eulerAngles.x > 300) {
                         //+
-                        tempHeight = target.position.y + Mathf.Sin(target.eulerAngles.x * 0.0174f) * distance + 8;
+                        wantedHeight = target.position.y + Mathf.Sin(target.eulerAngles.x * 0.0174f) * distance + 8;
                     }else {
                         //-
-                        tempHeight = target.position.y - Mathf.Sin(target.eulerAngles.x * 0.0174f) * distance + 8;
+                        wantedHeight = target.position.y - Mathf.Sin(target.eulerAngles.x * 0.0174f) * distance + 8;
                     }
-                    Quaternion tempQ = Quaternion.Euler(0, rotation, 0);
+                    Quaternion yawRotation = Quaternion.Euler(0, rotation, 0);
                     myTransform.position = target.position;
-                    myTransform.position += tempQ * Vector3.forward * tempDistance;
+                    myTransform.position += yawRotation * Vector3.forward * wantedDistance;
                     posx = myTransform.position.x;
-                    posy = tempHeight;
+                    posy = wantedHeight;
                     posz = myTransform.position.z;
                     myTransform.position = new Vector3(posx, posy, posz);
                     myTransform.eulerAngles = target.eulerAngles;
@@ -247,12 +247,12 @@ public class BattlePlaneCamera : MonoBehaviour {
     /// </summary>
     public void setSuccessPos() {
         float rotation = target.eulerAngles.y;
-        float tempHeight = target.position.y + successHeight;
-        Quaternion rot = Quaternion.Euler(0, rotation, 0);
+        float wantedHeight = target.position.y + successHeight;
+        Quaternion yawRotation = Quaternion.Euler(0, rotation, 0);
         myTransform.position = target.position;
-        myTransform.position += rot * Vector3.forward * successDistance;
+        myTransform.position += yawRotation * Vector3.forward * successDistance;
         posx = myTransform.position.x;
-        posy = tempHeight;
+        posy = wantedHeight;
         posz = myTransform.position.z;
         myTransform.position = new Vector3(posx, posy, posz);
         myTransform.LookAt(target);
