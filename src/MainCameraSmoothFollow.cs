@@ -65,8 +65,8 @@ public class MainCameraSmoothFollow : MonoBehaviour
     public Vector2 leftRightRange;
     public Vector2 bottomTopRange;
 
-    private float x;
-    private float y;
+    private float viewportX;
+    private float viewportY;
     private bool toRightForce;
     private bool toTopForce;
     void Start()
@@ -88,26 +88,26 @@ public class MainCameraSmoothFollow : MonoBehaviour
     {
         switchVision = 1;
         distance = forthVisionDistance;
-        float wantedH = PassengerPlane.instance.transform.position.y;
+        float cameraHeight = PassengerPlane.instance.transform.position.y;
         // Unity reports pitch in 0..360, so 350 means -10. Either branch lowers the camera by
         // about |sin(pitch)|·distance and then lifts it 8; 0.0174 approximates degrees to radians.
         // Example: pitch 10 or 350 at distance 20 gives roughly y - 3.5 + 8.
         if (PassengerPlane.instance.transform.eulerAngles.x > 300f)
         {
-            wantedH = PassengerPlane.instance.transform.position.y + Mathf.Sin(PassengerPlane.instance.transform.eulerAngles.x * 0.0174f) * distance + 8f;
+            cameraHeight = PassengerPlane.instance.transform.position.y + Mathf.Sin(PassengerPlane.instance.transform.eulerAngles.x * 0.0174f) * distance + 8f;
         }
         else
         {
-            wantedH = PassengerPlane.instance.transform.position.y - Mathf.Sin(PassengerPlane.instance.transform.eulerAngles.x * 0.0174f) * distance + 8f;
+            cameraHeight = PassengerPlane.instance.transform.position.y - Mathf.Sin(PassengerPlane.instance.transform.eulerAngles.x * 0.0174f) * distance + 8f;
         }
 
-        float wantedRot = PassengerPlane.instance.transform.eulerAngles.y;
-        Quaternion currRot = Quaternion.Euler(0, wantedRot, 0);
+        float planeYaw = PassengerPlane.instance.transform.eulerAngles.y;
+        Quaternion yawRotation = Quaternion.Euler(0, planeYaw, 0);
 
         transform.position = PassengerPlane.instance.transform.position;
-        transform.position += currRot * Vector3.forward * distance;
+        transform.position += yawRotation * Vector3.forward * distance;
         posx = transform.position.x;
-        posy = wantedH;
+        posy = cameraHeight;
         posz = transform.position.z;
         transform.position = new Vector3(posx, posy, posz);
         transform.eulerAngles = PassengerPlane.instance.transform.eulerAngles;
@@ -141,14 +141,14 @@ public class MainCameraSmoothFollow : MonoBehaviour
     {
         switchVision = 1;
 
-        float wantedRot = target.eulerAngles.y;
-        float wantedH = target.position.y + height;
+        float planeYaw = target.eulerAngles.y;
+        float cameraHeight = target.position.y + height;
         distance = minDistance;
-        Quaternion currRot = Quaternion.Euler(0, wantedRot, 0);
+        Quaternion yawRotation = Quaternion.Euler(0, planeYaw, 0);
         transform.position = target.position;
-        transform.position -= currRot * Vector3.forward * distance;
+        transform.position -= yawRotation * Vector3.forward * distance;
         posx = transform.position.x;
-        posy = wantedH;
+        posy = cameraHeight;
         posz = transform.position.z;
         transform.position = new Vector3(posx, posy, posz);
         transform.LookAt(target);
@@ -403,41 +403,41 @@ public class MainCameraSmoothFollow : MonoBehaviour
     {
         if (toRightForce)
         {
-            x += currentShakeSpeed * Time.deltaTime;
-            if(x >= leftRightRange.y)
+            viewportX += currentShakeSpeed * Time.deltaTime;
+            if(viewportX >= leftRightRange.y)
             {
                 toRightForce = false;
-                x = leftRightRange.y;
+                viewportX = leftRightRange.y;
             }
         }
         else
         {
-            x -= currentShakeSpeed * Time.deltaTime;
-            if (x <= leftRightRange.x)
+            viewportX -= currentShakeSpeed * Time.deltaTime;
+            if (viewportX <= leftRightRange.x)
             {
                 toRightForce = true;
-                x = leftRightRange.x;
+                viewportX = leftRightRange.x;
             }
         }
         if (toTopForce)
         {
-            y += currentShakeSpeed * Time.deltaTime;
-            if (y >= bottomTopRange.y)
+            viewportY += currentShakeSpeed * Time.deltaTime;
+            if (viewportY >= bottomTopRange.y)
             {
                 toTopForce = false;
-                y = bottomTopRange.y;
+                viewportY = bottomTopRange.y;
             }
         }
         else
         {
-            y -= currentShakeSpeed * Time.deltaTime;
-            if (y <= bottomTopRange.x)
+            viewportY -= currentShakeSpeed * Time.deltaTime;
+            if (viewportY <= bottomTopRange.x)
             {
                 toTopForce = true;
-                y = bottomTopRange.x;
+                viewportY = bottomTopRange.x;
             }
         }
-        camera.rect = new Rect(x, y, 1, 1);
+        camera.rect = new Rect(viewportX, viewportY, 1, 1);
     } 
 
     /// <summary>
