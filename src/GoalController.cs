@@ -201,11 +201,11 @@ public class GoalController : MonoBehaviour {
     public static int minDistanceGoalIDToPlane()
     {
     	//获取飞机的位置
-    	Transform planePosition;
+    	Transform planeTransform;
     	if(BattlePlane.instance != null)
-    		planePosition = BattlePlane.instance.transform;
+    		planeTransform = BattlePlane.instance.transform;
     	else
-    		planePosition = PassengerPlane.instance.transform;
+    		planeTransform = PassengerPlane.instance.transform;
     	
     	//一定时间计算一次距离
         hasPassedTime += Time.deltaTime;
@@ -220,9 +220,9 @@ public class GoalController : MonoBehaviour {
                 float minDistance = 1000000;
                 for (int i = 0; i < goalNum; i++)
                 {
-                    if (goals[i].gameObject.active == true && Vector3.Distance(goals[i].transform.position, planePosition.position) < minDistance)
+                    if (goals[i].gameObject.active == true && Vector3.Distance(goals[i].transform.position, planeTransform.position) < minDistance)
                     {
-                        minDistance = Vector3.Distance(goals[i].transform.position, planePosition.position);
+                        minDistance = Vector3.Distance(goals[i].transform.position, planeTransform.position);
                         idOfMinDistance = i;
                     }
                 }
