@@ -79,15 +79,15 @@ public class SceneLoader : MonoBehaviour {
 	{
 		// Falls back to the first model when id is not in PlaneID; if it appears twice, the last
 		// match wins.
-		int current = 1;
+		int index = 1;
 		for(int i = 0; i < PlaneSelect.Instance.PlaneID.Length; i ++)
 		{
 			if(PlaneSelect.Instance.PlaneID[i] == id)
 			{
-				current = i + 1;
+				index = i + 1;
 			}
 		}
-		plane = Instantiate(PlaneSelect.Instance.PlaneModel[current-1]) as GameObject;
+		plane = Instantiate(PlaneSelect.Instance.PlaneModel[index-1]) as GameObject;
 		plane.transform.position = planeLoadPos;
 		plane.transform.eulerAngles = planeLoadAngle;
 		
@@ -114,36 +114,36 @@ public class SceneLoader : MonoBehaviour {
 				planeLoadAngle = airportInfo[airportsId[0]-1].planeInitAngle;
 			}
 			else{
-				int current = 1;
+				int airportId = 1;
 				if(airPorts.Length > 0)
 				{
-					current = airportsId[0];
+					airportId = airportsId[0];
 				}
 			
 				TextAsset pointInfo;
-				pointInfo = Resources.Load ("ForceLandingPoint/"+ AirportAndPlaneData.airportName[current-1]) as TextAsset;
+				pointInfo = Resources.Load ("ForceLandingPoint/"+ AirportAndPlaneData.airportName[airportId-1]) as TextAsset;
 				
 				// The first line holds the point count; each later line holds an "(x,y,z)" entry.
-				string[] info = pointInfo.text.Split('\n');
+				string[] lines = pointInfo.text.Split('\n');
 				
-				int totalNum = 1;
+				int pointCount = 1;
 				
-				if(info.Length > 0)
+				if(lines.Length > 0)
 				{
-					totalNum = int.Parse(info[0]);
+					pointCount = int.Parse(lines[0]);
 				}
 				
-				int numCurrent = Random.Range(1,totalNum + 1);
+				int pointIndex = Random.Range(1,pointCount + 1);
 
-				string text = info[numCurrent];
+				string point = lines[pointIndex];
 			
-				text = text.Split('(')[1];
-				text = text.Split(')')[0];
+				point = point.Split('(')[1];
+				point = point.Split(')')[0];
 					
 				
 				// Only x and z are read; the height always comes from
 				// planeOriginHeightOnForceLanding.
-				planeLoadPos = new Vector3(float.Parse(text.Split(',')[0], CultureInfo.InvariantCulture), planeOriginHeightOnForceLanding, float.Parse(text.Split(',')[2], CultureInfo.InvariantCulture));
+				planeLoadPos = new Vector3(float.Parse(point.Split(',')[0], CultureInfo.InvariantCulture), planeOriginHeightOnForceLanding, float.Parse(point.Split(',')[2], CultureInfo.InvariantCulture));
 				
 			}
 		}
