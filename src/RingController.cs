@@ -23,12 +23,12 @@ public class RingController : MonoBehaviour {
     {
         // The path file's first line is its point count; each later line holds an "(x,y,z)" point.
         TextAsset pathData = Resources.Load("gameData/Path" + BattleSceneLoader.ringId) as TextAsset;
-        string[] info = pathData.text.Split('\n');
+        string[] lines = pathData.text.Split('\n');
         int count = TaskData.battleTask[TaskData.currentBattleTask].ringCount;
         Vector3[] points = new Vector3[count];
         for (int i = 0; i < count; i++)
         {
-            string[] xyz = info[i + 1].Split('(')[1].Split(')')[0].Split(',');
+            string[] xyz = lines[i + 1].Split('(')[1].Split(')')[0].Split(',');
             points[i] = new Vector3(float.Parse(xyz[0], CultureInfo.InvariantCulture), float.Parse(xyz[1], CultureInfo.InvariantCulture), float.Parse(xyz[2], CultureInfo.InvariantCulture));
         }
         rings = new GameObject[count];
