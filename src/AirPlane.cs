@@ -12,7 +12,7 @@ public class AirPlane : MonoBehaviour {
 		/// bounderJudge destroys the plane once any axis of its position passes this distance from
 		/// the origin.
 		/// </summary>
-		public const float maxPosInfo = 1000000f;
+		public const float maxCoordinate = 1000000f;
 		public float fly_speed;
 		public float minUpSpeed;
 		public float maxFlySpeed;
@@ -95,9 +95,9 @@ public class AirPlane : MonoBehaviour {
 
 		protected void bounderJudge() {
 				if (
-					Mathf.Abs (myTransform.position.x) > maxPosInfo
-					|| Mathf.Abs (myTransform.position.y) > maxPosInfo
-					|| Mathf.Abs (myTransform.position.z) > maxPosInfo) {
+					Mathf.Abs (myTransform.position.x) > maxCoordinate
+					|| Mathf.Abs (myTransform.position.y) > maxCoordinate
+					|| Mathf.Abs (myTransform.position.z) > maxCoordinate) {
 						// The gameOver guard makes sure a plane that stays out of range is
 						// destroyed only once.
 						if(!GameManager.gameOver){
