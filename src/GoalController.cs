@@ -11,15 +11,15 @@ public class GoalController : MonoBehaviour {
     public static int hasGotGoalNum =0;
 
 	//这些是随机放置目标的参数，pointHeight代表第一搜飞机之上的高度，range代表扩散距离
-	//distance代表两个目标之间最小的间距
+	//minGoalSpacing代表两个目标之间最小的间距
 	public static float countTimeInterval = 1.0f;
     /// <summary>
-    /// loader overwrites pointHeight and range for each mode. distance, the minimum spacing between
+    /// loader overwrites pointHeight and range for each mode. minGoalSpacing, the minimum spacing between
     /// goals, stays 1000.
     /// </summary>
     public static float pointHeight =500;
     public static float range = 5000;
-    public static float distance = 1000;
+    public static float minGoalSpacing = 1000;
 
     public static float hasPassedTime = 0;
 
@@ -169,7 +169,7 @@ public class GoalController : MonoBehaviour {
     	}
     	
     	//配置目标位置
-    	Vector3[] goalPositions = RandomPointSpawner.pointSpawn(planePosition, goalNum, pointHeight, range, distance);
+    	Vector3[] goalPositions = RandomPointSpawner.pointSpawn(planePosition, goalNum, pointHeight, range, minGoalSpacing);
     	
     	//如果是战斗飞行模式，将目标配置好
     	if(PlayingMethod.method == PlayingMethod.Method.BattleCollectMedal || 
