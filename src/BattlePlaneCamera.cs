@@ -186,10 +186,9 @@ public class BattlePlaneCamera : MonoBehaviour {
                     posy = wantedHeight;
                     posz = myTransform.position.z;
                     myTransform.position = new Vector3(posx, posy, posz);
-                    float rotateZ = myTransform.eulerAngles.z;
                     // View 2 copies the plane's pitch and yaw but keeps its own roll. View 4
                     // copies all three.
-                    myTransform.eulerAngles = new Vector3(target.eulerAngles.x, target.eulerAngles.y, rotateZ);
+                    myTransform.eulerAngles = new Vector3(target.eulerAngles.x, target.eulerAngles.y, myTransform.eulerAngles.z);
                 }else if(switchVision == 3) {//First Way
                     // In an unfinished fighting battle, view 3 is skipped: switchVision becomes 4
                     // and the UI is told. This frame still uses the view 3 pose below.
