@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class StreamerRotate : MonoBehaviour
 {
-	private float tempy;
+	private float angley;
 
 	public float rotateSpeed = 100f;
 
@@ -11,8 +11,8 @@ public class StreamerRotate : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		this.tempy = base.transform.eulerAngles.y;
-		this.tempy += this.rotateSpeed * Time.deltaTime;
-		base.transform.eulerAngles = new Vector3(0f, this.tempy, 0f);
+		this.angley = base.transform.eulerAngles.y;
+		this.angley += this.rotateSpeed * Time.deltaTime;
+		base.transform.eulerAngles = new Vector3(0f, this.angley, 0f);
 	}
 }
