@@ -117,7 +117,7 @@ public class PlaneShowCamera : MonoBehaviour
             isShowCurrent = true;
             // A drag steers only if it began between 20% and 85% of screen height. Any other input
             // falls back to auto-spin.
-            if (uictrl.gesture.isMove && uictrl.gesture.beganPos.y / (float)Screen.height >= 0.2f && uictrl.gesture.beganPos.y / (float)Screen.height <= 0.85f)
+            if (uictrl.gesture.isMove && uictrl.gesture.beganPos.y / Screen.height >= 0.2f && uictrl.gesture.beganPos.y / Screen.height <= 0.85f)
             {
                 // While isChangePlane is set, an in-band drag leaves the current mode and
                 // deltaMove unchanged.
@@ -169,16 +169,16 @@ public class PlaneShowCamera : MonoBehaviour
             }
         }
         // Subtracting means a positive deltaPos lowers the rig.
-        float num = transform.position.y - deltaPos;
-        if (num < minPosy)
+        float posy = transform.position.y - deltaPos;
+        if (posy < minPosy)
         {
-            num = minPosy;
+            posy = minPosy;
         }
-        else if (num > maxPosy)
+        else if (posy > maxPosy)
         {
-            num = maxPosy;
+            posy = maxPosy;
         }
-        transform.position = new Vector3(transform.position.x, num, transform.position.z);
+        transform.position = new Vector3(transform.position.x, posy, transform.position.z);
         transform.eulerAngles = new Vector3(transform.eulerAngles.x, deltaAngle + transform.eulerAngles.y, transform.eulerAngles.z);
         // Re-aim after moving so the camera stays on the target whatever the rig pose.
         planeshowCamera.transform.LookAt(PlaneTarget);
