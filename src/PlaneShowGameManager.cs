@@ -120,36 +120,36 @@ public class PlaneShowGameManager : MonoBehaviour
                 UIHomePage.instance.Show();
             }
 
-            long num = DateTime.Now.Ticks / 10000000L;
-            if (num > GameData.readLeaveTime() && GameData.readEnergy() < 10)
+            long now = DateTime.Now.Ticks / 10000000L;
+            if (now > GameData.readLeaveTime() && GameData.readEnergy() < 10)
             {
                 // Remaining refill wait is energyNeedTime minus the seconds from count start to
                 // now. If that is 0 or less, energy is set to the cap of 10.
-                float num2 = GameData.readEnergyNeedTime() - (num - GameData.readStartCountTime());
-                if (num2 <= 0f)
+                float needTimeLeft = GameData.readEnergyNeedTime() - (now - GameData.readStartCountTime());
+                if (needTimeLeft <= 0f)
                 {
                     GameData.currentEnergy = 10;
                     GameData.setEnergy(GameData.currentEnergy);
                 }
                 else
                 {
-                    float num3 = num - GameData.readStartCountTime();
+                    float passedTime = now - GameData.readStartCountTime();
                     // One energy per full 1200 s, capped at 10. For example, 3000 s elapsed with 5
                     // energy gives 7, and needTime 6000 becomes 3000.
-                    int num4 = (int)num3 / 1200;
-                    if (num4 > 0)
+                    int energyGained = (int)passedTime / 1200;
+                    if (energyGained > 0)
                     {
-                        GameData.currentEnergy = GameData.readEnergy() + num4;
+                        GameData.currentEnergy = GameData.readEnergy() + energyGained;
                         if (GameData.currentEnergy > 10)
                         {
                             GameData.currentEnergy = 10;
                         }
                         GameData.setEnergy(GameData.currentEnergy);
                     }
-                    GameData.energyNeedTime = (int)num2;
+                    GameData.energyNeedTime = (int)needTimeLeft;
                     GameData.setEnergyNeedTime(GameData.energyNeedTime);
                     // Counting restarts from now, so the same span is not credited twice.
-                    GameData.startCountTime = num;
+                    GameData.startCountTime = now;
                     GameData.setStartCountTime(GameData.startCountTime);
                 }
                 GameData.saveData();
@@ -293,16 +293,16 @@ public class PlaneShowGameManager : MonoBehaviour
             Invoke("playMenu", 0.5f);
         }
         // Year, month and day are joined as yyyyMMdd digits, then compared with the stored value.
-        int num = int.Parse(DateTime.Now.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture));
-        if (num == GameData.readCurrentDate())
+        int today = int.Parse(DateTime.Now.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture));
+        if (today == GameData.readCurrentDate())
         {
             isToday = true;
         }
         else
         {
             isToday = false;
-            GameData.currentDate = num;
-            GameData.setCurrentDate(num);
+            GameData.currentDate = today;
+            GameData.setCurrentDate(today);
             GameData.setHasGetTodayReward(false);
             GameData.saveData();
         }
