@@ -92,25 +92,25 @@ public class TaskPreview : MonoBehaviour
         }
         // Yaw is kept outside the band (borderAngle, 360 - borderAngle) and snaps to the nearer
         // edge. With borderAngle 30, a yaw of 100 becomes 30 and 300 becomes 330.
-        float num3 = this.earth.eulerAngles.y - earthRotateX;
-        float num4 = this.earth.eulerAngles.x + earthRotateY;
-        if((num3 > borderAngle) && (num3 < (360f - borderAngle)))
+        float yaw = this.earth.eulerAngles.y - earthRotateX;
+        float pitch = this.earth.eulerAngles.x + earthRotateY;
+        if((yaw > borderAngle) && (yaw < (360f - borderAngle)))
         {
-            if(Mathf.Abs((float)(num3 - borderAngle)) < Mathf.Abs((float)(num3 - (360f - borderAngle))))
+            if(Mathf.Abs(yaw - borderAngle) < Mathf.Abs(yaw - (360f - borderAngle)))
             {
-                num3 = borderAngle;
+                yaw = borderAngle;
             }
             else
             {
-                num3 = 360f - borderAngle;
+                yaw = 360f - borderAngle;
             }
         }
-        this.earth.eulerAngles = new Vector3(((Component)this.earth).transform.eulerAngles.x, num3, 0f);
+        this.earth.eulerAngles = new Vector3(this.earth.transform.eulerAngles.x, yaw, 0f);
         // Pitch is applied only inside 330..360 or at or below 0; otherwise the previous pitch
         // stays.
-        if (((num4 >= 330f) && (num4 <= 360f)) || (num4 <= 0f))
+        if (((pitch >= 330f) && (pitch <= 360f)) || (pitch <= 0f))
         {
-            this.earth.eulerAngles = new Vector3(num4, ((Component)this.earth).transform.eulerAngles.y, 0f);
+            this.earth.eulerAngles = new Vector3(pitch, this.earth.transform.eulerAngles.y, 0f);
         }
     }
 
@@ -120,10 +120,10 @@ public class TaskPreview : MonoBehaviour
     /// </summary>
     private float GetLerpTime(Transform start, Transform end)
     {
-        Vector3 vector = ((Component)start).transform.position - this.earth.position;
-        Vector3 vector2 = ((Component)end).transform.position - this.earth.position;
-        float num = Vector3.Angle(vector, vector2);
-        this.lerpTime = (num * 3.141593f) / 180f / rotateSpeed;
+        Vector3 startDirection = start.transform.position - this.earth.position;
+        Vector3 endDirection = end.transform.position - this.earth.position;
+        float angle = Vector3.Angle(startDirection, endDirection);
+        this.lerpTime = (angle * 3.141593f) / 180f / rotateSpeed;
         if (this.lerpTime < 0f)
         {
             this.lerpTime = 0f;
@@ -143,8 +143,8 @@ public class TaskPreview : MonoBehaviour
         {
             this.mainCamera.transform.position = new Vector3(this.mainCamera.transform.position.x, this.mainCamera.transform.position.y, this.cameraPosz);
             this.halo.transform.position = new Vector3(this.halo.transform.position.x, (this.posyK * this.cameraPosz) + this.posyB, this.halo.transform.position.z);
-            float num = (this.scaleK * this.cameraPosz) + this.scaleB;
-            this.halo.transform.localScale = new Vector3(num, num, 1f);
+            float haloScale = (this.scaleK * this.cameraPosz) + this.scaleB;
+            this.halo.transform.localScale = new Vector3(haloScale, haloScale, 1f);
         }
     }
 
@@ -160,7 +160,6 @@ public class TaskPreview : MonoBehaviour
         if (passenger)
         {
             this.plane = EarthAndPlaneControl.instance.passengerPlane;
-            this.airportId = new int[TaskData.passengerTask[TaskData.currentPassengerTask].airports.Length];
             this.airportId = TaskData.passengerTask[TaskData.currentPassengerTask].airports;
             if (TaskData.passengerTask[TaskData.currentPassengerTask].taskID == 1)
             {
@@ -186,9 +185,9 @@ public class TaskPreview : MonoBehaviour
     /// </summary>
     private void InitPlane()
     {
-        ((Component)this.planeHolder).transform.position = ((Component)this.earth).transform.position;
-        ((Component)this.planeHolder).transform.eulerAngles = Vector3.zero;
-        ((Component)this.plane).transform.position = ((Component)this.startPoint).transform.position;
+        this.planeHolder.transform.position = this.earth.transform.position;
+        this.planeHolder.transform.eulerAngles = Vector3.zero;
+        this.plane.transform.position = this.startPoint.transform.position;
     }
     
     /// <summary>
@@ -214,18 +213,18 @@ public class TaskPreview : MonoBehaviour
             GameData.saveData();
             return;
         }
-        long num = DateTime.Now.Ticks / 10000000L;
+        long now = DateTime.Now.Ticks / 10000000L;
         // Recomputed only when the current second is earlier than the saved leave time and energy
         // is below the cap of 10.
-        if ((num < GameData.readLeaveTime()) && (GameData.readEnergy() < 10)) {
+        if ((now < GameData.readLeaveTime()) && (GameData.readEnergy() < 10)) {
             // Remaining = need - (leave - start). With need 600, start 1000 and leave 1200, 400 s
             // remain and counting restarts from 1200. Zero or less refills energy to 10.
-            float num2 = GameData.readEnergyNeedTime() - (GameData.readLeaveTime() - GameData.readStartCountTime());
-            if (num2 <= 0f) {
+            float needTimeLeft = GameData.readEnergyNeedTime() - (GameData.readLeaveTime() - GameData.readStartCountTime());
+            if (needTimeLeft <= 0f) {
                 GameData.currentEnergy = 10;
                 GameData.setEnergy(GameData.currentEnergy);
             } else {
-                GameData.energyNeedTime = (int)num2;
+                GameData.energyNeedTime = (int)needTimeLeft;
                 GameData.setEnergyNeedTime(GameData.energyNeedTime);
                 GameData.startCountTime = GameData.readLeaveTime();
                 GameData.setStartCountTime(GameData.startCountTime);
@@ -247,12 +246,12 @@ public class TaskPreview : MonoBehaviour
         if (!this.hasInitCurrentMove)
         {
             this.hasInitCurrentMove = true;
-            Vector3 vector = ((Component)start).transform.position - this.earth.position;
-            Vector3 vector2 = ((Component)end).transform.position - this.earth.position;
-            this.originRotation = Quaternion.LookRotation(vector);
+            Vector3 startDirection = start.transform.position - this.earth.position;
+            Vector3 endDirection = end.transform.position - this.earth.position;
+            this.originRotation = Quaternion.LookRotation(startDirection);
             this.planeHolder.rotation = this.originRotation;
-            ((Component)this.plane).transform.position = ((Component)start).transform.position;
-            this.targetRotation = Quaternion.LookRotation(vector2);
+            this.plane.transform.position = start.transform.position;
+            this.targetRotation = Quaternion.LookRotation(endDirection);
             this.lerpTime = this.GetLerpTime(start, end);
         }
         this.UpdatePlaneAngle(start, end);
@@ -309,8 +308,8 @@ public class TaskPreview : MonoBehaviour
     /// </summary>
     private void PlaneScale()
     {
-        float num = Mathf.Abs( (Vector3.Distance(((Component)this.plane).transform.position, ((Component)this.startPoint).transform.position) - Vector3.Distance(((Component)this.plane).transform.position, ((Component)this.endPoint).transform.position)));
-        float num2 = Vector3.Distance(((Component)this.startPoint).transform.position, ((Component)this.endPoint).transform.position);
+        float distanceGap = Mathf.Abs( (Vector3.Distance(this.plane.transform.position, this.startPoint.transform.position) - Vector3.Distance(this.plane.transform.position, this.endPoint.transform.position)));
+        float legLength = Vector3.Distance(this.startPoint.transform.position, this.endPoint.transform.position);
         float minScale = this.minScale;
         float maxScale = this.maxScale;
         if (!TaskData.isPassengerTask)
@@ -324,8 +323,8 @@ public class TaskPreview : MonoBehaviour
             minScale = this.minScale;
             maxScale = this.maxScale;
         }
-        this.planeScale = Mathf.Lerp(maxScale, minScale, num / num2);
-        ((Component)this.plane).transform.localScale = new Vector3(this.planeScale, this.planeScale, this.planeScale);
+        this.planeScale = Mathf.Lerp(maxScale, minScale, distanceGap / legLength);
+        this.plane.transform.localScale = new Vector3(this.planeScale, this.planeScale, this.planeScale);
     }
 
     private void playMenu()
@@ -386,10 +385,10 @@ public class TaskPreview : MonoBehaviour
     {
         if((start != null) && (end != null))
         {
-            Vector3 vector = ((Component)start).transform.position - this.earth.position;
-            Vector3 vector2 = ((Component)end).transform.position - this.earth.position;
-            this.originRotation = Quaternion.LookRotation(vector);
-            this.targetRotation = Quaternion.LookRotation(vector2);
+            Vector3 startDirection = start.transform.position - this.earth.position;
+            Vector3 endDirection = end.transform.position - this.earth.position;
+            this.originRotation = Quaternion.LookRotation(startDirection);
+            this.targetRotation = Quaternion.LookRotation(endDirection);
         }
     }
 
@@ -399,7 +398,7 @@ public class TaskPreview : MonoBehaviour
     /// </summary>
     private void UpdatePlaneAngle(Transform start, Transform end)
     {
-        Vector3 to = ((Component)this.plane).transform.position - this.earth.position;
-        ((Component)this.plane).transform.LookAt(end, to);
+        Vector3 up = this.plane.transform.position - this.earth.position;
+        this.plane.transform.LookAt(end, up);
     }
 }
