@@ -82,11 +82,6 @@ public class UIMyPlane : MonoBehaviour
     private float minPassengerPlaneBtx = -1.4f;
 
 
-    public UIMyPlane()
-    {
-    }
-
-
     /// <summary>
     /// Falls back to the manager's UI controller when no instance is set, for example before Awake
     /// has run.
@@ -199,8 +194,7 @@ public class UIMyPlane : MonoBehaviour
         oilValue.gameObject.active = false;
         oilprogress.gameObject.SetActive(false);
 
-        string planeNamevalue = PlaneData.GetBattleName(planeID);
-        planeName.text = planeNamevalue;
+        planeName.text = PlaneData.GetBattleName(planeID);
         
         int battlePlaneLevelID = GameData.readBattlePlaneLevelId(planeID);
         // The speed is multiplied by 3.6 to print it in km/h and cut to a whole number, so 100
@@ -462,8 +456,7 @@ public class UIMyPlane : MonoBehaviour
         oilValue.gameObject.active = true;
         oilprogress.gameObject.SetActive(true);
 
-        string planeNamevalue = PlaneData.GetPassengerName(planeID);
-        planeName.text = planeNamevalue;
+        planeName.text = PlaneData.GetPassengerName(planeID);
 
         int passengerPlaneLevelID = GameData.readPassengerPlaneLevelId(planeID);
 
@@ -632,10 +625,8 @@ public class UIMyPlane : MonoBehaviour
 	/// </summary>
 	public void UpdateItemPlaneState()
 	{
-		int oldPlaneIndex=currentSelectPlaneIndex;
-
 		for (int i=0;i<itemPlaneBtn.Length;i++){
-			if (i==oldPlaneIndex){
+			if (i==currentSelectPlaneIndex){
 				itemPlaneSelect[i].SetActive(true);
 			}
 			else{
@@ -1310,12 +1301,12 @@ public class UIMyPlane : MonoBehaviour
                     // Elapsed repair time divided by the time per point gives the whole durability
                     // points earned so far. Integer division drops the remainder, so passed 25
                     // with speed 10 credits 2 points.
-                    int tt = (int)PlaneMaintainTiming.instance.GetPassengerPassedTime(tempPassengerPlane) / (int)PlaneData.GetPassengerMaintainSpeed(tempPassengerPlane, GameData.readPassengerPlaneLevelId(tempPassengerPlane));
+                    int repairedPoints = (int)PlaneMaintainTiming.instance.GetPassengerPassedTime(tempPassengerPlane) / (int)PlaneData.GetPassengerMaintainSpeed(tempPassengerPlane, GameData.readPassengerPlaneLevelId(tempPassengerPlane));
 
-                    if (tt > 0)
+                    if (repairedPoints > 0)
                     {
-                        GameData.passengerPlaneDurability[tempPassengerPlane - 1] = GameData.readPassengerPlaneDurability(tempPassengerPlane) + tt;
-                        tt = 0;
+                        GameData.passengerPlaneDurability[tempPassengerPlane - 1] = GameData.readPassengerPlaneDurability(tempPassengerPlane) + repairedPoints;
+                        repairedPoints = 0;
                         // Durability is clamped to the level's maximum, because the credited
                         // points can overshoot it.
                         if (GameData.passengerPlaneDurability[tempPassengerPlane - 1] > PlaneData.GetPassengerMaxDurability(tempPassengerPlane, GameData.readPassengerPlaneLevelId(tempPassengerPlane)))
@@ -1329,7 +1320,7 @@ public class UIMyPlane : MonoBehaviour
                         int dropPassengerDura = (PlaneData.GetPassengerMaxDurability(tempPassengerPlane, GameData.readPassengerPlaneLevelId(tempPassengerPlane)) - currentPassengerDura);
                         // The remaining repair time is recomputed from the new gap to max, so the
                         // countdown always matches the durability still missing.
-                        PlaneMaintainTiming.instance.passengerMaintainTiming[tempPassengerPlane - 1].allTime = (float)(dropPassengerDura * PlaneData.GetPassengerMaintainSpeed(tempPassengerPlane, GameData.passengerLevelId[tempPassengerPlane - 1]));
+                        PlaneMaintainTiming.instance.passengerMaintainTiming[tempPassengerPlane - 1].allTime = dropPassengerDura * PlaneData.GetPassengerMaintainSpeed(tempPassengerPlane, GameData.passengerLevelId[tempPassengerPlane - 1]);
                         GameData.passengerMaintainNeedTime[tempPassengerPlane - 1] = (int)PlaneMaintainTiming.instance.passengerMaintainTiming[tempPassengerPlane - 1].allTime;
                         GameData.setPassengerMaintainNeedTime(tempPassengerPlane, GameData.passengerMaintainNeedTime[tempPassengerPlane - 1]);
 
@@ -1346,10 +1337,10 @@ public class UIMyPlane : MonoBehaviour
                         }
                     }
 
-                    float tmpTime = PlaneMaintainTiming.instance.GetPassengerTimeLeft(tempPassengerPlane);
+                    float timeLeft = PlaneMaintainTiming.instance.GetPassengerTimeLeft(tempPassengerPlane);
                     // Once the countdown reaches zero, the maintaining flag is cleared even if
                     // whole-point crediting has not yet hit max.
-                    if (tmpTime <= 0)
+                    if (timeLeft <= 0)
                     {
                         GameData.isPassengerPlaneMaintain[tempPassengerPlane - 1] = false;
                         GameData.setIsPassengerPlaneMaintaining(tempPassengerPlane, false);
@@ -1359,11 +1350,11 @@ public class UIMyPlane : MonoBehaviour
 
                     // The time is shown as minutes:seconds with two digits each. Minutes are not
                     // wrapped at 60, so 125 shows "02:05" and 3700 shows "61:40".
-                    maintainTiming.text = ((int)tmpTime / 60).ToString("00") + ":" + ((int)tmpTime % 60).ToString("00");
+                    maintainTiming.text = ((int)timeLeft / 60).ToString("00") + ":" + ((int)timeLeft % 60).ToString("00");
                     // The cost is one gold per full 180 of time left, plus one for any part left
                     // over: 200 costs 2, 360 costs 3 and 0 costs 0.
-                    int passengerCost = (int)tmpTime / 180;
-                    if (tmpTime > 0)
+                    int passengerCost = (int)timeLeft / 180;
+                    if (timeLeft > 0)
                     {
                         passengerCost++;
                     }
@@ -1395,12 +1386,12 @@ public class UIMyPlane : MonoBehaviour
 
                 if (Time.frameCount % 5 == 0)
                 {
-                    int tt = (int)PlaneMaintainTiming.instance.GetBattlePassedTime(tempBattlePlane) / (int)PlaneData.GetBattleMaintainSpeed(tempBattlePlane, GameData.readBattlePlaneLevelId(tempBattlePlane));
+                    int repairedPoints = (int)PlaneMaintainTiming.instance.GetBattlePassedTime(tempBattlePlane) / (int)PlaneData.GetBattleMaintainSpeed(tempBattlePlane, GameData.readBattlePlaneLevelId(tempBattlePlane));
 
-                    if (tt > 0)
+                    if (repairedPoints > 0)
                     {
-                        GameData.battlePlaneDurability[tempBattlePlane - 1] = GameData.readBattlePlaneDurability(tempBattlePlane) + tt;
-                        tt = 0;
+                        GameData.battlePlaneDurability[tempBattlePlane - 1] = GameData.readBattlePlaneDurability(tempBattlePlane) + repairedPoints;
+                        repairedPoints = 0;
                         if (GameData.battlePlaneDurability[tempBattlePlane - 1] > PlaneData.GetBattleMaxDurability(tempBattlePlane, GameData.readBattlePlaneLevelId(tempBattlePlane)))
                         {
                             GameData.battlePlaneDurability[tempBattlePlane - 1] = PlaneData.GetBattleMaxDurability(tempBattlePlane, GameData.readBattlePlaneLevelId(tempBattlePlane));
@@ -1426,17 +1417,17 @@ public class UIMyPlane : MonoBehaviour
                         }
                     }
 
-                    float tmpTime = PlaneMaintainTiming.instance.GetBattleTimeLeft(tempBattlePlane);
-                    if (tmpTime <= 0)
+                    float timeLeft = PlaneMaintainTiming.instance.GetBattleTimeLeft(tempBattlePlane);
+                    if (timeLeft <= 0)
                     {
                         GameData.isBattlePlaneMaintain[tempBattlePlane - 1] = false;
                         GameData.setIsBattlePlaneMaintaining(tempBattlePlane, false);
                     }
 
-                    maintainTiming.text = ((int)tmpTime / 60).ToString("00") + ":" + ((int)tmpTime % 60).ToString("00");
+                    maintainTiming.text = ((int)timeLeft / 60).ToString("00") + ":" + ((int)timeLeft % 60).ToString("00");
 
-                    int battleCost = (int)tmpTime / 180;
-                    if (tmpTime > 0)
+                    int battleCost = (int)timeLeft / 180;
+                    if (timeLeft > 0)
                     {
                         battleCost++;
                     }
