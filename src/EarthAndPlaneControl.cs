@@ -13,13 +13,13 @@ public class EarthAndPlaneControl:MonoBehaviour {
     /// <summary>
     /// 地球在 UITask 界面显示的角度
     /// </summary>
-    public Vector3[] earthRandomRotation = new Vector3[6];
+    public Vector3[] earthRandomRotation = new Vector3[randomPosNum];
 	
     /// <summary>
     /// 地球上的平面变换
     /// </summary>
-    public Vector3[] planeHolderPos = new Vector3[6];
-    public Vector3[] planeHolderRotation = new Vector3[6];
+    public Vector3[] planeHolderPos = new Vector3[randomPosNum];
+    public Vector3[] planeHolderRotation = new Vector3[randomPosNum];
     public Transform planeHolderWhenSpiral;
     public Transform planeHolderWhenFlyLand;
     
@@ -38,8 +38,8 @@ public class EarthAndPlaneControl:MonoBehaviour {
     /// <summary>
     /// 上述两个飞机的位置和角度 均只进行UITask界面的变换
     /// </summary>
-    public Vector3[] planePos = new Vector3[6];
-	public Vector3[] planeRotation = new Vector3[6];
+    public Vector3[] planePos = new Vector3[randomPosNum];
+	public Vector3[] planeRotation = new Vector3[randomPosNum];
     
     /// <summary>
     /// 迫降icon的 parent localPosition localRotation localScale
@@ -104,7 +104,7 @@ public class EarthAndPlaneControl:MonoBehaviour {
     public void setEarthAndPlaneTranform(bool isPassengerTask) {
         showOnPlaneSpiral(isPassengerTask);
         // A single index keeps the globe, the holder and the plane on one matching preset.
-        int i = UnityEngine.Random.Range(0, 6);
+        int i = UnityEngine.Random.Range(0, randomPosNum);
 		wantedEulerAngle = earthRandomRotation[i];
         planeHolderWhenSpiral.transform.localPosition = planeHolderPos[i];
         planeHolderWhenSpiral.transform.localEulerAngles = planeHolderRotation[i];
