@@ -141,9 +141,9 @@ public class AudioController : MonoInstance<AudioController> {
 				if (index < 0 || index >= audioSources.Length) {
 						return;
 				}
-				AudioSource audioToPlay = audioSources [index];
-				if (audioToPlay != null) {
-						audioToPlay.Stop ();
+				AudioSource audioToStop = audioSources [index];
+				if (audioToStop != null) {
+						audioToStop.Stop ();
 				}
 				
 		}
