@@ -45,12 +45,12 @@ public class Button:MonoBehaviour {
     void HitEvent() {
 
         //得到鼠标触摸点
-        Vector2 v = Input.mousePosition;
+        Vector2 mousePos = Input.mousePosition;
 
         // A new press always clears the previous click and records whether it started inside.
         if (Input.GetMouseButtonDown(0)) {
             //进入按钮矩形区域
-            if (isTexturePos(v,BtCamera)) {
+            if (isTexturePos(mousePos,BtCamera)) {
                 isEnter = true;
 
                 if(MonoInstance<AudioController>.instance != null) {
@@ -65,7 +65,7 @@ public class Button:MonoBehaviour {
         }
         if (Input.GetMouseButtonUp(0)) {
             // Releasing counts as a click only if the press also started inside.
-            if (isTexturePos(v,BtCamera) && isEnter) {
+            if (isTexturePos(mousePos,BtCamera) && isEnter) {
                 isClick = true;
             }
 
@@ -76,15 +76,15 @@ public class Button:MonoBehaviour {
     /// <summary>
     /// 判断按钮是否进入按下状态
     /// </summary>
-    /// <param name="v">鼠标坐标</param>
+    /// <param name="screenPos">鼠标坐标</param>
     /// <param name="cam">张贴UI的Camera</param>
     /// <returns></returns>
-    bool isTexturePos(Vector2 v,Camera cam) {
+    bool isTexturePos(Vector2 screenPos,Camera cam) {
 
         Vector3 targetPos;//存储最终要计算的Vector3坐标
         // Converts to 0..1 screen fractions. Example: (480,320) on a 960x640 screen gives
         // (0.5,0.5).
-        Vector2 fixedPos = new Vector2(v.x / Screen.width,v.y / Screen.height);
+        Vector2 fixedPos = new Vector2(screenPos.x / Screen.width,screenPos.y / Screen.height);
 
         //发送的像素点坐标超出 相机矩形或者按钮坐标超出相机矩形
         if(cam != null && (fixedPos.x < cam.rect.xMin || fixedPos.x > cam.rect.xMax ||
@@ -114,11 +114,11 @@ public class Button:MonoBehaviour {
 
         return
             //world x manage
-            (v.x >= leftUpPos.x * leftScale + guiTexture.pixelInset.x &&
-            v.x <= rightDownPos.x * rightScale + guiTexture.pixelInset.x) &&
+            (screenPos.x >= leftUpPos.x * leftScale + guiTexture.pixelInset.x &&
+            screenPos.x <= rightDownPos.x * rightScale + guiTexture.pixelInset.x) &&
             //world y manage
-            (v.y >= leftUpPos.y * bottomScale + guiTexture.pixelInset.y &&
-            v.y <= rightDownPos.y * topScale + guiTexture.pixelInset.y);
+            (screenPos.y >= leftUpPos.y * bottomScale + guiTexture.pixelInset.y &&
+            screenPos.y <= rightDownPos.y * topScale + guiTexture.pixelInset.y);
 
     }
 
@@ -126,10 +126,9 @@ public class Button:MonoBehaviour {
     /// <summary>
     /// Accepts Vector3 input and drops z.
     /// </summary>
-    bool isTexturePos(Vector3 v,Camera cam) {
+    bool isTexturePos(Vector3 screenPos,Camera cam) {
 
-        Vector2 v2 = new Vector2(v.x,v.y);
-        return isTexturePos(v2,cam);
+        return isTexturePos(new Vector2(screenPos.x,screenPos.y),cam);
     }
 
 
@@ -169,9 +168,9 @@ public class Button:MonoBehaviour {
     /// </summary>
     /// <param name="touch"></param>
     void TouchEvent(Touch touch) {
-        Vector2 v = touch.position;
+        Vector2 touchPos = touch.position;
         if (touch.phase == TouchPhase.Began) {
-            if (isTexturePos(v,BtCamera)) {
+            if (isTexturePos(touchPos,BtCamera)) {
                 isEnter = true;
                 if(MonoInstance<AudioController>.instance !=null) {
                     MonoInstance<AudioController>.instance.play(AudioType.Button_Press);
@@ -183,13 +182,13 @@ public class Button:MonoBehaviour {
 
         }else if(touch.phase == TouchPhase.Moved) {
             //滑动时如果触点出了按钮范围，那么isEnter设为false
-            if(!isTexturePos(v, BtCamera)) {
+            if(!isTexturePos(touchPos, BtCamera)) {
                 isEnter = false;
                 isClick = false;
             }
         }else if(touch.phase == TouchPhase.Ended ||
             touch.phase == TouchPhase.Canceled) {
-            if (isTexturePos(v,BtCamera) && isEnter) {
+            if (isTexturePos(touchPos,BtCamera) && isEnter) {
                 isClick = true;
             }
 
