@@ -471,7 +471,7 @@ public class UIPlanShowController : MonoBehaviour
 		uidailyreward = Instantiate (Resources.Load ("UI/Home/UIDailyReward")) as UIDailyReward;
 		if (UIDailyReward.instance != null) {
 			// This runs before the panel is parented here. Its buttons are therefore outside the
-			// disable pass and are still re-enabled by obj.
+			// disable pass and are still re-enabled by popup.
 			disableBtExcept (UIDailyReward.instance.transform);
 			UIDailyReward.instance.transform.parent = gameObject.transform;
 			UIDailyReward.instance.transform.localScale = Vector3.one;
@@ -485,9 +485,9 @@ public class UIPlanShowController : MonoBehaviour
 	
 	/// <summary>
 	/// Makes a popup modal. The swipe gesture and every button under this object are turned off,
-	/// except those under obj. enableBt undoes it.
+	/// except those under popup. enableBt undoes it.
 	/// </summary>
-	public void disableBtExcept (Transform obj)
+	public void disableBtExcept (Transform popup)
 	{
 		gesture.enabled = false;
 		// Passing true includes buttons on inactive objects, so panels hidden at this moment are
@@ -506,9 +506,9 @@ public class UIPlanShowController : MonoBehaviour
 		}
 		
 		// The popup's own buttons are turned back on after the blanket disable, so the two loops
-		// must stay in this order. A null obj leaves everything locked.
-		if (obj != null) {
-			UIButton[] newBts = obj.GetComponentsInChildren < UIButton> (true);
+		// must stay in this order. A null popup leaves everything locked.
+		if (popup != null) {
+			UIButton[] newBts = popup.GetComponentsInChildren < UIButton> (true);
 			for (int j = 0; j < newBts.Length; j++) {
 				UIButton bt = newBts [j];
 				if (bt != null) {
