@@ -44,7 +44,7 @@ public class TaskPreview : MonoBehaviour
     public float setRouteTimeInterval;
     public float startMoveMinDistance;
     private UnityEngine.Transform startPoint;
-    private float timeFlag;
+    private float legTime;
     private int targetNum;
     private UnityEngine.Quaternion targetRotation;
     public UnityEngine.Transform planeHolder;
@@ -137,8 +137,7 @@ public class TaskPreview : MonoBehaviour
     /// </summary>
     private void HaloScale()
     {
-        float deltaDistance = gesture.deltaDistance;
-        this.cameraPosz = Mathf.Lerp(this.cameraPosz, this.cameraPosz + (0.1f * deltaDistance), this.scaleSpeed * UnityEngine.Time.deltaTime);
+        this.cameraPosz = Mathf.Lerp(this.cameraPosz, this.cameraPosz + (0.1f * gesture.deltaDistance), this.scaleSpeed * UnityEngine.Time.deltaTime);
         if ((this.cameraPosz >= this.cameraFarPos) && (this.cameraPosz <= this.cameraNearPos))
         {
             this.mainCamera.transform.position = new Vector3(this.mainCamera.transform.position.x, this.mainCamera.transform.position.y, this.cameraPosz);
@@ -255,27 +254,27 @@ public class TaskPreview : MonoBehaviour
             this.lerpTime = this.GetLerpTime(start, end);
         }
         this.UpdatePlaneAngle(start, end);
-        this.timeFlag += Time.deltaTime;
+        this.legTime += Time.deltaTime;
         // The +0.1 keeps the divisor above zero when start equals end. It also means a leg ends a
         // little short of t = 1; with lerpTime 2, the last t is about 0.95.
-        this.planeHolder.rotation = Quaternion.Lerp(this.originRotation, this.targetRotation, this.timeFlag / (this.lerpTime + 0.1f));
+        this.planeHolder.rotation = Quaternion.Lerp(this.originRotation, this.targetRotation, this.legTime / (this.lerpTime + 0.1f));
         this.hasPassenTime += Time.deltaTime;
         if (this.hasPassenTime >= this.setRouteTimeInterval)
         {
             this.hasPassenTime = 0f;
             // Route markers are dropped once per setRouteTimeInterval, with at most 200 until
             // hideAll clears them when the chain wraps.
-            if ((RouteController.instance.hasShowCursor < 200) && (this.plane != null))
+            if ((RouteController.instance.hasShowCursor < RouteController.routeNum) && (this.plane != null))
             {
                 RouteController.instance.setRoute(RouteController.instance.hasShowCursor, this.plane);
                 RouteController.instance.hasShowCursor++;
             }
         }
-        if (this.timeFlag >= this.lerpTime)
+        if (this.legTime >= this.lerpTime)
         {
             this.hasInitCurrentMove = false;
             this.targetNum++;
-            this.timeFlag = 0f;
+            this.legTime = 0f;
             // With n airports there are n - 1 legs. After the last leg the loop restarts from the
             // first leg.
             if (this.targetNum < (this.airportId.Length - 1))
