@@ -77,9 +77,9 @@ public class AudioController : MonoInstance<AudioController> {
 		{
 				for (int i = 0; i < audioSources.Length; i++) {
 						if (audioSources[i] != null) {
-								// Indices 1, 20 and 21 keep playing through a pause. They are
+								// Button_Press, Get and GetCoin keep playing through a pause. They are
 								// marked as not paused, so resume leaves them alone.
-								if (audioSources[i].isPlaying && i != 1 && i != 20 && i != 21) {
+								if (audioSources[i].isPlaying && i != (int)AudioType.Button_Press && i != (int)AudioType.Get && i != (int)AudioType.GetCoin) {
 										audioSources[i].Pause ();
 										isCurrentPlaying[i] = true;
 								} else {
