@@ -35,7 +35,7 @@ public class Loading : MonoBehaviour
         if (!focus)
         {
             // Ticks divided by 10,000,000 give whole seconds.
-            GameData.leaveTime = System.DateTime.Now.Ticks / 10000000L;
+            GameData.leaveTime = System.DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
             GameData.setLeaveTime(GameData.leaveTime);
             
             GameData.saveData();
@@ -43,7 +43,7 @@ public class Loading : MonoBehaviour
         else
         {
             //恢复焦点时比较当前时间与保存的时间，并累加已游戏时间时长
-            long currentTime = System.DateTime.Now.Ticks / 10000000L;
+            long currentTime = System.DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
             if (currentTime > GameData.readLeaveTime())
             {
                 if (GameData.readEnergy() < 10)

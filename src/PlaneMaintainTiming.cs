@@ -29,7 +29,7 @@ public class PlaneMaintainTiming : UnityEngine.MonoBehaviour
     {
         // Ticks are 100 ns units, so dividing by 10,000,000 gives seconds. If the stored start is
         // later than now, the result is clamped to 0 so it never goes negative.
-        this.battleMaintainTiming[planeId - 1].timePassed = DateTime.Now.Ticks / 10000000L - GameData.readBattlePlaneStartMaintainTime(planeId);
+        this.battleMaintainTiming[planeId - 1].timePassed = DateTime.Now.Ticks / TimeSpan.TicksPerSecond - GameData.readBattlePlaneStartMaintainTime(planeId);
         if (this.battleMaintainTiming[planeId - 1].timePassed < 0f)
         {
             this.battleMaintainTiming[planeId - 1].timePassed = 0f;
@@ -51,7 +51,7 @@ public class PlaneMaintainTiming : UnityEngine.MonoBehaviour
 
     public float GetPassengerPassedTime(int planeId)
     {
-        this.passengerMaintainTiming[planeId - 1].timePassed = DateTime.Now.Ticks / 10000000L - GameData.readPassengerPlaneStartMaintainTime(planeId);
+        this.passengerMaintainTiming[planeId - 1].timePassed = DateTime.Now.Ticks / TimeSpan.TicksPerSecond - GameData.readPassengerPlaneStartMaintainTime(planeId);
         if (this.passengerMaintainTiming[planeId - 1].timePassed < 0f)
         {
             this.passengerMaintainTiming[planeId - 1].timePassed = 0f;
@@ -78,14 +78,14 @@ public class PlaneMaintainTiming : UnityEngine.MonoBehaviour
     {
         // Sets both the in-memory copy and the stored value, then saves, so the countdown survives
         // a restart.
-        GameData.battlePlaneStartMaintainTime[planeId - 1] = DateTime.Now.Ticks / 10000000L;
+        GameData.battlePlaneStartMaintainTime[planeId - 1] = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         GameData.setBattlePlaneStartMaintainTime(planeId, GameData.battlePlaneStartMaintainTime[planeId - 1]);
         GameData.saveData();
     }
 
     public void StartPassengerCountTime(int planeId)
     {
-        GameData.passengerPlaneStartMaintainTime[planeId - 1] = DateTime.Now.Ticks / 10000000L;
+        GameData.passengerPlaneStartMaintainTime[planeId - 1] = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         GameData.setPassengerPlaneStartMaintainTime(planeId, GameData.passengerPlaneStartMaintainTime[planeId - 1]);
         GameData.saveData();
     }

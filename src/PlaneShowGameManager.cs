@@ -93,7 +93,7 @@ public class PlaneShowGameManager : MonoBehaviour
         {
             // Losing focus stamps the leave time in seconds and saves it. The energy refill on
             // return reads it back.
-            GameData.leaveTime = DateTime.Now.Ticks / 10000000L;
+            GameData.leaveTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
             GameData.setLeaveTime(GameData.leaveTime);
             GameData.saveData();
         }
@@ -120,7 +120,7 @@ public class PlaneShowGameManager : MonoBehaviour
                 UIHomePage.instance.Show();
             }
 
-            long now = DateTime.Now.Ticks / 10000000L;
+            long now = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
             if (now > GameData.readLeaveTime() && GameData.readEnergy() < 10)
             {
                 // Remaining refill wait is energyNeedTime minus the seconds from count start to

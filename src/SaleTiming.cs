@@ -15,8 +15,8 @@ public class SaleTiming : MonoBehaviour {
 	
 	public float GetTimeLeft()
 	{
-		// Ticks / 10000000 gives whole seconds, the same unit StartCountTime stores.
-		float saleTime = DateTime.Now.Ticks / 10000000 - GameData.readStartSaleTime();
+		// Ticks / TicksPerSecond gives whole seconds, the same unit StartCountTime stores.
+		float saleTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond - GameData.readStartSaleTime();
 		
 		// allTime is in hours; e.g. 2 hours with 3600 s elapsed leaves 3600 s. Expired offers stay
 		// at 0.
@@ -36,7 +36,7 @@ public class SaleTiming : MonoBehaviour {
 	
 	public void StartCountTime()
 	{
-		GameData.startSaleTime = DateTime.Now.Ticks / 10000000;
+		GameData.startSaleTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 		GameData.setStartSaleTime(GameData.startSaleTime);
 		GameData.saveData();
 	}

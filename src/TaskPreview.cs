@@ -207,12 +207,12 @@ public class TaskPreview : MonoBehaviour
     /// </summary>
     private void OnApplicationFocus(bool focus) {
         if (!focus) {
-            GameData.leaveTime = DateTime.Now.Ticks / 10000000L;
+            GameData.leaveTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
             GameData.setLeaveTime(GameData.leaveTime);
             GameData.saveData();
             return;
         }
-        long now = DateTime.Now.Ticks / 10000000L;
+        long now = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         // Recomputed only when the current second is earlier than the saved leave time and energy
         // is below the cap of 10.
         if ((now < GameData.readLeaveTime()) && (GameData.readEnergy() < 10)) {

@@ -14,7 +14,7 @@ public class Timer : MonoBehaviour
     /// </summary>
     public float GetPassedTime()
     {
-        this.timePassed = (float)((DateTime.Now.Ticks / 10000000L) - GameData.readStartCountTime());
+        this.timePassed = (float)((DateTime.Now.Ticks / TimeSpan.TicksPerSecond) - GameData.readStartCountTime());
         if (this.timePassed < 0f)
         {
             this.timePassed = 0f;
@@ -35,7 +35,7 @@ public class Timer : MonoBehaviour
 
     public void StartCountTime()
     {
-        GameData.startCountTime = DateTime.Now.Ticks / 10000000L;
+        GameData.startCountTime = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
         GameData.setStartCountTime(GameData.startCountTime);
         GameData.saveData();
     }
