@@ -95,9 +95,9 @@ public class SpeedPushBt : MonoBehaviour
 			return false;
 		}
 		Vector3 position = base.transform.position;
-		Vector2 vector = new Vector2(position.x * (float)Screen.width, position.y * (float)Screen.height);
-		Vector2 vector2 = new Vector2(position.x * (float)Screen.width + this.normalPixelInset.width, position.y * (float)Screen.height + this.normalPixelInset.height);
-		return pos.x >= vector.x * this.leftScale + this.normalPixelInset.x && pos.x <= vector2.x * this.rightScale + this.normalPixelInset.x && pos.y >= vector.y * this.bottomScale + this.normalPixelInset.y && pos.y <= vector2.y * this.topScale + this.normalPixelInset.y;
+		Vector2 bottomLeft = new Vector2(position.x * (float)Screen.width, position.y * (float)Screen.height);
+		Vector2 topRight = new Vector2(position.x * (float)Screen.width + this.normalPixelInset.width, position.y * (float)Screen.height + this.normalPixelInset.height);
+		return pos.x >= bottomLeft.x * this.leftScale + this.normalPixelInset.x && pos.x <= topRight.x * this.rightScale + this.normalPixelInset.x && pos.y >= bottomLeft.y * this.bottomScale + this.normalPixelInset.y && pos.y <= topRight.y * this.topScale + this.normalPixelInset.y;
 	}
 
 	private bool isTexturePos(Vector3 pos)
@@ -160,8 +160,6 @@ public class SpeedPushBt : MonoBehaviour
 	private void TouchEvent(Touch touch)
 	{
 		this.touchPos = touch.position;
-		float num = this.touchPos.x / (float)Screen.width;
-		float num2 = this.touchPos.y / (float)Screen.height;
 		if (touch.phase == TouchPhase.Began)
 		{
 			if (this.isTexturePos(this.touchPos))
