@@ -43,7 +43,7 @@ public class JoyStickCtrlBt : MonoBehaviour {
 
 	private float previousRatiox = 0, previousRatioy = 0;
 	public static float ratiox , ratioy;
-	float tempRatiox = 0, tempRatioy = 0;
+	float lastRatiox = 0, lastRatioy = 0;
 
 	void DirectControl(){
 		// An offset under x_axis_sensitivity counts as centred. While dragged, ratiox is the
@@ -70,10 +70,10 @@ public class JoyStickCtrlBt : MonoBehaviour {
 			}
 			ratiox = Mathf.Abs((transform.position.x - originPos.x))/leftRightDistance;		
 			// 去除噪声
-			if(Mathf.Abs(ratiox - tempRatiox) < 0.05){
-				ratiox = tempRatiox;
+			if(Mathf.Abs(ratiox - lastRatiox) < 0.05){
+				ratiox = lastRatiox;
 			}
-			tempRatiox = ratiox;
+			lastRatiox = ratiox;
 
 
 		}else{
@@ -113,10 +113,10 @@ public class JoyStickCtrlBt : MonoBehaviour {
 			ratioy = Mathf.Abs((transform.position.y - originPos.y))/updownDistance;
 			
 			// 去除噪声
-			if(Mathf.Abs(ratioy - tempRatioy) < 0.05){
-				ratioy = tempRatioy;
+			if(Mathf.Abs(ratioy - lastRatioy) < 0.05){
+				ratioy = lastRatioy;
 			}
-			tempRatioy = ratioy;
+			lastRatioy = ratioy;
 		}else{
 			if(isUp || isDown){
 				isUp = false;
@@ -190,11 +190,11 @@ public class JoyStickCtrlBt : MonoBehaviour {
 			return false;
 		Vector3 p = transform.position;
 		Vector2 textureLD = new Vector2(p.x*Screen.width , p.y*Screen.height);
-		Vector2 textureRD = new Vector2(p.x*Screen.width + normalPixelInset.width , p.y*Screen.height + normalPixelInset.height);
+		Vector2 textureRU = new Vector2(p.x*Screen.width + normalPixelInset.width , p.y*Screen.height + normalPixelInset.height);
 		
 		// The hit box is the texture's pixelInset placed at its screen anchor, and each edge can
 		// be stretched by its own side scale.
-		return pos.x >= ( textureLD.x * leftScale + normalPixelInset.x ) && pos.x <= (textureRD.x * rightScale + normalPixelInset.x) && pos.y >= (textureLD.y * bottomScale + normalPixelInset.y) && pos.y <= (textureRD.y * topScale + normalPixelInset.y);
+		return pos.x >= ( textureLD.x * leftScale + normalPixelInset.x ) && pos.x <= (textureRU.x * rightScale + normalPixelInset.x) && pos.y >= (textureLD.y * bottomScale + normalPixelInset.y) && pos.y <= (textureRU.y * topScale + normalPixelInset.y);
 	}
 	bool isTexturePos(Vector3 pos){
 		return isTexturePos(new Vector2(pos.x , pos.y));
@@ -294,37 +294,37 @@ public class JoyStickCtrlBt : MonoBehaviour {
 				hasSetNormal = false;
 			}
 			
-			float tempPosx = transform.position.x;
-			float tempPosy = transform.position.y;
+			float newPosx = transform.position.x;
+			float newPosy = transform.position.y;
 			// Force-follow adds the drag converted to viewport units and ignores drags below the
 			// sensitivity in pixels; follow jumps to the touch point.
 			if(isForceFollow){
 				if(Mathf.Abs(deltaMove.x) > x_axis_sensitivity*Screen.width){
-					tempPosx = transform.position.x + deltaMove.x/Screen.width;
+					newPosx = transform.position.x + deltaMove.x/Screen.width;
 				}
 				if(Mathf.Abs(deltaMove.y) > y_axis_sensitivity*Screen.height){
-					tempPosy = transform.position.y + deltaMove.y/Screen.height;
+					newPosy = transform.position.y + deltaMove.y/Screen.height;
 				}
 			}else if(isFollow){
-				tempPosx = touchPos.x/Screen.width;
-				tempPosy = touchPos.y/Screen.height;
+				newPosx = touchPos.x/Screen.width;
+				newPosy = touchPos.y/Screen.height;
 			}
 			
 			// Clamp to the travel box built in Init.
-			if(tempPosx > rightBound){
-				tempPosx = rightBound;
-			}else if(tempPosx < leftBound){
-				tempPosx = leftBound;
+			if(newPosx > rightBound){
+				newPosx = rightBound;
+			}else if(newPosx < leftBound){
+				newPosx = leftBound;
 			}
 			
-			if(tempPosy > upBound){
-				tempPosy = upBound;
-			}else if(tempPosy < downBound){
-				tempPosy = downBound;
+			if(newPosy > upBound){
+				newPosy = upBound;
+			}else if(newPosy < downBound){
+				newPosy = downBound;
 			}
 			
 			// z is forced to 0, and with the vertical axis off the stick keeps its height.
-			posx = tempPosx; posy = tempPosy; posz = 0;
+			posx = newPosx; posy = newPosy; posz = 0;
 			if(!y_axis_switch){
 				posy = transform.position.y;
 			}
