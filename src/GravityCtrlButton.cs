@@ -38,7 +38,7 @@ public class GravityCtrlButton : MonoBehaviour {
 		isMiddleOfLeftRight = false;
 	}
 
-	Vector2 tempRatio = Vector2.zero;
+	Vector2 lastRatio = Vector2.zero;
 
 	void Update () {
 
@@ -106,46 +106,46 @@ public class GravityCtrlButton : MonoBehaviour {
 
 			// Clamping first keeps ratioy at most 1. Example: middleX 0.5, xMaxChange 0.3 and y
 			// 0.95 clamp to 0.8, giving ratioy 1.
-			float tempyAxis = Input.acceleration.y;
-			float tempxAxis = Input.acceleration.x;
-			if(tempyAxis > middleX + xMaxChange){
-				tempyAxis = middleX + xMaxChange;
+			float tiltY = Input.acceleration.y;
+			float tiltX = Input.acceleration.x;
+			if(tiltY > middleX + xMaxChange){
+				tiltY = middleX + xMaxChange;
 			}
-			if(tempyAxis < middleX - xMaxChange){
-				tempyAxis = middleX - xMaxChange;
+			if(tiltY < middleX - xMaxChange){
+				tiltY = middleX - xMaxChange;
 			}
 			
 			// Both signs clamp to positive maxDeviceAngle; the sign is lost, but ratiox only uses
 			// the absolute value.
-			if(Mathf.Abs(tempxAxis) > maxDeviceAngle){
-				tempxAxis = maxDeviceAngle;
+			if(Mathf.Abs(tiltX) > maxDeviceAngle){
+				tiltX = maxDeviceAngle;
 			}
 
 			//判断是否在死区
-			if(tempyAxis > (middleX + xSensity) || tempyAxis < (middleX-xSensity)){
-				ratioy = Mathf.Abs(tempyAxis - middleX) / xMaxChange;
+			if(tiltY > (middleX + xSensity) || tiltY < (middleX-xSensity)){
+				ratioy = Mathf.Abs(tiltY - middleX) / xMaxChange;
 			}else{
 				ratioy = 0;
 			}
 
 			//判断是否在死区
-			if(Mathf.Abs(tempxAxis) > minDeviceAngle )
-				ratiox = Mathf.Abs(tempxAxis)/maxDeviceAngle;
+			if(Mathf.Abs(tiltX) > minDeviceAngle )
+				ratiox = Mathf.Abs(tiltX)/maxDeviceAngle;
 			else ratiox = 0;
 
 			// A change under 0.05 keeps last frame's ratio so hand jitter does not alter steering
 			// strength.
-			deltaRatiox = Mathf.Abs(ratiox - tempRatio.x);
-			deltaRatioy = Mathf.Abs(ratioy - tempRatio.y);
+			deltaRatiox = Mathf.Abs(ratiox - lastRatio.x);
+			deltaRatioy = Mathf.Abs(ratioy - lastRatio.y);
 			//消除噪声
 			if(deltaRatiox < 0.05){
-				ratiox = tempRatio.x;
+				ratiox = lastRatio.x;
 			}
 			if(deltaRatioy < 0.05){
-				ratioy = tempRatio.y;
+				ratioy = lastRatio.y;
 			}
 
-			tempRatio = new Vector2(ratiox, ratioy);
+			lastRatio = new Vector2(ratiox, ratioy);
 		}else{
 			// Keys only change flags on press or release edges; a held key is a full tilt.
 			if(Input.GetKeyDown(KeyCode.A)){
