@@ -19,8 +19,8 @@ public class PassengerJoystick : MonoBehaviour
     private Vector3 originAngle;
     private Vector3 originPos;
     private float posz;
-    private float tempAnglex;
-    private float tempAnglez;
+    private float tiltAnglex;
+    private float tiltAnglez;
     private float tranlate_speed;
     private float wantedAnglex;
     private float wantedAnglez;
@@ -109,15 +109,15 @@ public class PassengerJoystick : MonoBehaviour
         base.transform.eulerAngles = new Vector3(anglex, 0f, anglez);
         posz = Mathf.MoveTowards(posz, this.wantedPosz, GameManager.deltaTime * tranlate_speed);
         base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, posz);
-        tempAnglez = base.transform.eulerAngles.z;
-        tempAnglex = base.transform.eulerAngles.x;
-        if (tempAnglez > 300f)
+        tiltAnglez = base.transform.eulerAngles.z;
+        tiltAnglex = base.transform.eulerAngles.x;
+        if (tiltAnglez > 300f)
         {
-            tempAnglez = 360f - tempAnglez;
+            tiltAnglez = 360f - tiltAnglez;
         }
-        if (tempAnglex > 300f)
+        if (tiltAnglex > 300f)
         {
-            tempAnglex = 360f - tempAnglex;
+            tiltAnglex = 360f - tiltAnglex;
         }
     }
 }
