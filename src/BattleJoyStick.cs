@@ -15,8 +15,8 @@ public class BattleJoyStick : MonoBehaviour {
 	private float wantedAnglez;
 	private float maxDeltaAnglex;
 	private float maxDeltaAnglez;
-	private float tempAnglex;
-	private float tempAnglez;
+	private float tiltAnglex;
+	private float tiltAnglez;
 
 
 	public static BattleJoyStick instance;
@@ -87,14 +87,14 @@ public class BattleJoyStick : MonoBehaviour {
 
 
 		myTransform.eulerAngles = new Vector3(currentAnglex, transform.eulerAngles.y,currentAnglez);
-		tempAnglex = myTransform.eulerAngles.x;
-		tempAnglez = myTransform.eulerAngles.z;
+		tiltAnglex = myTransform.eulerAngles.x;
+		tiltAnglez = myTransform.eulerAngles.z;
 
-		if (tempAnglex > 300) {
-			tempAnglex = 360 - tempAnglex;
+		if (tiltAnglex > 300) {
+			tiltAnglex = 360 - tiltAnglex;
 		}
-		if (tempAnglez > 300) {
-			tempAnglez = 360 - tempAnglez;
+		if (tiltAnglez > 300) {
+			tiltAnglez = 360 - tiltAnglez;
 		}
 
 	}
