@@ -30,7 +30,7 @@ public class N2O : MonoBehaviour
 
     public string colorName = "_TintColor";
 
-    private float temp;
+    private float phaseValue;
 
     void Awake()
     {
@@ -41,17 +41,17 @@ public class N2O : MonoBehaviour
     {
         // body[0]'s alpha stands for all parts. head must be at least as long as body, because the
         // loop indexes head[i] with body's count.
-        temp = body[0].renderer.sharedMaterial.GetColor(colorName).a;
-        if (temp <= 0)
+        phaseValue = body[0].renderer.sharedMaterial.GetColor(colorName).a;
+        if (phaseValue <= 0)
         {
             isHide = false;
         }
         else
         {
-            temp -= GameManager.deltaTime * colorChangeSpeed;
-            if (temp <= 0)
+            phaseValue -= GameManager.deltaTime * colorChangeSpeed;
+            if (phaseValue <= 0)
             {
-                temp = 0;
+                phaseValue = 0;
                 isHide = false;
             }
         }
@@ -59,8 +59,8 @@ public class N2O : MonoBehaviour
         {
             // Setting a sharedMaterial changes every renderer that uses that material, not just
             // this flame.
-            body[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, temp));
-            head[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, temp));
+            body[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, phaseValue));
+            head[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, phaseValue));
         }
     }
     private void init()
@@ -83,33 +83,33 @@ public class N2O : MonoBehaviour
     }
     public void Show()
     {
-        float temp = body[0].renderer.sharedMaterial.GetColor(colorName).a;
+        float alpha = body[0].renderer.sharedMaterial.GetColor(colorName).a;
         // An alpha already above 0.5 skips the fade and goes straight to stretching.
-        if (temp > 0.5f)
+        if (alpha > 0.5f)
         {
             isShow = false;
             isStretch = true;
         }
         else
         {
-            temp += GameManager.deltaTime * colorChangeSpeed;
-            if (temp >= 0.5f)
+            alpha += GameManager.deltaTime * colorChangeSpeed;
+            if (alpha >= 0.5f)
             {
-                temp = 0.5f;
+                alpha = 0.5f;
                 isShow = false;
                 isStretch = true;
             }
         }
         for (int i = 0; i < body.Length; i++)
         {
-            body[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, temp));
-            head[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, temp));
+            body[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, alpha));
+            head[i].renderer.sharedMaterial.SetColor(colorName, new Color(0.5f, 0.5f, 0.5f, alpha));
         }
     }
     public void ShrinkBody()
     {
-        temp = body[0].localScale.z;
-        if (temp < 1)
+        phaseValue = body[0].localScale.z;
+        if (phaseValue < 1)
         {
             isShrink = false;
             isHide = true;
@@ -118,17 +118,17 @@ public class N2O : MonoBehaviour
         {
             // Example: scaleSpeed 2 at 0.02 s shrinks z by 0.04 a frame, so 2 to 1 takes 25
             // frames. The floor is 1, not bodyMinScale.z.
-            temp -= GameManager.deltaTime * scaleSpeed;
-            if (temp <= 1)
+            phaseValue -= GameManager.deltaTime * scaleSpeed;
+            if (phaseValue <= 1)
             {
-                temp = 1;
+                phaseValue = 1;
                 isShrink = false;
                 isHide = true;
             }
         }
         for (int i = 0; i < body.Length; i++)
         {
-            body[i].localScale = new Vector3(body[i].localScale.x, body[i].localScale.y, temp);
+            body[i].localScale = new Vector3(body[i].localScale.x, body[i].localScale.y, phaseValue);
         }
     }
 
@@ -140,23 +140,23 @@ public class N2O : MonoBehaviour
 
     public void StretchBody()
     {
-        temp = body[0].localScale.z;
-        if (temp > bodyMaxScale.z)
+        phaseValue = body[0].localScale.z;
+        if (phaseValue > bodyMaxScale.z)
         {
             isStretch = false;
         }
         else
         {
-            temp += GameManager.deltaTime * scaleSpeed;
-            if (temp >= bodyMaxScale.z)
+            phaseValue += GameManager.deltaTime * scaleSpeed;
+            if (phaseValue >= bodyMaxScale.z)
             {
-                temp = bodyMaxScale.z;
+                phaseValue = bodyMaxScale.z;
                 isStretch = false;
             }
         }
         for (int i = 0; i < body.Length; i++)
         {
-            body[i].localScale = new Vector3(body[i].localScale.x, body[i].localScale.y, temp);
+            body[i].localScale = new Vector3(body[i].localScale.x, body[i].localScale.y, phaseValue);
         }
     }
 
