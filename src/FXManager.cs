@@ -50,7 +50,7 @@ public class FXManager : MonoBehaviour
     Vector3 pos;
 
     private float posy;
-    private float temp;
+    private float heightRoll;
     private float wantedAngle;
     Quaternion wantedRotation;
     void Awake()
@@ -64,8 +64,7 @@ public class FXManager : MonoBehaviour
     /// </summary>
     Vector3 GetCloudDirect(Vector3 left, Vector3 right)
     {
-        float temp = Random.Range(0f,1f);
-        return cloudDirect = Vector3.Lerp(left, right, temp);
+        return cloudDirect = Vector3.Lerp(left, right, Random.Range(0f,1f));
     }
 
 
@@ -226,17 +225,17 @@ public class FXManager : MonoBehaviour
             {
                 cloudDistanceCount = 0f;
                 pos = PassengerPlane.instance.transform.position;
-                temp = Random.Range(0f, 1f);
+                heightRoll = Random.Range(0f, 1f);
 
-                // probability holds two bands and index 2 takes the rest. With {0.3, 0.5}: temp ≤
+                // probability holds two bands and index 2 takes the rest. With {0.3, 0.5}: heightRoll ≤
                 // 0.3 gives 0, below 0.8 gives 1, otherwise 2. cloudHeight therefore needs at
                 // least three entries.
                 index = 0;
-                if (temp <= probability[0])
+                if (heightRoll <= probability[0])
                 {
                     index = 0;
                 }
-                else if (temp < probability[1] + probability[0])
+                else if (heightRoll < probability[1] + probability[0])
                 {
                     index = 1;
                 }
