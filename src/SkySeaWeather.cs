@@ -74,24 +74,24 @@ public class SkySeaWeather : MonoBehaviour
 	private void Start()
 	{
 		GameManager.instance.sea = this.sea.transform.GetComponent<Sea>();
-		int num = UnityEngine.Random.Range(1, 100);
+		int weatherRoll = UnityEngine.Random.Range(1, 100);
 		// The overrides run in order, and the tutorial check comes last, so it wins. Weaker
 		// devices get 60, which is morning. Passenger method 6 on a good device gets 90, which is
 		// cloudy.
 		if (!GameData.isGoodDevice)
 		{
-			num = 60;
+			weatherRoll = 60;
 		}
 		// One of the two plane instances must exist, or this throws. A missing "body" child only
 		// skips the tint.
-		Transform transform;
+		Transform planeBody;
 		if (BattlePlane.instance != null)
 		{
-			transform = BattlePlane.instance.transform.FindChild("body");
+			planeBody = BattlePlane.instance.transform.FindChild("body");
 		}
 		else
 		{
-			transform = PassengerPlane.instance.transform.FindChild("body");
+			planeBody = PassengerPlane.instance.transform.FindChild("body");
 		}
 		if (FXManager.instance != null && FXManager.instance.transform.FindChild("CloudyEffect") != null)
 		{
@@ -99,14 +99,14 @@ public class SkySeaWeather : MonoBehaviour
 		}
 		if (TaskData.isPassengerTask && TaskData.passengerTask[TaskData.currentPassengerTask].taskID == 6 && GameData.isGoodDevice)
 		{
-			num = 90;
+			weatherRoll = 90;
 		}
 		if (!GameData.hasPassTurtorial[4])
 		{
-			num = 60;
+			weatherRoll = 60;
 		}
 		// Clear weather turns off the cloud overlay and the lightning.
-		if (num <= 85)
+		if (weatherRoll <= 85)
 		{
 			if (this.cloudyEffect != null)
 			{
@@ -117,7 +117,7 @@ public class SkySeaWeather : MonoBehaviour
 			{
 				LightningControl.instance.gameObject.SetActiveRecursively(false);
 			}
-			if (num <= 15)
+			if (weatherRoll <= 15)
 			{
 				this.eveningSky = (Resources.Load("pictures/sky_evening") as Texture);
 				// These are shared materials, so every renderer using the sky, sea, fog or plane
@@ -129,9 +129,9 @@ public class SkySeaWeather : MonoBehaviour
 				{
 					this.fog.renderer.sharedMaterial.color = this.eveningFogColor;
 				}
-				if (transform != null)
+				if (planeBody != null)
 				{
-					transform.gameObject.renderer.sharedMaterial.color = this.planeColorOnEvening;
+					planeBody.gameObject.renderer.sharedMaterial.color = this.planeColorOnEvening;
 				}
 			}
 			else
@@ -144,9 +144,9 @@ public class SkySeaWeather : MonoBehaviour
 				{
 					this.fog.renderer.sharedMaterial.color = this.morningFogColor;
 				}
-				if (transform != null)
+				if (planeBody != null)
 				{
-					transform.gameObject.renderer.sharedMaterial.color = this.planeColorOnMorning;
+					planeBody.gameObject.renderer.sharedMaterial.color = this.planeColorOnMorning;
 				}
 			}
 		}
@@ -167,9 +167,9 @@ public class SkySeaWeather : MonoBehaviour
 			{
 				this.fog.renderer.sharedMaterial.color = this.cloudyFogColor;
 			}
-			if (transform != null)
+			if (planeBody != null)
 			{
-				transform.gameObject.renderer.sharedMaterial.color = this.planeColorOnCloudy;
+				planeBody.gameObject.renderer.sharedMaterial.color = this.planeColorOnCloudy;
 			}
 		}
 	}
