@@ -10,8 +10,8 @@ public class RocketMove : MonoBehaviour {
 	public float rocketDownSpeed = 50;
 	public float lifeTime = 5.0f;
 	
-	private float tempx;
-	private float tempz;
+	private float nextx;
+	private float nextz;
 	
 	void Update () 
 	{
@@ -20,15 +20,15 @@ public class RocketMove : MonoBehaviour {
 			transform.position += transform.forward * rocketSpeed * Time.deltaTime;
 		}
 		else {
-			tempx = transform.position.x;
-			tempz = transform.position.z;
+			nextx = transform.position.x;
+			nextz = transform.position.z;
 			
-			tempx +=  transform.forward.x * rocketSpeed * Time.deltaTime;
-			tempz +=  transform.forward.z * rocketSpeed * Time.deltaTime;
+			nextx +=  transform.forward.x * rocketSpeed * Time.deltaTime;
+			nextz +=  transform.forward.z * rocketSpeed * Time.deltaTime;
 			
-			float tempy = transform.position.y - rocketDownSpeed * Time.deltaTime;
+			float nexty = transform.position.y - rocketDownSpeed * Time.deltaTime;
 			
-			transform.position = new Vector3(tempx, tempy, tempz);
+			transform.position = new Vector3(nextx, nexty, nextz);
 			// A falling rocket that reaches the plane's seaHeight explodes through RocketManager.
 			if(transform.position.y <= BattlePlane.instance.seaHeight) 
 			{
