@@ -10,7 +10,7 @@ public class GoodsMove : MonoBehaviour {
 
 	public float downSpeed = 50;
 
-	float tempx,tempy,tempz;
+	float nextx,nexty,nextz;
 
 	public void setPos(Vector3 pos){
 		transform.position = pos;
@@ -18,25 +18,25 @@ public class GoodsMove : MonoBehaviour {
 
 	void Update () {
 
-		tempx = transform.position.x;
-		tempz = transform.position.z;
+		nextx = transform.position.x;
+		nextz = transform.position.z;
 
-		tempx +=  originSpeed*speedDirection.x*Time.deltaTime;
-		tempz +=  originSpeed*speedDirection.y*Time.deltaTime;
+		nextx +=  originSpeed*speedDirection.x*Time.deltaTime;
+		nextz +=  originSpeed*speedDirection.y*Time.deltaTime;
 
-		tempy = transform.position.y;
-		tempy -= downSpeed*Time.deltaTime;
+		nexty = transform.position.y;
+		nexty -= downSpeed*Time.deltaTime;
 
-		if(tempy<0){
+		if(nexty<0){
 			this.gameObject.SetActiveRecursively(false);
 		}
 
 		// Once every goal is collected, horizontal drift stops and the cargo only falls straight
 		// down.
 		if(GoalController.hasGotGoalNum == GoalController.goalNum){
-			transform.position = new Vector3(transform.position.x, tempy, transform.position.z);
+			transform.position = new Vector3(transform.position.x, nexty, transform.position.z);
 		}else{
-			transform.position = new Vector3(tempx, tempy, tempz);
+			transform.position = new Vector3(nextx, nexty, nextz);
 		}
 		
 	}
