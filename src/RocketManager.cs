@@ -34,15 +34,15 @@ public class RocketManager : MonoBehaviour {
 	}
 	
 	//Test whether the item on UI
-	public bool isInUIVisible(Transform obj, UISprite ui)
+	public bool isInUIVisible(Transform item, UISprite ui)
 	{
-		Vector3 objectRelativeToGameWindow = Camera.main.WorldToScreenPoint(obj.transform.position);
+		Vector3 objectRelativeToGameWindow = Camera.main.WorldToScreenPoint(item.transform.position);
 		
 		if(objectRelativeToGameWindow.x >= ui.transform.position.x * Screen.width &&
 		   objectRelativeToGameWindow.x <= ui.transform.position.x * Screen.width + ui.width &&
 		   objectRelativeToGameWindow.y >= ui.transform.position.y * Screen.height &&
 		   objectRelativeToGameWindow.y <= ui.transform.position.y * Screen.height + ui.height &&
-		   obj.gameObject.active == true
+		   item.gameObject.active == true
 		   )
 		{
 			return true;
