@@ -59,14 +59,13 @@ public class LightningControl : MonoBehaviour {
 
 	public void Show(){
 		// 选定是否为左右，左右区间在-0.5,0.5
-		float rate = Random.Range(- 0.5f,0.5f);
-		dir =new Vector3(rate,0,1);
+		dir =new Vector3(Random.Range(- 0.5f,0.5f),0,1);
 		gameObject.renderer.sharedMaterial.color = new Color(1.0f, 1.0f, 1.0f, lightningMaxAlpha);
 		
-		// The integer Random.Range excludes 4, so r is 1 to 3 and lightningTexture needs three
-		// entries.
-		int r = Random.Range(1,4);
-		gameObject.renderer.sharedMaterial.mainTexture = lightningTexture[r-1];
+		// The integer Random.Range excludes 4, so textureNumber is 1 to 3 and lightningTexture needs
+		// three entries.
+		int textureNumber = Random.Range(1,4);
+		gameObject.renderer.sharedMaterial.mainTexture = lightningTexture[textureNumber-1];
 		
 		// 计算相对位置
 		wantedRotation = Quaternion.Euler(0,planeCamera.eulerAngles.y,0);
