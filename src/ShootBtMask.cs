@@ -12,7 +12,7 @@ public class ShootBtMask : MonoBehaviour
 	
 	public void activeRocket()
 	{
-		float everyTimeDec = 0;	//Height spent on any time
+		float heightPerSecond = 0;	//Height spent on any time
 		float currentHeight = guiTexture.pixelInset.height;
 		
 		// An activeTime under 0.01 s skips the countdown and shows the full mask, so there is no
@@ -20,8 +20,8 @@ public class ShootBtMask : MonoBehaviour
 		if(activeTime >= 0.01f)
 		{
 			// Example: height 100 and activeTime 10 s remove 10 px per second.
-			everyTimeDec = height / activeTime;
-			currentHeight -= everyTimeDec * Time.deltaTime;
+			heightPerSecond = height / activeTime;
+			currentHeight -= heightPerSecond * Time.deltaTime;
 			if( currentHeight < 0)
 			{
 				currentHeight = 0;
@@ -40,11 +40,10 @@ public class ShootBtMask : MonoBehaviour
 	//Hide the mask when launch rockets is disabled
 	public void hideMask()
 	{
-		float currentHeight = 0;
 		guiTexture.pixelInset = new Rect(guiTexture.pixelInset.x,
 										     guiTexture.pixelInset.y,
 										     guiTexture.pixelInset.width,
-										     currentHeight);
+										     0);
 	}
 	
 	//10s will spare after launch a rocket
