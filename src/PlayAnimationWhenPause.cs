@@ -12,7 +12,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
 	/// touch all three together.
 	/// </summary>
 	List<AnimationState> animList = new List<AnimationState>();
-	List<float> animTimeFlagList = new List<float>();
+	List<float> animTimeLeftList = new List<float>();
 	float lastRealTime;
 	static public PlayAnimationWhenPause instance
 	{
@@ -63,7 +63,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
 		if(playAnimImp( anim ))
 		{
 			// Stores the time left to play, e.g. length 2 and time 0.5 gives 1.5 seconds.
-			animTimeFlagList.Add( anim.length - anim.time );
+			animTimeLeftList.Add( anim.length - anim.time );
 			animEndDelegateList.Add( null );
 		}
 	}
@@ -72,7 +72,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
 	{
 		if (playAnimImp (anim)) 
 		{
-			animTimeFlagList.Add( anim.length - anim.time );
+			animTimeLeftList.Add( anim.length - anim.time );
 			animEndDelegateList.Add( method );
 		}
 	}
@@ -100,7 +100,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
 				onAnimEnd( animList[i] , animEndDelegateList[i] );
 				animList.RemoveAt(i);
 				animEndDelegateList.RemoveAt( i );
-				animTimeFlagList.RemoveAt(i);
+				animTimeLeftList.RemoveAt(i);
 				break;
 			}
 		}
@@ -118,13 +118,13 @@ public class PlayAnimationWhenPause : MonoBehaviour
 		{
 			// A negative remainder means a one-shot has finished. Loop and PingPong states ignore
 			// it and keep playing.
-			if ( animTimeFlagList[i] <0 && !isContinuousAnim(animList[i]) )
+			if ( animTimeLeftList[i] <0 && !isContinuousAnim(animList[i]) )
 			{
 				//stop anim
 				onAnimEnd( animList[i] , animEndDelegateList[i] );
 				animList.RemoveAt(i);
 				animEndDelegateList.RemoveAt( i );
-				animTimeFlagList.RemoveAt(i);
+				animTimeLeftList.RemoveAt(i);
 			}
 
 			else
@@ -132,7 +132,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
 				//play anime
 				AnimationState anim = animList[i];
 				anim.time += dt;
-				animTimeFlagList[i] -= dt;
+				animTimeLeftList[i] -= dt;
 			}
 		}
 	}
