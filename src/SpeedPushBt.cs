@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SpeedPushBt : MonoBehaviour
 {
-	private UnityEngine.Color32 activedColor = new UnityEngine.Color32((byte)64, (byte)64, (byte)64, (byte)128);
+	private UnityEngine.Color32 activedColor = new UnityEngine.Color32(64, 64, 64, 128);
 
 	public float bottomScale = 1f;
 
@@ -36,7 +36,7 @@ public class SpeedPushBt : MonoBehaviour
 
 	private float maxLength;
 
-	private UnityEngine.Color32 normalColor = new UnityEngine.Color32((byte)128, (byte)128, (byte)128, (byte)128);
+	private UnityEngine.Color32 normalColor = new UnityEngine.Color32(128, 128, 128, 128);
 
 	private UnityEngine.Rect normalPixelInset;
 
@@ -95,8 +95,8 @@ public class SpeedPushBt : MonoBehaviour
 			return false;
 		}
 		Vector3 position = base.transform.position;
-		Vector2 bottomLeft = new Vector2(position.x * (float)Screen.width, position.y * (float)Screen.height);
-		Vector2 topRight = new Vector2(position.x * (float)Screen.width + this.normalPixelInset.width, position.y * (float)Screen.height + this.normalPixelInset.height);
+		Vector2 bottomLeft = new Vector2(position.x * Screen.width, position.y * Screen.height);
+		Vector2 topRight = new Vector2(position.x * Screen.width + this.normalPixelInset.width, position.y * Screen.height + this.normalPixelInset.height);
 		return pos.x >= bottomLeft.x * this.leftScale + this.normalPixelInset.x && pos.x <= topRight.x * this.rightScale + this.normalPixelInset.x && pos.y >= bottomLeft.y * this.bottomScale + this.normalPixelInset.y && pos.y <= topRight.y * this.topScale + this.normalPixelInset.y;
 	}
 
