@@ -130,8 +130,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
 			else
 			{
 				//play anime
-				AnimationState anim = animList[i];
-				anim.time += dt;
+				animList[i].time += dt;
 				animTimeLeftList[i] -= dt;
 			}
 		}
