@@ -26,15 +26,11 @@ public class UITimeLeft : MonoBehaviour {
 			if(PlayingMethod.method != PlayingMethod.Method.BattlePassRing && Time.frameCount % 5 == 0){
 				// Shows minutes:seconds:hundredths, e.g. 75.42 gives 01:15:42. Refreshed every
 				// fifth frame only.
-				int seconds = (int)timeLeft/60;
-				int minSeconds = (int)timeLeft%60;
-				int thousands = (int)(timeLeft*100)%100;
+				int minutes = (int)timeLeft/60;
+				int seconds = (int)timeLeft%60;
+				int hundredths = (int)(timeLeft*100)%100;
 				
-				string second = seconds.ToString("00");
-				string minSecond = minSeconds.ToString("00");
-				string thousand = thousands.ToString("00");
-				
-				this.gameObject.GetComponent<UILabel>().text = second+":"+minSecond+":"+thousand;
+				this.gameObject.GetComponent<UILabel>().text = minutes.ToString("00")+":"+seconds.ToString("00")+":"+hundredths.ToString("00");
 				
 			}
 		}
