@@ -83,11 +83,8 @@ public class UITimeCount : MonoBehaviour
         {
             int min = (int) hasPassedTime/60;
             int second = (int) hasPassedTime%60;
-            int msecond = ((int) (hasPassedTime*100))%100;
-            string minTXT = min.ToString("00");
-            string secondTXT = second.ToString("00");
-            string msecondTXT = msecond.ToString("00");
-            gameObject.GetComponent<UILabel>().text = minTXT + ":" + secondTXT + ":" + msecondTXT;
+            int hundredths = ((int) (hasPassedTime*100))%100;
+            gameObject.GetComponent<UILabel>().text = min.ToString("00") + ":" + second.ToString("00") + ":" + hundredths.ToString("00");
         }
     }
 }
