@@ -167,12 +167,12 @@ public class UIComplete : MonoBehaviour {
 			// minutes are whole.
 			int minute = (int)time_value/60;
 			int second = (int)time_value % 60;
-			int ms = (int)(time_value*100) % 100;
-			if(ms>=100)
+			int hundredths = (int)(time_value*100) % 100;
+			if(hundredths>=100)
 			{
-				ms = 0;
+				hundredths = 0;
 			}
-			time.text = "Time      "+minute.ToString("00")+":"+second.ToString("00")+":"+ms.ToString("00");
+			time.text = "Time      "+minute.ToString("00")+":"+second.ToString("00")+":"+hundredths.ToString("00");
 			if(PlayingMethod.method==PlayingMethod.Method.PassengerFlyingLand)
 			{
 				hitrate.text = "Distance  "+((int)PassengerPlane.instance.flyDistance).ToString();
@@ -301,12 +301,12 @@ public class UIComplete : MonoBehaviour {
 			float time_value = UITimeCount.hasPassedTime;
 			int minute = (int)time_value/60;
 			int second = (int)time_value % 60;
-			int ms = (int)(time_value*100) % 100;
-			if(ms>=100)
+			int hundredths = (int)(time_value*100) % 100;
+			if(hundredths>=100)
 			{
-				ms = 0;
+				hundredths = 0;
 			}
-			time.text = "Time      "+minute.ToString("00")+":"+second.ToString("00")+":"+ms.ToString("00");
+			time.text = "Time      "+minute.ToString("00")+":"+second.ToString("00")+":"+hundredths.ToString("00");
 			if(PlayingMethod.method==PlayingMethod.Method.BattleFlyingLand)
 			{
 				hitrate.text = "Distance  "+((int)BattlePlane.instance.flyDistance).ToString();
@@ -417,13 +417,13 @@ public class UIComplete : MonoBehaviour {
 				else
 				{
 					// Any other fail reason compares the target time with the player's time,
-					// reusing minute, second and ms from above.
+					// reusing minute, second and hundredths from above.
 					float time_should_end = TaskData.battleTask[TaskData.currentBattleTask].maxTime;
-					int minute2 = (int)time_should_end/60;
-					int second2 = (int)time_should_end % 60;
-					int ms2 = (int)(time_should_end*100) % 100;
-					failReason.text = "Target time:  "+minute2.ToString("00")+":"+second2.ToString("00")+":"+ms2.ToString("00")
-						+"\nYour time:    "+minute.ToString("00")+":"+second.ToString("00")+":"+ms.ToString("00");
+					int targetMinute = (int)time_should_end/60;
+					int targetSecond = (int)time_should_end % 60;
+					int targetHundredths = (int)(time_should_end*100) % 100;
+					failReason.text = "Target time:  "+targetMinute.ToString("00")+":"+targetSecond.ToString("00")+":"+targetHundredths.ToString("00")
+						+"\nYour time:    "+minute.ToString("00")+":"+second.ToString("00")+":"+hundredths.ToString("00");
 				}
 				Platform.flurryEvent_onGameFail(TaskData.battleTask[TaskData.currentBattleTask].levelID);
 			}
