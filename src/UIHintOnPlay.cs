@@ -134,16 +134,15 @@ public class UIHintOnPlay : MonoBehaviour
                 fullyGold = 10;
                 if (restEnergy > 0)
                 {
-                    float time = EnergyTiming.instance.GetTimeLeft();
-                    // Despite its name, seconds holds whole minutes left, because the float is
-                    // truncated before dividing by 60.
-                    int seconds = (int)time / 60;
+                    float secondsLeft = EnergyTiming.instance.GetTimeLeft();
+                    // Whole minutes left, because the float is truncated before dividing by 60.
+                    int minutesLeft = (int)secondsLeft / 60;
                     // One coin per started ten minutes, rounding up. 1500 s gives 25 min and 2
                     // coins, then 3 because 25 is not a multiple of ten. 1200 s gives exactly 2
                     // coins, and 1230 s gives 3 because of the leftover 30 s. 0 s gives 0 coins,
                     // since (0 - 10) % 10 is 0 in C#.
-                    fullyGold = seconds / 10;
-                    if ((seconds - 10) % 10 != 0 || (time % 60) > 0)
+                    fullyGold = minutesLeft / 10;
+                    if ((minutesLeft - 10) % 10 != 0 || (secondsLeft % 60) > 0)
                     {
                         fullyGold++;
                     }
@@ -164,10 +163,10 @@ public class UIHintOnPlay : MonoBehaviour
                 fullyGold = 10;
                 if (restEnergy > 0)
                 {
-                    float time = EnergyTiming.instance.GetTimeLeft();
-                    int seconds = (int)time / 60;
-                    fullyGold = seconds / 10;
-                    if ((seconds - 10) % 10 != 0 || (time % 60) > 0)
+                    float secondsLeft = EnergyTiming.instance.GetTimeLeft();
+                    int minutesLeft = (int)secondsLeft / 60;
+                    fullyGold = minutesLeft / 10;
+                    if ((minutesLeft - 10) % 10 != 0 || (secondsLeft % 60) > 0)
                     {
                         fullyGold++;
                     }
