@@ -61,24 +61,24 @@ public class UIHintTask : MonoBehaviour
 	{
         isHintTask = true;
         originPos = description.transform.localPosition;
-        string finalStr = string.Empty;
-        string line = string.Empty; 
+        string scrollText = string.Empty;
+        string taskDescription = string.Empty; 
         if (TaskData.isPassengerTask)
         {
-            line = TaskData.passengerTask[TaskData.currentPassengerTask].description;
+            taskDescription = TaskData.passengerTask[TaskData.currentPassengerTask].description;
         }
         else
         {
-            line = TaskData.battleTask[TaskData.currentBattleTask].description;
+            taskDescription = TaskData.battleTask[TaskData.currentBattleTask].description;
         }
         // Lines are joined with spaces into a single line for scrolling, which leaves a trailing
         // space.
-        string[] sArray = line.Split('\n');
-        for (int i = 0; i < sArray.Length; i++)
+        string[] lines = taskDescription.Split('\n');
+        for (int i = 0; i < lines.Length; i++)
         {
-            finalStr += sArray[i] + " ";
+            scrollText += lines[i] + " ";
         }
-        description.text = finalStr;
+        description.text = scrollText;
 	}
 	
 	void Update()
