@@ -229,12 +229,12 @@ public class UIPlayBattle : MonoBehaviour
         // Runs every frame, not only when a ring was just passed: the result image drifts upward
         // by translate_speed per second and hides once it reaches maxPosy. The next ring result
         // puts it back at its grade's start position.
-        float tempY = passringResult.transform.localPosition.y + translate_speed * GameManager.deltaTime;
-        if (tempY >= maxPosy)
+        float resultY = passringResult.transform.localPosition.y + translate_speed * GameManager.deltaTime;
+        if (resultY >= maxPosy)
         {
             passringResult.gameObject.active = false;
         }
-        passringResult.transform.localPosition = new Vector3(passringResult.transform.localPosition.x, tempY, passringResult.transform.localPosition.z);
+        passringResult.transform.localPosition = new Vector3(passringResult.transform.localPosition.x, resultY, passringResult.transform.localPosition.z);
     }
 
     public void PlaneControl()
