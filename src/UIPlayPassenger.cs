@@ -79,10 +79,10 @@ public class UIPlayPassenger : MonoBehaviour {
 	{	
 		// Passing true includes inactive children, so buttons hidden in the current view are still
 		// switched by DisableButton and EnableButton.
-		UIButton[] btFlags = this.GetComponentsInChildren<UIButton>(true);
-		for(int i=0;i<btFlags.Length;i++)
+		UIButton[] buttons = this.GetComponentsInChildren<UIButton>(true);
+		for(int i=0;i<buttons.Length;i++)
 		{
-			allBts.Add(btFlags[i]);
+			allBts.Add(buttons[i]);
 		}
 		
 		UIEvent.AddClickEvent(pauseBt, UIpalypassengerEvent);
