@@ -9,17 +9,17 @@ public class UIbattlePlaneProcess : MonoBehaviour {
 	public Transform planeHead;
 	public LayerMask layer;
 	
-	private float b;
+	private float zeroDistancePosx;
 
 
 	private RaycastHit hit;
-	private float k;
+	private float posxPerDistance;
 	private Vector2 planeOriginPos;
 	private Vector2 planePos;
 	
 	private float startFlyDis;
-	private float tempDis;
-	private float tempPosx;
+	private float flownDistance;
+	private float markerPosx;
 
 	
 	public void Loader(){
@@ -29,9 +29,9 @@ public class UIbattlePlaneProcess : MonoBehaviour {
 				startFlyDis = Vector3.Distance(planeHead.position, hit.point);
 			}
 			// Linear map from flown distance to marker x: distance 0 gives originPosx, startFlyDis
-			// gives startFlyPosx. E.g. origin 0, startFly 100, distance 500 gives k 0.2.
-			k = (startFlyPosx-originPosx)/startFlyDis;
-			b = originPosx;
+			// gives startFlyPosx. E.g. origin 0, startFly 100, distance 500 gives posxPerDistance 0.2.
+			posxPerDistance = (startFlyPosx-originPosx)/startFlyDis;
+			zeroDistancePosx = originPosx;
 		
 		}
 	}
@@ -44,12 +44,12 @@ public class UIbattlePlaneProcess : MonoBehaviour {
 			planePos = new Vector2(BattlePlane.instance.gameObject.transform.position.x, BattlePlane.instance.gameObject.transform.position.z);
 			planeOriginPos = new Vector2(BattlePlane.instance.originPos.x, BattlePlane.instance.originPos.z);
 			// Only x and z count, so climbing or diving never moves the marker.
-			tempDis = Vector2.Distance(planePos, planeOriginPos);
-			tempPosx = (k*(tempDis))+b;
-			if(tempPosx>maxPosx){
-				tempPosx = maxPosx;
+			flownDistance = Vector2.Distance(planePos, planeOriginPos);
+			markerPosx = (posxPerDistance*(flownDistance))+zeroDistancePosx;
+			if(markerPosx>maxPosx){
+				markerPosx = maxPosx;
 			}
-			this.transform.position = new Vector3(tempPosx, this.transform.position.y, this.transform.position.z);
+			this.transform.position = new Vector3(markerPosx, this.transform.position.y, this.transform.position.z);
 		}
 	}
 	
