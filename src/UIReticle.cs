@@ -7,8 +7,8 @@ public class UIReticle : MonoBehaviour
     private Vector3 originPos; // 表盘原始位置
     private float ratiox;
     private float ratioy;
-    private float tempAnglex;
-    private float tempAnglez;
+    private float tiltx;
+    private float tiltz;
 
     // ---------------------------------- 自已的函数和事件函数  ---------------------------------
     public void Reset()
@@ -32,19 +32,19 @@ public class UIReticle : MonoBehaviour
         // not clamped, so a tilt past the max moves the reticle past maxDeltaMove.
         if (PassengerPlane.instance != null && Time.frameCount % 3 == 0)
         {
-            tempAnglex = PassengerPlane.instance.transform.eulerAngles.x;
-            tempAnglez = PassengerPlane.instance.transform.eulerAngles.z;
-            if (tempAnglex > 270)
+            tiltx = PassengerPlane.instance.transform.eulerAngles.x;
+            tiltz = PassengerPlane.instance.transform.eulerAngles.z;
+            if (tiltx > 270)
             {
-                tempAnglex = 360 - tempAnglex;
+                tiltx = 360 - tiltx;
             }
-            if (tempAnglez > 270)
+            if (tiltz > 270)
             {
-                tempAnglez = 360 - tempAnglez;
+                tiltz = 360 - tiltz;
             }
 
-            ratioy = Mathf.Abs(tempAnglex) / PassengerPlane.instance.maxupAngle;
-            ratiox = Mathf.Abs(tempAnglez) / PassengerPlane.instance.maxAnglez;
+            ratioy = Mathf.Abs(tiltx) / PassengerPlane.instance.maxupAngle;
+            ratiox = Mathf.Abs(tiltz) / PassengerPlane.instance.maxAnglez;
             float localX;
             float localY;
 
