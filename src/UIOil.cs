@@ -9,8 +9,8 @@ public class UIOil : MonoBehaviour {
 
     float maxOil;
 
-    float k;
-    float b;
+    float anglePerOil;
+    float emptyAnglez;
 
     float currentAnglez;
     float oil;
@@ -18,11 +18,11 @@ public class UIOil : MonoBehaviour {
     // Use this for initialization
     public void Loader() {
         maxOil = PlaneData.GetPassengerMaxOil(GameData.currentPassengerPlane, GameData.readPassengerPlaneLevelId(GameData.currentPassengerPlane));
-        b = originAnglez;
+        emptyAnglez = originAnglez;
         // Maps oil linearly onto the needle angle: oil 0 gives originAnglez and maxOil gives
-        // maxAnglez. With maxOil 100, k = (205 - 540) / 100 = -3.35, so oil 50 gives 372.5
-        // degrees.
-        k = (maxAnglez - originAnglez) / maxOil;
+        // maxAnglez. With maxOil 100, anglePerOil = (205 - 540) / 100 = -3.35, so oil 50 gives
+        // 372.5 degrees.
+        anglePerOil = (maxAnglez - originAnglez) / maxOil;
 
         // The needle starts at the full-tank angle until Update reads the plane's oil.
         oilPointer.transform.localEulerAngles = new Vector3(0, 0, maxAnglez);
@@ -36,7 +36,7 @@ public class UIOil : MonoBehaviour {
     void Update() {
         if (PassengerPlane.instance != null) {
             oil = PassengerPlane.instance.oil;
-            currentAnglez = k * oil + b;
+            currentAnglez = anglePerOil * oil + emptyAnglez;
             oilPointer.transform.localEulerAngles = new Vector3(0, 0, currentAnglez);
         }
     }
