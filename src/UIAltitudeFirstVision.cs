@@ -14,7 +14,7 @@ public class UIAltitudeFirstVision : MonoBehaviour
     private Vector3 originAngle;
     public GameObject pointer;
     public UILabel height;
-    private float k = 0.18f;
+    private float degreesPerMetre = 0.18f;
 
     /// <summary>
     /// Records the starting angle so Reset can return the needle to it.
@@ -24,7 +24,7 @@ public class UIAltitudeFirstVision : MonoBehaviour
         anglez = 0;
         if (PassengerPlane.instance != null)
         {
-            anglez = -PassengerPlane.instance.plane_height * k;
+            anglez = -PassengerPlane.instance.plane_height * degreesPerMetre;
             height.text = ((int)PassengerPlane.instance.plane_height).ToString();
         }
         pointer.transform.eulerAngles = new Vector3(0, 0, anglez);
@@ -41,7 +41,7 @@ public class UIAltitudeFirstVision : MonoBehaviour
         // Redraws only on every third frame.
         if (Time.frameCount % 3 == 0 && PassengerPlane.instance != null)
         {
-            anglez = -PassengerPlane.instance.plane_height * k;
+            anglez = -PassengerPlane.instance.plane_height * degreesPerMetre;
             pointer.transform.eulerAngles = new Vector3(0, 0, anglez);
             height.text = ((int)PassengerPlane.instance.plane_height).ToString();
         }
