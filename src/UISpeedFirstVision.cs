@@ -8,7 +8,7 @@ public class UISpeedFirstVision : MonoBehaviour
     private float anglez;
     private Vector3 originAngle;
     public GameObject pointer;
-    private float k = 0.75f;
+    private float degreesPerSpeed = 0.75f;
 
     /// <summary>
     /// Records the starting angle so Reset can return the needle to it. Passenger flights read
@@ -21,14 +21,14 @@ public class UISpeedFirstVision : MonoBehaviour
         {
             if (PassengerPlane.instance != null)
             {
-                anglez = -PassengerPlane.instance.fly_speed * k;
+                anglez = -PassengerPlane.instance.fly_speed * degreesPerSpeed;
             }
         }
         else
         {
             if (BattlePlane.instance != null)
             {
-                anglez = -BattlePlane.instance.showSpeed * k;
+                anglez = -BattlePlane.instance.showSpeed * degreesPerSpeed;
             }
         }
         pointer.transform.eulerAngles = new Vector3(0, 0, anglez);
@@ -50,14 +50,14 @@ public class UISpeedFirstVision : MonoBehaviour
             {
                 if (PassengerPlane.instance != null)
                 {
-                    anglez = -PassengerPlane.instance.fly_speed * k;
+                    anglez = -PassengerPlane.instance.fly_speed * degreesPerSpeed;
                 }
             }
             else
             {
                 if (BattlePlane.instance != null)
                 {
-                    anglez = -BattlePlane.instance.showSpeed * k;
+                    anglez = -BattlePlane.instance.showSpeed * degreesPerSpeed;
                 }
             }
             pointer.transform.eulerAngles = new Vector3(0, 0, anglez);
