@@ -7,18 +7,18 @@ using UnityEngine;
 public class UIHeightSecondVision : MonoBehaviour
 {
     public UILabel height;
-    private float k;
+    private float posyPerMetre;
     private Vector3 originPos;
     private float posy;
 
     public void Loader()
     {
-        // k is set only here, so until Loader runs Update keeps y at 0. Example: height 1000 gives
+        // Set only here, so until Loader runs Update keeps y at 0. Example: height 1000 gives
         // y = -11, and the plane's maxHeight of 2000 gives -22.
-        k = -0.011f;
+        posyPerMetre = -0.011f;
         if (PassengerPlane.instance != null)
         {
-            posy = k * PassengerPlane.instance.plane_height;
+            posy = posyPerMetre * PassengerPlane.instance.plane_height;
             transform.position = new Vector3(transform.position.x, posy, transform.position.z);
             originPos = transform.position;
             // Truncated and padded to four digits. Example: 316.5 becomes "0316".
@@ -39,7 +39,7 @@ public class UIHeightSecondVision : MonoBehaviour
     {
         if (PassengerPlane.instance != null)
         {
-            posy = k * PassengerPlane.instance.plane_height;
+            posy = posyPerMetre * PassengerPlane.instance.plane_height;
             transform.position = new Vector3(transform.position.x, posy, transform.position.z);
             // Position follows the height every frame, the label only every third frame.
             if (Time.frameCount % 3 == 0)
