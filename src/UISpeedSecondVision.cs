@@ -5,18 +5,18 @@ public class UISpeedSecondVision : MonoBehaviour
     public float minPosy;
     public float maxPosy;
     public UILabel speed;
-    private float k;
+    private float posyPerSpeed;
     private Vector3 originPos;
     private float posy;
 
     public void Loader()
     {
-        // k is set only here, so until Loader runs Update keeps y at 0. Example: fly_speed 200
+        // Set only here, so until Loader runs Update keeps y at 0. Example: fly_speed 200
         // gives y = -11.
-        k = -0.055f;
+        posyPerSpeed = -0.055f;
         if (PassengerPlane.instance != null)
         {
-            posy = k * PassengerPlane.instance.fly_speed;
+            posy = posyPerSpeed * PassengerPlane.instance.fly_speed;
             transform.position = new Vector3(transform.position.x, posy, transform.position.z);
             originPos = transform.position;
             // The speed is multiplied by 3.6, truncated and padded to four digits. Example: 100
@@ -45,7 +45,7 @@ public class UISpeedSecondVision : MonoBehaviour
     {
         if (PassengerPlane.instance != null)
         {
-            posy = k * PassengerPlane.instance.fly_speed;
+            posy = posyPerSpeed * PassengerPlane.instance.fly_speed;
             transform.position = new Vector3(transform.position.x, posy, transform.position.z);
             // Position follows the speed every frame, but the label text changes only every third
             // frame.
