@@ -18,10 +18,7 @@ public class UIadjustScreen : MonoBehaviour {
 	
 	void Awake(){
 		//calculate the screen scale, the current width and height divides 800*480 respectively
-		float width = Screen.width/standard_width;
-		float height = Screen.height/standard_height;
-		
-		screenScale = new Vector2(width, height);
+		screenScale = new Vector2(Screen.width/standard_width, Screen.height/standard_height);
 		
 		//use the screen scale multiply the guitexture's position , weidth and height, the GUI will fit the screen
 		if(guiTexture != null){
