@@ -17,7 +17,8 @@ namespace Host
             Engine.RegisterScene("4.level1", BuildPassenger);
             // GameManager.Start builds the level and loads the HUD, which the others' Start use.
             Engine.SetExecutionOrder(typeof(GameManager), -100);
-            // The panels are loaded from their prefabs (PLACES.md: auto-wiring caution).
+            // The panels are loaded from their prefabs: their instance getters fall back to these fields,
+            // so a blank filled in would keep the prefab from ever being loaded.
             Wiring.Leave(typeof(UICtroller), "uiPause", "uicomplete", "uiHint", "uilevelup", "uishop", "uishopValue", "uirate");
             // Set by the body trigger when it touches a goal.
             Wiring.Leave(typeof(PassengerPlaneBodyCollider), "currentCollider");
