@@ -137,15 +137,10 @@ public class UICtroller : MonoBehaviour
     /// </summary>
     public void DisableControl()
     {
-        List<UIButton> bts = new List<UIButton>();
-        UIButton[] btsArray = GetComponentsInChildren<UIButton>(true);
-        for (int i = 0; i < btsArray.Length; i++)
+        UIButton[] buttons = GetComponentsInChildren<UIButton>(true);
+        for (int i = 0; i < buttons.Length; i++)
         {
-            bts.Add(btsArray[i]);
-        }
-        for (int i = 0; i < bts.Count; i++)
-        {
-            UIButton bt = bts[i];
+            UIButton bt = buttons[i];
             if (bt != null)
             {
                 bt.isEnabled = false;
@@ -169,15 +164,10 @@ public class UICtroller : MonoBehaviour
 
     public void EnableControl()
     {
-        List<UIButton> bts = new List<UIButton>();
-        UIButton[] btsArray = GetComponentsInChildren<UIButton>(true);
-        for (int i = 0; i < btsArray.Length; i++)
+        UIButton[] buttons = GetComponentsInChildren<UIButton>(true);
+        for (int i = 0; i < buttons.Length; i++)
         {
-            bts.Add(btsArray[i]);
-        }
-        for (int i = 0; i < bts.Count; i++)
-        {
-            UIButton bt = bts[i];
+            UIButton bt = buttons[i];
             if (bt != null)
             {
                 bt.isEnabled = true;
